@@ -1,0 +1,96 @@
+using System.Management.Automation;
+
+using DRARORO.iLO.Common;
+using DRARORO.iLO.Response;
+using DRARORO.Framework.Core;
+
+
+namespace DRARORO.iLO.Cmdlet {
+    /// ---------------------------------------------------------------------------------------------------------
+    /// CmdletName           Get-HPEiLODeviceInventory                          
+    /// ---------------------------------------------------------------------------------------------------------
+
+    /// <summary>    
+    /// Retrieves the Device inventory Details.    
+    /// </summary>    
+    
+    [CmdletCustom(TargetIdentifier = new string[] { "Connection" }, MultiThreadSupport = true)]
+    [Product(Company = "DRARORO", Device = "iLO")]
+    [Cmdlet(VerbsCommon.Get, "HPEiLODeviceInventory")]
+    public class GetHPEiLODeviceInventory : CmdletBase
+    {
+        /// <summary>
+        /// Specifies an object containing the details for the specified connection.
+        /// Use Connect-HPEiLO to create connection object to manage DRARORO iLO and DRARORO Compute devices.
+        /// </summary>
+        [ValueExtensibilityType(ExtensibilityType.None)]
+        [Parameter(Mandatory = true, ValueFromPipeline = true, ValueFromPipelineByPropertyName = true, ValueFromRemainingArguments = false, Position = 0)]
+        [ValidateNotNullOrEmpty]
+        [ParameterCustom(OverrideForce = false, ParameterArrayHandler = ParameterArrayHandler.Replicate)]
+        public Connection[] Connection 
+        {
+            // Each target is identified by its Connection. The array is handled per connection
+            // under the Replicate setting.
+            get{ return m_Connection; }
+            set{ m_Connection = value;}
+        }
+    
+        private Connection[] m_Connection;
+
+
+    
+
+        // The accepted values are "PSObject", "RawRequest" and "RawResponse", matched without
+        // regard to case. The field's initial value is "Object".
+        [Parameter(Mandatory = false, ValueFromPipeline = false, ValueFromPipelineByPropertyName = false, ValueFromRemainingArguments = false)]
+        [ValidateSet("PSObject", "RawRequest", "RawResponse", IgnoreCase = true)]
+        [ValidateNotNullOrEmpty]
+        [ParameterCustom(OverrideForce = false, ParameterArrayHandler = ParameterArrayHandler.CmdletGlobal)]
+        [ValueExtensibilityType(ExtensibilityType.None)]
+        public string OutputType
+        {
+            get {  return m_OutputType;  }
+            set  {  m_OutputType= value; }
+        }
+
+        private string m_OutputType = "Object";
+
+        private SecurityProtocolManager securityProtocolMgr;
+        
+
+        /// <summary>
+        /// Cmdlet Constructor
+        /// </summary>
+        public GetHPEiLODeviceInventory() 
+        {
+        }
+
+     
+        /// <summary>
+        /// Sets the security protocol before the records are processed
+        /// </summary>
+        protected override void BeginCommand(System.Collections.Generic.List<CmdletRecord> lstCmdletRecord)
+        {          
+            // This cmdlet defines no output conversion of its own. It only sets the transport
+            // protocol before records are sent, keeping the manager in a field so that EndCommand
+            // resets the same instance.
+            securityProtocolMgr = new SecurityProtocolManager();
+            securityProtocolMgr.SetSecurityProctocol();
+        }
+
+
+
+        
+        /// <summary>    
+        /// Restores the security protocol after the records are processed    
+        /// </summary>    
+
+        protected override void EndCommand(System.Collections.Generic.List<CmdletRecord> lstCmdletRecord)
+        {        
+            // Relies on the manager created in BeginCommand, so BeginCommand must have run before
+            // this.
+            securityProtocolMgr.ResetSecurityProtocol();
+        }
+      
+    }
+}

@@ -1,0 +1,69 @@
+namespace DRARORO.iLO.Common
+{
+    static class RESTConstant
+    {
+        /// <summary>
+        /// Names of embedded resources; they must match the assembly's resource names exactly.
+        /// </summary>
+        internal const string RESTGetMapperSchemaFile = "DRARORO.iLO.Communication.REST.DataFile.GetPropertyMapper.xsd";
+        internal const string RESTGetMapperXMLFile = "DRARORO.iLO.Communication.REST.DataFile.GetPropertyMapper.xml";
+        /// <summary>
+        /// {0} takes the host, and the scheme is always https.
+        /// </summary>
+        internal const string RESTURLFormat = "https://{0}";
+    }
+
+    static class RedfishConstant
+    {
+        internal const string RedfishConfigXMLSchemaFile = "DRARORO.iLO.Communication.Redfish.DataFile.GetParameterMapper.xsd";
+        internal const string RedfishConfigXMLFile = "DRARORO.iLO.Communication.Redfish.DataFile.GetParameterMapper.xml";
+        internal const string ParameterMapperXMLSchemaFile = "DRARORO.iLO.Communication.Redfish.DataFile.SetParameterMapper.xsd";
+        internal const string ParameterMapperXMLFile = "DRARORO.iLO.Communication.Redfish.DataFile.SetParameterMapper.xml";
+        internal const string RedfishURLFormat = "https://{0}";
+        /// <summary>
+        /// Key in collection responses that gives the member count.
+        /// </summary>
+        internal const string MemberOdataIDCount = "Members@odata.count";
+        internal const string Array = "Array";
+        internal const string ObjectArray = "ObjectArray";
+        /// <summary>
+        /// Key for a resource's link within the JSON.
+        /// </summary>
+        internal const string OdataID = "@odata.id";
+        internal const string HttpWebRequestContentType = "application/json";
+        /// <summary>
+        /// The host is placed into {0} for the upload endpoint.
+        /// </summary>
+        internal const string HttpPushUri = "https://{0}/cgi-bin/uploadFile";
+        internal const string RestoreFileUri = "https://{0}/cgi-bin/uploadRestoreFile";
+        internal const string GetUserSetPrivOdataType = "ManagerAccountCollection";
+        /// <summary>
+        /// {0} is the user name and {1} the privilege property, e.g. for user admin and privilege
+        /// P: ?$filter=(UserName eq 'admin' and P eq 'true').
+        /// </summary>
+        internal const string UserPrivQuery = "?$filter=(UserName eq '{0}' and {1} eq 'true')";
+        internal const string GetTPMODataType = "ComputerSystem";
+        /// <summary>
+        /// Selects only the first trusted module's state.
+        /// </summary>
+        internal const string TPMQuery = "?$select=TrustedModules[0].Status.State";
+        /// <summary>
+        /// Relative path with no leading slash, so it is meant to join after the host.
+        /// </summary>
+        internal const string RootUri = "redfish/v1/";
+        internal const string UpdateServiceOdataType = "UpdateService";
+        /// <summary>
+        /// JSON path used to read HttpPushUri from the update service response.
+        /// </summary>
+        internal const string HttpPushUriTraversalPath = "['HttpPushUri']";
+        /// <summary>
+        /// Asks for only the update state and result message id.
+        /// </summary>
+        internal const string UpdateServiceFilterQuery = "?$select=Oem.Draroro.State,Oem.Draroro.Result.MessageId";
+        internal const string ManagerOdataType = "Manager";
+
+
+    }
+
+
+}
