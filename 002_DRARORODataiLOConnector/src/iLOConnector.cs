@@ -15,7 +15,19 @@ namespace DRARORO.Data.iLOConnector
         /// <summary>
         /// Executes the method logic in parallel.
         /// </summary>
-        Parallel
+        Parallel,
+
+        /// <summary>
+        /// Names the callers use for the two contexts.
+        /// </summary>
+        Test = Serial,
+        Production = Parallel,
+        CLI = Serial,
+        RESTClient = Serial,
+        PowerShell = Serial,
+        ApiInvocation = Serial,
+        ZeroOutBizLogic = Serial,
+        iLOSequentialExecution = Serial
     }
 
     /// <summary>

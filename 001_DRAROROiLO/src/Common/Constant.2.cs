@@ -51,7 +51,12 @@ namespace DRARORO.iLO.Common
         Connectivity,
         URLAvailability,
         ParameterValueDependency,
-        DataAvailability
+        DataAvailability,
+        // Names the Redfish models use.
+        Generic = General,
+        NONE = General,
+        Authorization = Privilege,
+        PERMISSIONERROR = Privilege
     }
 
     public enum StatusType

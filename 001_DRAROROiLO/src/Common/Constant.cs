@@ -65,5 +65,69 @@ namespace DRARORO.iLO.Common
 
     }
 
+    /// <summary>
+    /// The PowerShell verbs the communication factory chooses a model by.
+    /// </summary>
+    static class CmdletVerb
+    {
+        internal const string Add = "Add";
+        internal const string Backup = "Backup";
+        internal const string Clear = "Clear";
+        internal const string Connect = "Connect";
+        internal const string Disable = "Disable";
+        internal const string Disconnect = "Disconnect";
+        internal const string Dismount = "Dismount";
+        internal const string Enable = "Enable";
+        internal const string Get = "Get";
+        internal const string Import = "Import";
+        internal const string Install = "Install";
+        internal const string Invoke = "Invoke";
+        internal const string Mount = "Mount";
+        internal const string Register = "Register";
+        internal const string Remove = "Remove";
+        internal const string Reset = "Reset";
+        internal const string Restore = "Restore";
+        internal const string Send = "Send";
+        internal const string Set = "Set";
+        internal const string Start = "Start";
+        internal const string Stop = "Stop";
+        internal const string Test = "Test";
+        internal const string Unregister = "Unregister";
+        internal const string Update = "Update";
+    }
 
+    /// <summary>
+    /// Characters that are written as character references in RIBCL values.
+    /// </summary>
+    static class ResourceStringConstant
+    {
+        internal const string Space = " ";
+        internal const string GreaterThan = ">";
+    }
+
+    static class CommandBeginEndMessage
+    {
+        internal const string BEGIN = "Begin";
+        internal const string END = "End";
+    }
+
+    /// <summary>
+    /// The OutputType values, as constants for ValidateSet.
+    /// </summary>
+    static class CmdletOutputType
+    {
+        internal const string Object = "Object";
+        internal const string RawRequest = "RawRequest";
+        internal const string RawResponse = "RawResponse";
+    }
+
+    /// <summary>
+    /// Who can apply an install-set or repository component.
+    /// </summary>
+    static class UpdatableBy
+    {
+        internal const string Bmc = "Bmc";
+        internal const string Uefi = "Uefi";
+        internal const string RuntimeAgent = "RuntimeAgent";
+    }
 }

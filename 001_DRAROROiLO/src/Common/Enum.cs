@@ -187,4 +187,13 @@ namespace DRARORO.iLO.Common
         ResetInProgress,
         ResetRequired
     }
+
+    /// <summary>
+    /// The log line a model writes at the start and the end of a step.
+    /// </summary>
+    enum Phase
+    {
+        Begin,
+        End
+    }
 }

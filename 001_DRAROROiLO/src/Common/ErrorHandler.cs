@@ -79,21 +79,21 @@ namespace DRARORO.iLO.Common
         /// <param name="messageString">Message to be logged</param>
         /// <param name="logLevel">Specifies the log level at which logging to be performed</param>
         /// <param name="cmdletRecord">Cmdlet specific information</param>
-        /// <param name="isVerbose">Set False if message is to be logged into log file only, otherwise if it needs to be logged on both screen and log file set this parameter to True</param>
-        /// <param name="exceptionMessage">Specifies the exception message</param>
-        internal static void LogMessage(string target, string methodName, string messageString, Logger.Level logLevel, CmdletRecord cmdletRecord, bool isVerbose = false, string exceptionMessage = "")
+        /// <param name="isSubCommandExists">Set False if message is to be logged into log file only, otherwise if it needs to be logged on both screen and log file set this parameter to True</param>
+        /// <param name="errorMessage">Specifies the exception message</param>
+        internal static void LogMessage(string target, string methodName, string messageString, Logger.Level logLevel, CmdletRecord cmdletRecord, bool isSubCommandExists = false, string errorMessage = "")
         {
             string logMessage = string.Empty;
             var cmdletName = cmdletRecord.CmdletMetadataInformation.CmdletName;
             logMessage = string.Format("[{0}][{1}][{2}]: {3}", cmdletName, target, methodName, messageString);
-            if (isVerbose)
+            if (isSubCommandExists)
             {
                 var verboseMessage = string.Format("[{0}][{1}]: {2}", cmdletName, target, messageString);
                 cmdletRecord.Verbose.Add(verboseMessage);
             }
             if (logLevel == Logger.Level.ERROR)
             {
-                ErrorHandler.LogMessage(Logger.Level.ERROR, GetException(cmdletName, target, exceptionMessage), ErrorCategory.OperationStopped, true);
+                ErrorHandler.LogMessage(Logger.Level.ERROR, GetException(cmdletName, target, errorMessage), ErrorCategory.OperationStopped, true);
             }
             else
             {

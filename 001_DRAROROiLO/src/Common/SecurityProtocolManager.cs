@@ -8,7 +8,7 @@ namespace DRARORO.iLO.Common
     internal class SecurityProtocolManager
     {
         SecurityProtocolType previousSecurityProtocol;
-        SecurityProtocolType communicationSecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+        SecurityProtocolType communicationSecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
         internal SecurityProtocolManager()
         {
             previousSecurityProtocol = ServicePointManager.SecurityProtocol;

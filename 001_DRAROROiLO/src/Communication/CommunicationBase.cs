@@ -14,7 +14,6 @@ using System.Linq;
 using DRARORO.Framework.Logging;
 using System.Net.NetworkInformation;
 using System.Data;
-using DRARORO.Data.iLOConnector.Communication;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 using System.Xml;
@@ -187,11 +186,11 @@ namespace DRARORO.iLO.Communication
 
                     //For collecting the discovery for GEN8 and GEN9 iLO using new file since the information
                     //is not retrieved properly using Enclosure discovery 
-                    iLOInfo ilodata = vendorInformation.GetiLOInfo(connection.ConnectedVia, connection.Username, connection.Password, connection.Timeout, connection.DisableCertificateAuthentication);
+                    Data.iLOConnector.EISA.iLOInfo ilodata = vendorInformation.GetiLOInfo(connection.ConnectedVia, connection.Username, connection.Password, connection.Timeout, connection.DisableCertificateAuthentication);
                     connection.iLOFirmwareVersion = ilodata.iLOFirmwareVersion;
                     iLOGeneration = ilodata.iLOGeneration;
                     connection.ServerFamily = productName;
-                    connection.ServerGeneration = ilodata.ServerGeneration;
+                    connection.ServerGeneration = (ServerGenerationNumber?)ilodata.ServerGeneration;
                     connection.ServerModel = ilodata.ServerModel;
 
                 }

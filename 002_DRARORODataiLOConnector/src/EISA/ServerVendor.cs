@@ -155,7 +155,7 @@ namespace DRARORO.Data.iLOConnector.EISA
             string sResult = string.Empty;
             string sXML = string.Format(command, SecurityElement.Escape(username), SecurityElement.Escape(password));
             bool flag = false;
-            SecurityProtocolType securityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+            SecurityProtocolType securityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
             SecurityProtocolType currentSecurityProtocol = ServicePointManager.SecurityProtocol;
             if (ServicePointManager.SecurityProtocol != securityProtocol)
             {

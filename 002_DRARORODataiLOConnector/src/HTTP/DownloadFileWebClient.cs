@@ -20,7 +20,7 @@ namespace DRARORO.Data.iLOConnector.HTTP
         {
             // To configure  WebClient's HttpWebRequest
 
-            var SSL3AndAboveSecurityProtocols = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+            var SSL3AndAboveSecurityProtocols = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
             var oldSecuritySetting = ServicePointManager.SecurityProtocol;
 

@@ -13,6 +13,20 @@ namespace DRARORO.Data.iLOConnector.HTTP
         /// <summary>
         /// Absolute URL
         /// </summary>
-        Absolute
+        Absolute,
+
+        /// <summary>
+        /// Names the callers use: every one of them is given a relative @odata.id, except ManagerURI.
+        /// </summary>
+        REL_PATH = Relative,
+        RelativeUrl = Relative,
+        ODataId = Relative,
+        RedfishURL = Relative,
+        ResourceDirectory = Relative,
+        INTERMEDIATE = Relative,
+        Target = Relative,
+        UserSpecified = Relative,
+        AbsoluteAddressing = Relative,
+        ManagerURI = Absolute
     }
 }

@@ -25,8 +25,7 @@ namespace DRARORO.Data.iLOConnector.RIS
         {
             RISResponse risResponse = new RISResponse();
             bool changedCertTrust = false;
-            SecurityProtocolType NewTlsSecurity = SecurityProtocolType.Ssl3
-                                                   | SecurityProtocolType.Tls
+            SecurityProtocolType NewTlsSecurity = SecurityProtocolType.Tls
                                                    | SecurityProtocolType.Tls11
                                                    | SecurityProtocolType.Tls12;
             SecurityProtocolType origTlsSettting = ServicePointManager.SecurityProtocol;
@@ -105,8 +104,7 @@ namespace DRARORO.Data.iLOConnector.RIS
             RISResponse risResponse = new RISResponse();
 
             bool changedCertTrust = false;
-            SecurityProtocolType NewTlsSecurity = SecurityProtocolType.Ssl3
-                                                   | SecurityProtocolType.Tls
+            SecurityProtocolType NewTlsSecurity = SecurityProtocolType.Tls
                                                    | SecurityProtocolType.Tls11
                                                    | SecurityProtocolType.Tls12;
             SecurityProtocolType origTlsSettting = ServicePointManager.SecurityProtocol;

@@ -1,9 +1,9 @@
+using System;
 using System.Management.Automation;
 using System.Collections.ObjectModel;
 using System.Diagnostics;
 using System.Xml.Linq;
 using System.IO;
-using DRARORO.iLO.Cmdlet.Util.Resources;
 using DRARORO.Framework.Core;
 using System.Net;
 

@@ -2,7 +2,6 @@ using DRARORO.Data.iLOConnector.RIS;
 using DRARORO.Data.iLOConnector.RIS.DataEntity;
 using System;
 using System.Linq;
-using System.Web.Script.Serialization;
 using DRARORO.iLO.Communication.REST.DataFile;
 using System.Xml.Serialization;
 using System.Xml;

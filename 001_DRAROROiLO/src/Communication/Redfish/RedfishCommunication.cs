@@ -21,7 +21,6 @@ using DRARORO.Data.iLOConnector.Common;
 using DRARORO.Framework.Core;
 using System.Threading;
 using System.Reflection;
-using DRARORO.iLO.Communication.Redfish.JsonContracts;
 using Newtonsoft.Json;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;

@@ -68,12 +68,8 @@ namespace DRARORO.iLO.Response.Redfish
         [JsonProperty]
         public string Signer { get; internal set; }
 
-        /// <summary>
-        /// This nested System class shadows the System namespace inside Redfish; that is why
-        /// Serializable in this file works only through using System, not as System.Serializable.
-        /// </summary>
         [JsonProperty]
-        public System System { get; internal set; }
+        public LicenseSystem System { get; internal set; }
 
         public override string ToString()
         {
@@ -101,7 +97,7 @@ namespace DRARORO.iLO.Response.Redfish
         }
     }
 
-    public class System
+    public class LicenseSystem
     {
         [JsonProperty]
         public string ChipID { get; internal set; }

@@ -13,6 +13,17 @@ namespace DRARORO.Data.iLOConnector.RIS.DataEntity
         /// <summary>
         /// Failed
         /// </summary>
-        Failure
+        Failure,
+
+        /// <summary>
+        /// Names the callers use for the two states.
+        /// </summary>
+        SUCCESS = Success,
+        SUCCESSFUL = Success,
+        COMPLETED = Success,
+        NoError = Success,
+        ERROR = Failure,
+        Fail = Failure,
+        ServerInitiatedCancel = Failure
     }
 }

@@ -13,6 +13,13 @@ namespace DRARORO.Data.iLOConnector.RIS.DataEntity
         /// <summary>
         /// REST
         /// </summary>
-        REST
+        REST,
+
+        /// <summary>
+        /// Names the callers use for the two types.
+        /// </summary>
+        REDFISH = Redfish,
+        RIS = REST,
+        iLOREST = REST
     }
 }

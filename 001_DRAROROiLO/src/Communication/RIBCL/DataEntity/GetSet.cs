@@ -1,6 +1,5 @@
 using System;
 using Newtonsoft.Json;
-using DRARORO.iLO.Communication.RIBCL.Serialization;
 using System.Xml.Serialization;
 
 namespace DRARORO.iLO.Communication.RIBCL.DataEntity

@@ -45,7 +45,7 @@ namespace DRARORO.iLO.Communication.RIBCL.Model
         #region Validate command parameters - Single Feature Cmdlet Usage
 
         // With expanded changes, some cmdlet will not have any parameter at name object, The presence of name at parameter is to avoid curated set implementation errors.
-        List<ParameterMetadata> recordParameters = m_CmdletRecord.CmdletMetadataInformation.ParameterInfo;
+        List<DRARORO.Framework.Core.ParameterMetadata> recordParameters = m_CmdletRecord.CmdletMetadataInformation.ParameterInfo;
         // Parameters outside the common set, declared by the cmdlet versus actually bound on this
         // call; they are compared below to catch a call with none of its own parameters.
         int currentParameterCount = recordParameters.Where(x => !m_CmdletCommonParameter.Contains(x.Name)).Count();

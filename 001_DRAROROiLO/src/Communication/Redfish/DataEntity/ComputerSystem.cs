@@ -221,4 +221,18 @@ namespace DRARORO.iLO.Communication.Redfish.DataEntity
         /// </summary>
         public int UefiClass { get; set; }
     }
+
+    public class Devicediscoverycomplete
+    {
+        public string AMSDeviceDiscovery { get; set; }
+        public string DeviceDiscovery { get; set; }
+        public string SmartArrayDiscovery { get; set; }
+    }
+
+    /// <summary>
+    /// The backup BIOS image, described like the current one.
+    /// </summary>
+    public class Backup : Current
+    {
+    }
 }

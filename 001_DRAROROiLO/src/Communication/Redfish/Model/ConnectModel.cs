@@ -11,7 +11,6 @@ namespace DRARORO.iLO.Communication.Redfish.Model
     using DRARORO.Framework.Communication;
     using DRARORO.Framework.Logging;    
     using DRARORO.iLO.Common;    
-    using DRARORO.iLO.Extension;
     using DRARORO.iLO.Response.Redfish;
 
     /// <summary>

@@ -6,7 +6,6 @@ namespace DRARORO.iLO.Communication.Redfish.Model
     using DRARORO.Framework.Communication;
     using DRARORO.Framework.Logging;    
     using DRARORO.iLO.Common;    
-    using DRARORO.iLO.Extension;
     
 
     /// <summary>

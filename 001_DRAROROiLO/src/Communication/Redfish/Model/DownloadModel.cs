@@ -11,8 +11,6 @@ namespace DRARORO.iLO.Communication.Redfish.Model
     using System.Linq;
     using System.Text;
     using Common = DRARORO.iLO.Common;
-    using Extension = DRARORO.iLO.Extension;
-    using iLOConnector = DRARORO.Data.iLOConnector.RIS.iLOConnector;
 
     /// <summary>
     /// Downloads the backup file to a local path, posting multipart form data only when a backup

@@ -10,7 +10,6 @@ using DRARORO.Data.iLOConnector.RIS.DataEntity;
 using System.Net;
 using System.Text.RegularExpressions;
 using DRARORO.iLO.Response;
-using DRARORO.iLO.Model;
 using System.Linq;
 
 namespace DRARORO.iLO.Communication.Redfish.Model
@@ -182,14 +181,14 @@ namespace DRARORO.iLO.Communication.Redfish.Model
                 if (Uri.IsWellFormedUriString(location, UriKind.RelativeOrAbsolute))
                 {
                     ErrorHandler.LogMessage(RedfishConnection.ConnectedVia, methodName, "Sending Redfish request.", Logger.Level.INFO, m_CmdletRecord);
-                    if (OutputType != Common.OutputType.RawRequest)
+                    if (OutputType != DRARORO.iLO.Common.OutputType.RawRequest)
                     {
                         returnValue = setModel.GetRISResponse(command as List<RISRequest>);
                     }
                 }
                 else
                 {
-                    if (OutputType != Common.OutputType.RawRequest)
+                    if (OutputType != DRARORO.iLO.Common.OutputType.RawRequest)
                     {
                         byte[] data = command as byte[];
 
@@ -237,11 +236,11 @@ namespace DRARORO.iLO.Communication.Redfish.Model
                 ErrorHandler.LogMessage(RedfishConnection.ConnectedVia, methodName, "Processing Redfish response.", Logger.Level.INFO, m_CmdletRecord);
                 switch (OutputType)
                 {
-                    case Common.OutputType.RawRequest:
+                    case DRARORO.iLO.Common.OutputType.RawRequest:
                         returnValue = m_RawRequest;
                         m_CmdletRecord.ContinueProcessingOutput = false;
                         break;
-                    case Common.OutputType.RawResponse:
+                    case DRARORO.iLO.Common.OutputType.RawResponse:
                         // In the RawResponse branch the URI flow formats each response separated
                         // by a dashed line; if the response is not a List<RISResponse> nothing is
                         // returned.

@@ -679,9 +679,9 @@ namespace DRARORO.Framework.Core
 
                         cmdletRecord.Parameters.Add(parameterMetadata.Name, value);
                     }
-                    else if (parameterArrayHandler == ParameterArrayHandler.CmdletSingle)
+                    else if (parameterArrayHandler == ParameterArrayHandler.Replicate)
                     {
-                        // CmdletSingle mode: a scalar value is reused for every target of its
+                        // Replicate mode: a scalar value is reused for every target of its
                         // input object. A null array element, or a missing value on a mandatory
                         // parameter, falls through to prompting.
                         dynamic value = null;

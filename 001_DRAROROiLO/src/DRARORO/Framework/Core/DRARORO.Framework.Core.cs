@@ -348,6 +348,12 @@ namespace DRARORO.Framework.Core
                 }
             }
 
+            // The nouns carry their own prefix before Device, which ShortNoun and the Find check strip.
+            if (!string.IsNullOrEmpty(this.Device) && this.Noun.IndexOf(this.Device, StringComparison.Ordinal) >= 0)
+            {
+                this.Company = this.Noun.Substring(0, this.Noun.IndexOf(this.Device, StringComparison.Ordinal));
+            }
+
             // get parameter attribute info
             IEnumerable<PropertyInfo> propertyInfoObjects = objectType.GetType().GetProperties().Where(prop => Attribute.IsDefined(prop, typeof(ParameterCustomAttribute)));
 
@@ -503,7 +509,7 @@ namespace DRARORO.Framework.Core
                             break;
 
                         case "ValueExtensibilityTypeAttribute":
-                            pObject.ValueExtensibilityType = ConvertCATATOExtensibilityType(customAttribute.ConstructorArguments[0]);
+                            pObject.ValueExtensibilityType = ConvertCATATOExtensibilityType(customAttribute.ConstructorArguments.Count > 0 ? customAttribute.ConstructorArguments[0] : customAttribute.NamedArguments[0].TypedValue);
                             break;
 
                         default:
@@ -897,8 +903,8 @@ namespace DRARORO.Framework.Core
     public sealed class ValueExtensibilityTypeAttribute : Attribute
     {
         /// <summary>
-        /// This holds the value given to the constructor. GetCmdletMetadata reads the same value
-        /// back from the first constructor argument.
+        /// This holds the value given to the constructor, or as ExtensibilityType. GetCmdletMetadata
+        /// reads the same value back from the first constructor or named argument.
         /// </summary>
         public readonly ExtensibilityType Type;
 
@@ -906,6 +912,12 @@ namespace DRARORO.Framework.Core
         {
             this.Type = type;
         }
+
+        public ValueExtensibilityTypeAttribute()
+        {
+        }
+
+        public ExtensibilityType ExtensibilityType { get; set; }
     }
     #endregion Cmdlet Attribute legacy classes
 }

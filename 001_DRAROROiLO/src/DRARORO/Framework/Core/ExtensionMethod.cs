@@ -3,7 +3,6 @@ using System.Linq;
 using System.Reflection;
 using System.Xml.Serialization;
 using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
 
 namespace DRARORO.Framework.Core
 {
@@ -26,22 +25,42 @@ namespace DRARORO.Framework.Core
 
         /// <summary>
         /// クラスの深いコピーを作成する
-        /// ※binaryシリアライズを用いての作成
+        /// ※CmdletRecord とその List を手で複製する (BinaryFormatter は .NET から削除された)
         /// </summary>
         /// <typeparam name="T">コピー対象の型</typeparam>
         /// <param name="a">コピー元</param>
         /// <returns>コピーしたインスタンス</returns>
         public static T DeepCopy<T>(this T a)
         {
-            using (var ms = new MemoryStream())
+            var record = a as CmdletRecord;
+            if (record != null)
             {
-                var formatter = new BinaryFormatter();
-                formatter.Serialize(ms, a);
-                // The stream is rewound because Deserialize reads from the current position, which
-                // is at the end right after Serialize.
-                ms.Position = 0;
-                return (T)formatter.Deserialize(ms);
+                return (T)(object)CopyRecord(record);
             }
+            return (T)(object)((System.Collections.Generic.List<CmdletRecord>)(object)a).Select(CopyRecord).ToList();
+        }
+
+        /// <summary>
+        /// Copies a record: its dictionaries and lists are new, their values and the cmdlet metadata are shared.
+        /// </summary>
+        private static CmdletRecord CopyRecord(CmdletRecord source)
+        {
+            return new CmdletRecord
+            {
+                Parameters = new System.Collections.Generic.Dictionary<string, object>(source.Parameters),
+                Response = source.Response,
+                StatusMessage = source.StatusMessage,
+                ActiveParameterSetName = source.ActiveParameterSetName,
+                CmdletMetadataInformation = source.CmdletMetadataInformation,
+                Error = new System.Collections.Generic.List<System.Management.Automation.ErrorRecord>(source.Error),
+                Debug = new System.Collections.Generic.List<string>(source.Debug),
+                Verbose = new System.Collections.Generic.List<string>(source.Verbose),
+                Warning = new System.Collections.Generic.List<string>(source.Warning),
+                ContinueCommunicationModelProcessing = source.ContinueCommunicationModelProcessing,
+                ContinueProcessingOutput = source.ContinueProcessingOutput,
+                CustomData = new System.Collections.Generic.Dictionary<string, object>(source.CustomData),
+                ActiveTargetIdentifier = new System.Collections.Generic.List<string>(source.ActiveTargetIdentifier)
+            };
         }
     }
 }

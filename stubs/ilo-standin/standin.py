@@ -1,0 +1,604 @@
+#!/usr/bin/env python3
+"""Stand-in for the management controller (iLO) of a ProLiant server.
+
+These machines have no such device. This is a plain stand-in for it, for tests and hand runs on
+loopback only: it binds 127.0.0.1, speaks HTTPS with a self-signed certificate made at start, and
+answers from the stored data in data/ beside it. One run is one device; changes made by requests
+last as long as the process.
+
+    python3 standin.py --port 0 --generation 5 --firmware 2.50 --username admin --password pw
+
+prints one line "LISTENING <port>" when ready. SIGTERM or Ctrl-C stops it.
+
+Endpoints
+  GET  /xmldata?item=All    anonymous discovery document, data/xmldata.xml
+  POST /ribcl               RIBCL; LOGIN must match, commands answered from data/ribcl.xml
+  /redfish/v1/..., /rest/v1/...   one JSON tree, data/redfish.json (REST shows the same tree with
+                            /rest/v1 links). Sessions: POST .../SessionService/Sessions (201,
+                            X-Auth-Token, Location), GET/DELETE of the session. Every other request
+                            needs X-Auth-Token or Basic auth, except GET of the service root.
+                            GET/HEAD (+ $select, $expand, $filter), PATCH (deep merge), PUT,
+                            POST (collection: new member; .../Actions/...: accepted), DELETE.
+Wrong credentials: RIBCL answers STATUS 0x005F 'Login failed.'; a Redfish login gets 401 with
+MessageId iLO.2.14.UnauthorizedLoginAttempt, a missing or dead token 401 Base.1.4.NoValidSession.
+
+Data files (data/)
+  device.json    per generation the persona values; with firmware, fw_major, fw_minor, generation
+                 and username from the command line they fill {{name}} placeholders in all data
+                 files (a JSON string that is only one placeholder takes the value's own type).
+  xmldata.xml    the RIMP document.
+  ribcl.xml      <REPLY COMMAND=...> replies and <WRITE COMMAND=... GET=...> write commands; its
+                 header comment tells how.
+  redfish.json   {"<@odata.id>": resource, ...}. A resource with Members is a collection. Top-level
+                 keys starting with "_" are not served: "_HttpMethods" gives the methods listed in
+                 the resource directory (default GET,HEAD,POST for collections, GET,HEAD,PATCH
+                 else). A resource whose @odata.type ends in ResourceDirectory gets its Instances
+                 built on each GET from all stored resources, in file order.
+"""
+
+import argparse
+import base64
+import copy
+import json
+import re
+import secrets
+import signal
+import ssl
+import subprocess
+import sys
+import tempfile
+import threading
+import xml.etree.ElementTree as ET
+from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
+from pathlib import Path
+from urllib.parse import parse_qsl, urlsplit
+from xml.sax.saxutils import escape
+
+DATA = Path(__file__).resolve().parent / "data"
+PLACEHOLDER = re.compile(r"\{\{(\w+)\}\}")
+SESSIONS = "/redfish/v1/sessionservice/sessions"
+NL = "\r\n"
+
+
+# ---------------------------------------------------------------- stored data and placeholders
+
+def fill_text(text, values, quote=lambda s: s):
+    def one(m):
+        if m.group(1) not in values:
+            raise KeyError("unknown placeholder " + m.group(0))
+        return quote(str(values[m.group(1)]))
+    return PLACEHOLDER.sub(one, text)
+
+
+def fill_json(node, values):
+    if isinstance(node, dict):
+        return {k: fill_json(v, values) for k, v in node.items()}
+    if isinstance(node, list):
+        return [fill_json(v, values) for v in node]
+    if isinstance(node, str):
+        m = PLACEHOLDER.fullmatch(node)
+        return values[m.group(1)] if m and m.group(1) in values else fill_text(node, values)
+    return node
+
+
+def xml_quote(s):
+    return escape(s, {'"': "&quot;"})
+
+
+def settings_values(args):
+    devices = json.loads((DATA / "device.json").read_text())
+    values = dict(devices[args.generation])
+    major, _, minor = args.firmware.partition(".")
+    values.update(generation=int(args.generation), firmware=args.firmware, username=args.username,
+                  fw_major=int(major) if major.isdigit() else 0,
+                  fw_minor=int(minor) if minor.isdigit() else 0)
+    return values
+
+
+# ---------------------------------------------------------------- RIBCL
+
+def ribcl_document(elements=(), status="0x0000", message="No error"):
+    lines = ['<?xml version="1.0"?>', '<RIBCL VERSION="2.23">', "<RESPONSE",
+             '    STATUS="%s"' % status, "    MESSAGE='%s'" % message.replace("'", ""), "     />"]
+    for e in elements:
+        render_element(e, lines)
+    lines.append("</RIBCL>")
+    return NL.join(lines) + NL
+
+
+def render_element(e, lines):
+    """One element per line, the way the controller writes it (the client parses line by line)."""
+    attrs = ['%s="%s"' % (k, xml_quote(v)) for k, v in e.attrib.items()]
+    head = "<" + e.tag
+    if len(attrs) == 1:
+        head += " " + attrs[0]
+    elif attrs:
+        head += "".join(NL + "    " + a for a in attrs) + NL + "    "
+    text = (e.text or "").strip()
+    if len(e) == 0:
+        lines.append("%s>%s</%s>" % (head, escape(text), e.tag) if text else head + "/>")
+        return
+    lines.append(head + ">")
+    for c in e:
+        render_element(c, lines)
+    lines.append("</%s>" % e.tag)
+
+
+def parse_tolerant(text):
+    """The client HTML-decodes its request, so values may hold a bare & or <."""
+    try:
+        return ET.fromstring(text)
+    except ET.ParseError:
+        text = re.sub(r"&(?!(?:amp|lt|gt|quot|apos|#\d+|#x[0-9a-fA-F]+);)", "&amp;", text)
+        text = re.sub(r"""(=\s*)("[^"]*"|'[^']*')""",
+                      lambda m: m.group(1) + m.group(2).replace("<", "&lt;"), text)
+        return ET.fromstring(text)
+
+
+def attr(e, name):
+    for k, v in e.attrib.items():
+        if k.upper() == name:
+            return v
+    return None
+
+
+def set_attrs(target, attrib, translate):
+    for k, v in attrib.items():
+        key = next((t for t in target.attrib if t.upper() == k.upper()), k)
+        target.set(key, translate.get(v, v))
+
+
+class Ribcl:
+    def __init__(self, values, username, password):
+        root = ET.fromstring(fill_text((DATA / "ribcl.xml").read_text(), values, xml_quote))
+        self.replies = {r.get("COMMAND").upper(): list(r) for r in root.iter("REPLY")}
+        self.writes = {w.get("COMMAND").upper(): w for w in root.iter("WRITE")}
+        self.username, self.password = username, password
+
+    def answer(self, body):
+        try:
+            request = parse_tolerant(body)
+        except ET.ParseError as e:
+            return ribcl_document(status="0x0001", message="Syntax error: %s" % e)
+        login = next((e for e in request.iter() if e.tag.upper() == "LOGIN"), None)
+        if login is None:
+            return ribcl_document(status="0x0001", message="Syntax error: missing LOGIN element.")
+        if attr(login, "USER_LOGIN") != self.username or attr(login, "PASSWORD") != self.password:
+            return ribcl_document(status="0x005F", message="Login failed.")
+        out = [ribcl_document()]
+        for block in login:
+            for command in block:
+                out.append(self.command(command))
+        return "".join(out)
+
+    def command(self, command):
+        name = command.tag.upper()
+        if name in self.writes:
+            entry = self.writes[name]
+            self.write(command, entry)
+            return ribcl_document(message=entry.get("MESSAGE", "No error"))
+        if name in self.replies:
+            return ribcl_document(self.replies[name])
+        return ribcl_document(status="0x0001", message="Syntax error: unknown command %s." % name)
+
+    def write(self, command, entry):
+        reply = self.replies.get((entry.get("GET") or "").upper())
+        if not reply:
+            return
+        translate = {m.get("FROM"): m.get("TO") for m in entry.iter("MAP")}
+
+        def find(tag):
+            return next((e for top in reply for e in top.iter() if e.tag.upper() == tag.upper()), None)
+
+        target = find(entry.get("ELEMENT")) if entry.get("ELEMENT") else reply[0]
+        if target is not None and command.attrib:
+            set_attrs(target, command.attrib, translate)
+        for child in command:
+            found = find(child.tag)
+            if found is None:
+                if target is not None:
+                    target.append(copy.deepcopy(child))
+                continue
+            set_attrs(found, child.attrib, translate)
+            if (child.text or "").strip():
+                found.text = child.text
+
+
+# ---------------------------------------------------------------- Redfish JSON tree
+
+def norm(path):
+    return path.split("?")[0].rstrip("/").lower()
+
+
+def envelope(message_id, args=None):
+    info = {"MessageId": message_id}
+    if args:
+        info["MessageArgs"] = args
+    return {"error": {"code": "iLO.0.10.ExtendedInfo",
+                      "message": "See @Message.ExtendedInfo for more information.",
+                      "@Message.ExtendedInfo": [info]}}
+
+
+SUCCESS = envelope("Base.1.0.Success")
+
+
+def public(doc):
+    return {k: copy.deepcopy(v) for k, v in doc.items() if not k.startswith("_")}
+
+
+def deep_merge(target, patch):
+    for k, v in patch.items():
+        if isinstance(v, dict) and isinstance(target.get(k), dict):
+            deep_merge(target[k], v)
+        else:
+            target[k] = copy.deepcopy(v)
+
+
+def resolve(node, path):
+    """Value at a path such as Oem.Draroro.Manager[0].ManagerType (keys may contain dots)."""
+    while path:
+        m = re.match(r"\[(\d+)\]\.?", path)
+        if m:
+            if not isinstance(node, list) or int(m.group(1)) >= len(node):
+                return None
+            node, path = node[int(m.group(1))], path[m.end():]
+            continue
+        if not isinstance(node, dict):
+            return None
+        key = None
+        for same in (lambda k: path.startswith(k), lambda k: path.lower().startswith(k.lower())):
+            fits = [k for k in node if same(k) and path[len(k):len(k) + 1] in ("", ".", "[")]
+            if fits:
+                key = max(fits, key=len)
+                break
+        if key is None:
+            return None
+        node, path = node[key], path[len(key):]
+        if path.startswith("."):
+            path = path[1:]
+    return node
+
+
+def select(doc, spec):
+    """$select answer: one top-level key per requested path, named by the path itself."""
+    out = {}
+    for path in (p.strip() for p in spec.split(",")):
+        if path == "*":
+            out.update(doc)
+        elif path.endswith(".*"):
+            value = resolve(doc, path[:-2])
+            if isinstance(value, dict):
+                out.update({"%s.%s" % (path[:-2], k): v for k, v in value.items()})
+            else:
+                out[path] = None
+        elif path:
+            out[path] = resolve(doc, path)
+    return out
+
+
+def filter_match(member, expression):
+    """$filter with eq/ne, and/or/not and parentheses; values compared as text, case-insensitively."""
+    tokens = re.findall(r"\(|\)|'(?:[^']|'')*'|[^\s()]+", expression)
+    pos = 0
+
+    def take():
+        nonlocal pos
+        pos += 1
+        return tokens[pos - 1]
+
+    def peek():
+        return tokens[pos].lower() if pos < len(tokens) else None
+
+    def text(v):
+        return "true" if v is True else "false" if v is False else "null" if v is None else str(v)
+
+    def factor():
+        if peek() == "not":
+            take()
+            return not factor()
+        if peek() == "(":
+            take()
+            value = disjunction()
+            if take() != ")":
+                raise ValueError("missing )")
+            return value
+        path, op, literal = take(), take().lower(), take()
+        if literal.startswith("'"):
+            literal = literal[1:-1].replace("''", "'")
+        equal = text(resolve(member, path)).lower() == literal.lower()
+        if op not in ("eq", "ne"):
+            raise ValueError("unsupported operator " + op)
+        return equal if op == "eq" else not equal
+
+    def conjunction():
+        value = factor()
+        while peek() == "and":
+            take()
+            value = factor() and value
+        return value
+
+    def disjunction():
+        value = conjunction()
+        while peek() == "or":
+            take()
+            value = conjunction() or value
+        return value
+
+    try:
+        result = disjunction()
+    except IndexError:
+        raise ValueError("incomplete expression")
+    if pos != len(tokens):
+        raise ValueError("unexpected " + tokens[pos])
+    return result
+
+
+class Tree:
+    def __init__(self, values):
+        raw = fill_json(json.loads((DATA / "redfish.json").read_text()), values)
+        self.docs = {}
+        for path, doc in raw.items():
+            self.docs[norm(path)] = {"@odata.id": path, **doc}
+
+    def view(self, key, query):
+        doc = public(self.docs[key])
+        if doc.get("@odata.type", "").endswith("ResourceDirectory"):
+            doc["Instances"] = [self.instance(d) for d in self.docs.values() if d.get("@odata.type")]
+        if "Members" in doc:
+            doc["Members@odata.count"] = len(doc["Members"])
+            if "$expand" in query or "$filter" in query:
+                doc["Members"] = [public(self.docs[norm(m["@odata.id"])])
+                                  if norm(m.get("@odata.id", "")) in self.docs else m
+                                  for m in doc["Members"]]
+            if "$filter" in query:
+                doc["Members"] = [m for m in doc["Members"] if filter_match(m, query["$filter"])]
+                doc["Members@odata.count"] = len(doc["Members"])
+        if "$select" in query:
+            doc = select(doc, query["$select"])
+        return doc
+
+    @staticmethod
+    def instance(doc):
+        methods = doc.get("_HttpMethods") or (["GET", "HEAD", "POST"] if "Members" in doc
+                                              else ["GET", "HEAD", "PATCH"])
+        return {"@odata.id": doc["@odata.id"], "@odata.type": doc["@odata.type"],
+                "HttpMethods": methods, "href": doc["@odata.id"]}
+
+    def add_member(self, key, body, member_id=None):
+        collection = self.docs[key]
+        base = collection["@odata.id"].rstrip("/") + "/"
+        if member_id is None:
+            taken = [norm(m.get("@odata.id", "")).rsplit("/", 1)[-1] for m in collection["Members"]]
+            n = max([int(t) for t in taken if t.isdigit()] + [len(taken)]) + 1
+            while norm(base + str(n)) in self.docs:
+                n += 1
+            member_id = str(n)
+        doc = {"@odata.id": base + member_id + "/", **copy.deepcopy(body), "Id": member_id}
+        first = next((self.docs.get(norm(m.get("@odata.id", ""))) for m in collection["Members"]), None)
+        if first and "@odata.type" in first:
+            doc.setdefault("@odata.type", first["@odata.type"])
+        self.docs[norm(doc["@odata.id"])] = doc
+        collection["Members"].append({"@odata.id": doc["@odata.id"]})
+        collection["Members@odata.count"] = len(collection["Members"])
+        return doc
+
+    def delete(self, key):
+        for k in [k for k in self.docs if k == key or k.startswith(key + "/")]:
+            del self.docs[k]
+        for doc in self.docs.values():
+            if "Members" in doc:
+                doc["Members"] = [m for m in doc["Members"] if norm(m.get("@odata.id", "")) != key]
+                doc["Members@odata.count"] = len(doc["Members"])
+
+
+# ---------------------------------------------------------------- HTTP
+
+class Handler(BaseHTTPRequestHandler):
+    protocol_version = "HTTP/1.1"
+
+    def version_string(self):
+        return "StandIn-iLO"
+
+    def setup(self):
+        self.request.settimeout(60)
+        self.request = self.server.tls.wrap_socket(self.request, server_side=True)
+        super().setup()
+
+    def log_message(self, fmt, *args):
+        if self.server.verbose:
+            sys.stderr.write("%s %s\n" % (self.log_date_time_string(), fmt % args))
+
+    def do_GET(self):
+        self.dispatch()
+
+    do_POST = do_PATCH = do_PUT = do_DELETE = do_HEAD = do_GET
+
+    def read_body(self):
+        if self.headers.get("Transfer-Encoding", "").lower() == "chunked":
+            data = b""
+            while True:
+                size = int(self.rfile.readline().split(b";")[0].strip() or b"0", 16)
+                if size == 0:
+                    self.rfile.readline()
+                    return data
+                data += self.rfile.read(size)
+                self.rfile.readline()
+        return self.rfile.read(int(self.headers.get("Content-Length") or 0))
+
+    def send(self, code, body=b"", content_type=None, headers=()):
+        if isinstance(body, str):
+            body = body.encode("utf-8")
+        self.send_response(code)
+        if content_type:
+            self.send_header("Content-Type", content_type)
+        for name, value in headers:
+            self.send_header(name, value)
+        self.send_header("Content-Length", str(len(body)))
+        self.end_headers()
+        if self.command != "HEAD":
+            self.wfile.write(body)
+
+    def dispatch(self):
+        url = urlsplit(self.path)
+        path, body = url.path, self.read_body()
+        server = self.server
+        if path.rstrip("/") == "/xmldata" and self.command in ("GET", "HEAD"):
+            self.send(200, server.xmldata, "text/xml")
+        elif path.rstrip("/") == "/ribcl" and self.command == "POST":
+            with server.lock:
+                reply = server.ribcl.answer(body.decode("utf-8", "replace"))
+            self.send(200, reply, "text/xml")
+        elif path.rstrip("/") == "/redfish" and self.command == "GET":
+            self.send(200, json.dumps({"v1": "/redfish/v1/"}), "application/json")
+        elif re.match(r"/(redfish|rest)/v1(/|$)", path, re.I):
+            prefix = "/" + path.split("/")[1].lower() + "/v1"
+            with server.lock:
+                self.redfish(prefix, "/redfish/v1" + path[len(prefix):], dict(parse_qsl(url.query)), body)
+        else:
+            self.send(404, "Not found", "text/plain")
+
+    def answer_json(self, prefix, code, doc, headers=()):
+        text = json.dumps(doc)
+        if prefix == "/rest/v1":
+            text = text.replace('"/redfish/v1', '"/rest/v1')
+        self.send(code, text, "application/json; charset=utf-8", [("OData-Version", "4.0"), *headers])
+
+    def authorised(self):
+        sessions, token = self.server.sessions, self.headers.get("X-Auth-Token")
+        if token:
+            return token in sessions
+        scheme, _, value = (self.headers.get("Authorization") or "").partition(" ")
+        if scheme.lower() == "basic":
+            try:
+                user, _, password = base64.b64decode(value).decode("utf-8").partition(":")
+            except ValueError:
+                return False
+            return (user, password) == (self.server.username, self.server.password)
+        return False
+
+    def redfish(self, prefix, path, query, body):
+        tree, key, method = self.server.tree, norm(path), self.command
+        if prefix == "/rest/v1":
+            body = body.replace(b'"/rest/v1', b'"/redfish/v1')
+        try:
+            payload = json.loads(body) if body.strip() else {}
+        except ValueError:
+            return self.answer_json(prefix, 400, envelope("Base.1.4.MalformedJSON"))
+
+        if key == SESSIONS and method == "POST":
+            return self.login(prefix, payload)
+        if not (key == "/redfish/v1" and method in ("GET", "HEAD")) and not self.authorised():
+            return self.answer_json(prefix, 401, envelope("Base.1.4.NoValidSession"))
+
+        if method == "POST" and "/actions/" in key + "/":
+            return self.answer_json(prefix, 200, SUCCESS)
+        if key not in tree.docs:
+            return self.answer_json(prefix, 404, envelope("Base.1.4.ResourceMissingAtURI", [path]))
+        if method in ("GET", "HEAD"):
+            try:
+                return self.answer_json(prefix, 200, tree.view(key, query))
+            except ValueError as e:
+                return self.answer_json(prefix, 400, envelope("Base.1.4.QueryParameterValueFormatError",
+                                                              [query.get("$filter", ""), str(e)]))
+        if not isinstance(payload, dict):
+            return self.answer_json(prefix, 400, envelope("Base.1.4.MalformedJSON"))
+        doc = tree.docs[key]
+        payload.pop("@odata.id", None)
+        if method == "PATCH":
+            deep_merge(doc, payload)
+            return self.answer_json(prefix, 200, SUCCESS)
+        if method == "PUT":
+            kept = {k: v for k, v in doc.items() if k == "@odata.id" or k.startswith("_")}
+            tree.docs[key] = {**kept, **payload}
+            return self.answer_json(prefix, 200, SUCCESS)
+        if method == "POST":
+            if "Members" not in doc:
+                return self.answer_json(prefix, 405, envelope("Base.1.4.ActionNotSupported", [path]))
+            member = tree.add_member(key, payload)
+            location = self.absolute(prefix, member)
+            return self.answer_json(prefix, 201, public(member), [("Location", location)])
+        if method == "DELETE":
+            tree.delete(key)
+            sessions = self.server.sessions
+            for token in [t for t, k in sessions.items() if k == key or k.startswith(key + "/")]:
+                del sessions[token]
+            return self.answer_json(prefix, 200, SUCCESS)
+
+    def absolute(self, prefix, doc):
+        host = self.headers.get("Host") or "127.0.0.1:%d" % self.server.server_address[1]
+        return "https://%s%s%s" % (host, prefix, doc["@odata.id"][len("/redfish/v1"):])
+
+    def login(self, prefix, payload):
+        server = self.server
+        if not isinstance(payload, dict) or \
+                (payload.get("UserName"), payload.get("Password")) != (server.username, server.password):
+            return self.answer_json(prefix, 401, envelope("iLO.2.14.UnauthorizedLoginAttempt"))
+        token = secrets.token_hex(16)
+        session = server.tree.add_member(SESSIONS, {
+            "@odata.type": "#Session.v1_0_0.Session", "Name": "User Session",
+            "Description": "Manager User Session", "UserName": server.username,
+            "_HttpMethods": ["GET", "HEAD", "DELETE"],
+            "Oem": {"Draroro": {"MySession": True, "UserAccount": server.username,
+                                "UserIP": self.client_address[0], "UserTag": "REST", "UserType": "Local"}},
+        }, member_id="%s%s" % (server.username, secrets.token_hex(8)))
+        server.sessions[token] = norm(session["@odata.id"])
+        location = self.absolute(prefix, session)
+        if prefix == "/rest/v1":
+            location = location.rstrip("/")
+        self.answer_json(prefix, 201, public(session), [("X-Auth-Token", token), ("Location", location)])
+
+
+class Server(ThreadingHTTPServer):
+    daemon_threads = True
+
+    def handle_error(self, request, client_address):
+        if self.verbose:
+            super().handle_error(request, client_address)
+
+
+def make_tls_context():
+    with tempfile.TemporaryDirectory(prefix="ilo-standin-") as tmp:
+        cert, key = Path(tmp, "cert.pem"), Path(tmp, "key.pem")
+        subprocess.run(["openssl", "req", "-x509", "-newkey", "rsa:2048", "-nodes", "-days", "3650",
+                        "-keyout", str(key), "-out", str(cert), "-subj", "/CN=127.0.0.1",
+                        "-addext", "subjectAltName=IP:127.0.0.1,DNS:localhost"],
+                       check=True, capture_output=True)
+        context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+        context.load_cert_chain(str(cert), str(key))
+    return context
+
+
+def main():
+    devices = sorted(json.loads((DATA / "device.json").read_text()))
+    parser = argparse.ArgumentParser(description=__doc__.split("\n\n")[0])
+    parser.add_argument("--port", type=int, default=0, help="0 picks a free port")
+    parser.add_argument("--generation", choices=devices, default="5", help="4 = RIBCL device, 5 = Redfish")
+    parser.add_argument("--firmware", default="2.50")
+    parser.add_argument("--username", default="admin")
+    parser.add_argument("--password", default="password")
+    parser.add_argument("--verbose", action="store_true", help="log requests to stderr")
+    args = parser.parse_args()
+
+    values = settings_values(args)
+    xmldata = fill_text((DATA / "xmldata.xml").read_text(), values, xml_quote)
+    ribcl, tree, tls = Ribcl(values, args.username, args.password), Tree(values), make_tls_context()
+
+    server = Server(("127.0.0.1", args.port), Handler)
+    server.tls, server.xmldata, server.ribcl, server.tree = tls, xmldata, ribcl, tree
+    server.verbose = args.verbose
+    server.lock = threading.RLock()
+    server.username, server.password = args.username, args.password
+    server.sessions = {}
+
+    signal.signal(signal.SIGTERM, lambda *_: sys.exit(0))
+    print("LISTENING %d" % server.server_address[1], flush=True)
+    try:
+        server.serve_forever()
+    except KeyboardInterrupt:
+        pass
+    finally:
+        server.server_close()
+
+
+if __name__ == "__main__":
+    main()
