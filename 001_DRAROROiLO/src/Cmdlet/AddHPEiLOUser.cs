@@ -12,7 +12,7 @@ namespace DRARORO.iLO.Cmdlet
     /// <summary>
     /// Add-HPEiLOUser cmdlet is used to add new user account.
     /// </summary>
-    [Cmdlet(VerbsCommon.Add, Information.HPEiLOUser, SupportsShouldProcess = false, ConfirmImpact = ConfirmImpact.None, RemotingCapability = RemotingCapability.None, SupportsPaging = false, SupportsTransactions = false)]
+    [Cmdlet(VerbsCommon.Add, "HPEiLOUser", SupportsShouldProcess = false, ConfirmImpact = ConfirmImpact.None, RemotingCapability = RemotingCapability.None, SupportsPaging = false, SupportsTransactions = false)]
     [DRARORO.Framework.Core.Product(Company = "DRARORO", Device = "iLO")]
     [CmdletCustom(TargetIdentifier = new string[] { "Connection" }, MultiThreadSupport = true)]
     public class AddHPEiLOUser : CmdletBase

@@ -112,7 +112,7 @@ namespace DRARORO.iLO.Cmdlet
                 .ForMember(dest => dest.OperatorRole, opt => opt.MapFrom(src => src.SSOsettings.OperatorPrivilege))
                 .ForMember(dest => dest.SSOServer, opt => opt.MapFrom(src => src.ManagerTrustedCertificates));
 
-            cfg.CreateMap<Privileges, Response.Redfish.Privilige>();
+            cfg.CreateMap<Communication.Redfish.DataEntity.Privileges, Response.Redfish.Privilige>();
 
             // Certificate detail fields are flattened from CertificateDetails into the server
             // entry; the remaining members are matched by name.

@@ -4,10 +4,8 @@ using System.Management.Automation;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using DRARORO.Framework.Core;
-using DRARORO.iLO.Request;
 using DRARORO.iLO.Response;
 
-using FieldInformation = DRARORO.Framework.Core.FieldInformation;
 using DRARORO.iLO.Common;
 using System.Security;
 
