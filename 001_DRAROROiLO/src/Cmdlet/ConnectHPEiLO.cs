@@ -1,12 +1,8 @@
 using System;
 using System.Management.Automation;
-using DRARORO.iLO.LogManagement;
 using DRARORO.iLO.Common;
-using DRARORO.iLO.UriBuilder;
 using DRARORO.iLO.Response;
-using DRARORO.iLO.Comm;
 using System.Collections.Generic;
-using DRARORO.iLO.DataHandler;
 
 namespace DRARORO.iLO.Cmdlet
 {
