@@ -107,7 +107,7 @@ namespace DRARORO.iLO.Communication
                     ip = ipAndPort.Item1;
 
                     //To Check whether input is IP or hostname  
-                    if (Utility.IsIPv4(connection.IP) || Utility.IsIPv6(connection.IP))
+                    if (Utility.IsIPv4(ip) || Utility.IsIPv6(ip))
                     {
                         //If IP address is given as input then Host name is retrieved by DNS resolution    
 

@@ -111,9 +111,9 @@ namespace DRARORO.Framework.Core
                     {
                         // A bound parameter whose value is not the same object as the cmdlet's
                         // current property value is left out of this input set. The comparison is
-                        // by reference through dynamic dispatch.
+                        // by reference for objects and by value for switches.
                         dynamic propertyValue = ((PropertyInfo[])GetType().GetProperties()).Single(property => property.Name.Equals(kvp.Key) && Attribute.IsDefined(property, typeof(ParameterCustomAttribute))).GetValue(this);
-                        if (kvp.Value != propertyValue)
+                        if (!object.Equals(kvp.Value, (object)propertyValue))
                         {
                             continue;
                         }
