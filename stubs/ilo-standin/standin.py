@@ -33,7 +33,10 @@ Data files (data/)
                  keys starting with "_" are not served: "_HttpMethods" gives the methods listed in
                  the resource directory (default GET,HEAD,POST for collections, GET,HEAD,PATCH
                  else). A resource whose @odata.type ends in ResourceDirectory gets its Instances
-                 built on each GET from all stored resources, in file order.
+                 built on each GET from all stored resources, in file order. "_Actions" maps an
+                 action name (after its last dot) to a change of a list in the resource (see act).
+                 A Password sent is never stored; sent to the login user's account, it becomes
+                 the login password.
 """
 
 import argparse
@@ -153,6 +156,7 @@ class Ribcl:
         root = ET.fromstring(fill_text((DATA / "ribcl.xml").read_text(), values, xml_quote))
         self.replies = {r.get("COMMAND").upper(): list(r) for r in root.iter("REPLY")}
         self.writes = {w.get("COMMAND").upper(): w for w in root.iter("WRITE")}
+        self.finds = {r.get("COMMAND").upper(): r for r in root.iter("REPLY") if r.get("MATCH")}
         self.username, self.password = username, password
 
     def answer(self, body):
@@ -173,6 +177,13 @@ class Ribcl:
 
     def command(self, command):
         name = command.tag.upper()
+        entry = self.writes.get(name, self.finds.get(name))
+        if entry is not None and entry.get("MATCH"):
+            found = self.match(entry, command)
+            if found is None:
+                return ribcl_document(status="0x000A", message=entry.get("MISSING", "Not found."))
+            if entry.tag == "REPLY":
+                return ribcl_document([found])
         if name in self.writes:
             entry = self.writes[name]
             self.write(command, entry)
@@ -186,6 +197,8 @@ class Ribcl:
         if not reply:
             return
         translate = {m.get("FROM"): m.get("TO") for m in entry.iter("MAP")}
+        if entry.get("MATCH") or entry.get("ADD"):
+            return self.write_listed(command, entry, reply, translate)
 
         def find(tag):
             return next((e for top in reply for e in top.iter() if e.tag.upper() == tag.upper()), None)
@@ -202,6 +215,38 @@ class Ribcl:
             set_attrs(found, child.attrib, translate)
             if (child.text or "").strip():
                 found.text = child.text
+
+    def match(self, entry, command):
+        key = entry.get("MATCH")
+        return next((e for top in self.replies.get(entry.get("GET").upper(), []) for e in top.iter(entry.get("ELEMENT"))
+                     if attr(e, key) == attr(command, key)), None)
+
+    def write_listed(self, command, entry, reply, translate):
+        """A list element of reply: ADD appends one, MATCH picks one to change or DELETE."""
+        if entry.get("ADD"):
+            count, taken = entry.get("COUNT"), reply[0].findall(entry.get("ADD"))
+            target = ET.SubElement(reply[0], entry.get("ADD"))
+            if count:
+                target.set(count, str(max([int(e.get(count)) for e in taken] + [-1]) + 1))
+        else:
+            target = self.match(entry, command)
+            if entry.get("DELETE"):
+                next(p for top in reply for p in top.iter() if target in list(p)).remove(target)
+                return
+        login = attr(target, "USER_LOGIN") == self.username
+        values = {k: v for k, v in command.attrib.items() if k != entry.get("MATCH")}
+        values.update((c.tag, next(iter(c.attrib.values()), c.text)) for c in command)
+        for k, v in values.items():
+            if k.upper() == "PASSWORD":
+                self.password = v if login else self.password
+            elif k in (entry.get("TEXT") or "").split(","):
+                target.text = v
+            elif v is not None:
+                target.set(k, translate.get(v, v))
+        if (command.text or "").strip():
+            target.text = command.text.strip()
+        if login:
+            self.username = attr(target, "USER_LOGIN")
 
 
 # ---------------------------------------------------------------- Redfish JSON tree
@@ -331,6 +376,19 @@ def filter_match(member, expression):
     if pos != len(tokens):
         raise ValueError("unexpected " + tokens[pos])
     return result
+
+
+def act(doc, rule, payload):
+    """An action on a list in doc (its "_Actions"): Add a record numbered by Key, Remove the one
+    whose Key is the payload's value of Remove, or else clear the list."""
+    records, key = doc.setdefault(rule["List"], []), rule.get("Key")
+    if "Add" in rule:
+        added = {k: payload.get(v[1:]) if v.startswith("$") else v for k, v in rule["Add"].items()}
+        records.append({key: max([r.get(key, 0) for r in records] + [0]) + 1, **added})
+    elif "Remove" in rule:
+        doc[rule["List"]] = [r for r in records if str(r.get(key)) != str(payload.get(rule["Remove"]))]
+    else:
+        doc[rule["List"]] = []
 
 
 class Tree:
@@ -491,6 +549,10 @@ class Handler(BaseHTTPRequestHandler):
             return self.answer_json(prefix, 401, envelope("Base.1.4.NoValidSession"))
 
         if method == "POST" and "/actions/" in key + "/":
+            owner, _, action = key.partition("/actions/")
+            rules = {k.lower(): v for k, v in tree.docs.get(owner, {}).get("_Actions", {}).items()}
+            if action.rsplit(".", 1)[-1] in rules:
+                act(tree.docs[owner], rules[action.rsplit(".", 1)[-1]], payload)
             return self.answer_json(prefix, 200, SUCCESS)
         if key not in tree.docs:
             return self.answer_json(prefix, 404, envelope("Base.1.4.ResourceMissingAtURI", [path]))
@@ -504,8 +566,11 @@ class Handler(BaseHTTPRequestHandler):
             return self.answer_json(prefix, 400, envelope("Base.1.4.MalformedJSON"))
         doc = tree.docs[key]
         payload.pop("@odata.id", None)
+        password = payload.pop("Password", None)
         if method == "PATCH":
             deep_merge(doc, payload)
+            if password is not None and doc.get("UserName") == self.server.username:
+                self.server.password = password
             return self.answer_json(prefix, 200, SUCCESS)
         if method == "PUT":
             kept = {k: v for k, v in doc.items() if k == "@odata.id" or k.startswith("_")}
