@@ -18,7 +18,8 @@ Endpoints
                             X-Auth-Token, Location), GET/DELETE of the session. Every other request
                             needs X-Auth-Token or Basic auth, except GET of the service root.
                             GET/HEAD (+ $select, $expand, $filter), PATCH (deep merge), PUT,
-                            POST (collection: new member; .../Actions/...: accepted), DELETE.
+                            POST (collection: new member; .../Actions/...: accepted, see "_Actions"),
+                            DELETE.
 Wrong credentials: RIBCL answers STATUS 0x005F 'Login failed.'; a Redfish login gets 401 with
 MessageId iLO.2.14.UnauthorizedLoginAttempt, a missing or dead token 401 Base.1.4.NoValidSession.
 

@@ -35,17 +35,19 @@ public class Issue8Tests
     }
 
     [Theory]
-    [InlineData(4, "User login name was not found.")]
-    [InlineData(5, "LoginName is not found.")]
-    public void AMissingUserIsReportedByRemoveSetAndGet(int generation, string message)
+    [InlineData(4, "User login name was not found.", "User login name was not found.")]
+    [InlineData(5, "LoginName is not found.", "?$filter=Oem.Draroro.LoginName eq 'Administrator' is not found.")]
+    public void AMissingUserIsReported(int generation, string message, string noAdministrator)
     {
         var (output, _) = Run(generation, @"
             Remove-HPEiLOUser $c -LoginName nobody | ForEach-Object { 'remove=' + $_.Status + ',' + $_.StatusInfo.Message }
             Set-HPEiLOUser $c -LoginName nobody -NewUsername x | ForEach-Object { 'set=' + $_.StatusInfo.Message }
-            Get-HPEiLOUser $c -LoginName nobody | ForEach-Object { 'get=' + $_.StatusInfo.Message }");
+            Get-HPEiLOUser $c -LoginName nobody | ForEach-Object { 'get=' + $_.StatusInfo.Message }
+            Set-HPEiLOAdministratorPassword $c -Password x -Confirm:$false | ForEach-Object { 'password=' + $_.StatusInfo.Message }");
         Assert.Contains($"remove=ERROR,{message}", output);
         Assert.Contains($"set={message}", output);
         Assert.Contains($"get={message}", output);
+        Assert.Contains($"password={noAdministrator}", output);
     }
 
     [Theory]
@@ -73,14 +75,18 @@ public class Issue8Tests
             Set-HPEiLOSSOSetting $c -TrustMode TrustbyCertificate -UserRoleRemoteConsolePrivilege Yes -AdministratorRoleUserConfigPrivilege No
             Add-HPEiLOSSORecord $c -SSOInputType ImportFromDNSName -SSOInputValue sso2.example.com
             Add-HPEiLOSSORecord $c -SSOInputType DirectImportCertificate -SSOInputValue MIIBCERTDATA
+            Add-HPEiLOSSORecord $c -SSOInputType DirectImportCertificate -SSOInputValue ""-----BEGIN CERTIFICATE-----MIIBPEM-----END CERTIFICATE-----""
+            Add-HPEiLOSSORecord $c -SSOInputType ImportFromNetwork -SSOInputValue sso3.example.com
             Remove-HPEiLOSSORecord $c -Index {first}
             $s = Get-HPEiLOSSOSetting $c
             'after=' + $s.TrustMode + ',' + $s.UserRole.RemoteConsolePrivilege + ',' + $s.AdministratorRole.UserConfigPrivilege + ',' + $s.SSOServer.Count
-            $s.SSOServer | ForEach-Object {{ 'record=' + ($_.ServerName + $_.Certificate).Trim() }}");
+            $s.SSOServer | ForEach-Object {{ 'record=' + ($_.ServerName + $_.Certificate).Trim() -replace '\s+', '' }}");
         Assert.Contains($"before={trustNone},{no},{yes},{first}", output);
-        Assert.Contains($"after={trustCertificate},{yes},{no},2", output);
+        Assert.Contains($"after={trustCertificate},{yes},{no},4", output);
         Assert.Contains("record=sso2.example.com", output);
-        Assert.Contains("MIIBCERTDATA", output);
+        Assert.Contains("record=-----BEGINCERTIFICATE-----MIIBCERTDATA-----ENDCERTIFICATE-----", output);
+        Assert.Contains("record=-----BEGINCERTIFICATE-----MIIBPEM-----ENDCERTIFICATE-----", output);
+        Assert.Contains("record=sso3.example.com", output);
         Assert.DoesNotContain("sso1.example.com", output);
         Assert.DoesNotContain("[error]", output);
     }

@@ -765,7 +765,7 @@ namespace DRARORO.iLO.Communication.Redfish.Model
                     // Discard odata.id if the member count is zero.
                     if (Convert.ToInt32(objects["Members@odata.count".ToString()]) == 0)
                     {
-                        m_StatusMessage.Append("\n" + string.Format(ResourceStringHandler.GetString("MSG_ERROR_VALUE_NOT_FOUND"), cmdletMapper.QueryParameter.ToString()));
+                        m_StatusMessage.Append("\n" + string.Format(ResourceStringHandler.GetString("MSG_ERROR_VALUE_NOT_FOUND"), cmdletMapper.QueryParameter ?? cmdletMapper.Query));
                         responseData = null;
                         continue;
                     }
