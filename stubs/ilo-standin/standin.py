@@ -219,8 +219,9 @@ class Ribcl:
 
     def match(self, entry, command):
         key = entry.get("MATCH")
-        return next((e for top in self.replies.get(entry.get("GET").upper(), []) for e in top.iter(entry.get("ELEMENT"))
-                     if attr(e, key) == attr(command, key)), None)
+        reply = self.replies.get(entry.get("GET").upper(), [])
+        listed = (e for top in reply for e in top.iter(entry.get("ELEMENT")))
+        return next((e for e in listed if attr(e, key) == attr(command, key)), None)
 
     def write_listed(self, command, entry, reply, translate):
         """A list element of reply: ADD appends one, MATCH picks one to change or DELETE."""
@@ -239,7 +240,8 @@ class Ribcl:
         values.update((c.tag, next(iter(c.attrib.values()), c.text)) for c in command)
         for k, v in values.items():
             if k.upper() == "PASSWORD":
-                self.password = v if login else self.password
+                if login:
+                    self.password = v
             elif k in (entry.get("TEXT") or "").split(","):
                 target.text = v
             elif v is not None:
@@ -552,8 +554,9 @@ class Handler(BaseHTTPRequestHandler):
         if method == "POST" and "/actions/" in key + "/":
             owner, _, action = key.partition("/actions/")
             rules = {k.lower(): v for k, v in tree.docs.get(owner, {}).get("_Actions", {}).items()}
-            if action.rsplit(".", 1)[-1] in rules:
-                act(tree.docs[owner], rules[action.rsplit(".", 1)[-1]], payload)
+            rule = rules.get(action.rsplit(".", 1)[-1])
+            if rule:
+                act(tree.docs[owner], rule, payload)
             return self.answer_json(prefix, 200, SUCCESS)
         if key not in tree.docs:
             return self.answer_json(prefix, 404, envelope("Base.1.4.ResourceMissingAtURI", [path]))
