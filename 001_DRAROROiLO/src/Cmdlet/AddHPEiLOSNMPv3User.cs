@@ -3,7 +3,6 @@ using System.Management.Automation;
 using System.Collections.Generic;
 using System.Net.NetworkInformation;
 using DRARORO.iLO.Common;
-using DRARORO.iLO.Request;
 using DRARORO.iLO.Response;
 using DRARORO.Framework.Core;
 

@@ -124,13 +124,13 @@ namespace DRARORO.iLO.Cmdlet
                 switch (connection.ConnectionType)
                 {
                     case CommunicationProtocolType.RIBCL:
-                        ErrorHandler.LogMessage(connection.ConnectedVia, strMethodName, @"Converting RIBCL response to its respective output object.", Logger.Level.INFO, cmdletRecord, isServerInfoRequired: true);
+                        ErrorHandler.LogMessage(connection.ConnectedVia, strMethodName, @"Converting RIBCL response to its respective output object.", Logger.Level.INFO, cmdletRecord, isSubCommandExists: true);
                         // RIBCL hands over the raw XML in the output argument; only this branch
                         // uses it.
                         returnObject = ConvertRIBCLResponse(cmdletRecord, output.ToString());
                         break;
                     case CommunicationProtocolType.Redfish:
-                        ErrorHandler.LogMessage(connection.ConnectedVia, strMethodName, @"Converting JSON response to its respective output object.", Logger.Level.INFO, cmdletRecord, isServerInfoRequired: true);
+                        ErrorHandler.LogMessage(connection.ConnectedVia, strMethodName, @"Converting JSON response to its respective output object.", Logger.Level.INFO, cmdletRecord, isSubCommandExists: true);
                         returnObject = ConvertRedfishResponse(cmdletRecord);
                         break;
                 }
@@ -143,7 +143,7 @@ namespace DRARORO.iLO.Cmdlet
                 // in full with inner exception and stack trace, then rethrown as a single message
                 // tied to the connection it came from.
                 string logMessage = string.Format("{0}ExceptionMessage:{1}.{0}InnerException:{2}.{0}StackTrace:{3}", Environment.NewLine, ex.Message, ex.InnerException, ex.StackTrace);
-                ErrorHandler.LogMessage(connection.ConnectedVia, string.Empty, string.Empty, Logger.Level.ERROR, cmdletRecord, logMessage: logMessage);
+                ErrorHandler.LogMessage(connection.ConnectedVia, string.Empty, string.Empty, Logger.Level.ERROR, cmdletRecord, errorMessage: logMessage);
                 throw ErrorHandler.GetException(connection.ConnectedVia, ex.Message);
             }
         }

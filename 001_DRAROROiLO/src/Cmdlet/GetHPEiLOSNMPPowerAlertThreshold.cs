@@ -6,7 +6,6 @@ using DRARORO.iLO.Communication;
 using DRARORO.iLO.Communication.RIBCL.DataEntity;
 using DRARORO.iLO.Response;
 using DRARORO.iLO.Response.RIBCL;
-using DRARORO.iLO.Response.Schema;
 using System;
 using System.Collections.Generic;
 using System.Management.Automation;

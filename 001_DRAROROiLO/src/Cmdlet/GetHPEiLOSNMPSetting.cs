@@ -13,7 +13,6 @@ using DRARORO.iLO.Communication.Redfish.DataEntity;
 using Newtonsoft.Json;
 using System.Reflection;
 using DRARORO.iLO.Common;
-using DRARORO.iLO.Common.HPConfigAPIHelper;
 
 namespace DRARORO.iLO.Cmdlet
 {

@@ -4,7 +4,6 @@ using System.Management.Automation;
 
 using DRARORO.Framework.Core;
 using DRARORO.iLO.Communication;
-using DRARORO.iLO.Cmdlet.Base;
 using DRARORO.iLO.Common;
 using DRARORO.iLO.Response;
 using AutoMapper;

@@ -7,8 +7,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 
 using DRARORO.Framework.Core;
-using DRARORO.Framework.Http;
-using DRARORO.Framework.Intercept;
 using DRARORO.Framework.Logging;
 using DRARORO.iLO.Communication;
 using DRARORO.iLO.Common;

@@ -5,7 +5,6 @@ using System.Management.Automation;
 
 using DRARORO.iLO.Communication;
 using DRARORO.iLO.Response;
-using DRARORO.iLO.Request;
 using DRARORO.iLO.Common;
 using DRARORO.Framework.Core;
 using DRARORO.Framework.Logging;

@@ -7,7 +7,6 @@ using DRARORO.Framework.Core;
 using DRARORO.iLO.Common;
 using DRARORO.iLO.Communication;
 using DRARORO.iLO.Response;
-using DRARORO.iLO.RestResponseHandler.Json;
 using Newtonsoft.Json;
 
 namespace DRARORO.iLO.Cmdlet

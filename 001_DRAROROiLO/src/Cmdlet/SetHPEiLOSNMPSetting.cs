@@ -8,7 +8,6 @@ using DRARORO.iLO.Common;
 using DRARORO.iLO.Communication;
 using DRARORO.iLO.Response;
 using System.Net;
-using DRARORO.iLO.RestResponseHandler.Json;
 using DRARORO.Data.iLOConnector.RIS.DataEntity;
 using DRARORO.Data.iLOConnector.RIS;
 using DRARORO.iLO.Communication.Redfish.DataEntity;
@@ -264,7 +263,7 @@ namespace DRARORO.iLO.Cmdlet
                 {
                     readComm[2] = null;
                 }
-                RedfishConnection redfishConnection = connection as RedfishConnection;
+                DRARORO.iLO.Response.Redfish.RedfishConnection redfishConnection = connection as DRARORO.iLO.Response.Redfish.RedfishConnection;
                 List<RISRequest> requestList = new List<RISRequest>();
                 RISConnector redfishConnector = new RISConnector(DRARORO.Framework.Logging.Logger.GetLog4NetInstance(), DRARORO.Framework.Logging.Logger.IsLoggingEnabled());
 
@@ -275,7 +274,7 @@ namespace DRARORO.iLO.Cmdlet
                 {
                     throw ErrorHandler.GetException(ResourceStringHandler.GetString("MSG_ERROR_URL_NOT_AVAILABLE"));
                 }
-                requestList.Add(new RISRequest(redfishConnection.Session, odataid, DRARORO.Data.iLOConnector.HTTP.HttpMethodType.Get, DRARORO.Data.iLOConnector.HTTP.TargetURLType.RedfishURL));
+                requestList.Add(new RISRequest(redfishConnection.Session, odataid, DRARORO.Data.iLOConnector.HTTP.HttpMethodType.GET, DRARORO.Data.iLOConnector.HTTP.TargetURLType.RedfishURL));
                 var responseList = redfishConnector.SendRequest(requestList, DRARORO.Data.iLOConnector.ExecutionContext.PowerShell);
                 // If the GET does not return OK, the unfilled slots stay null and ReadCommunity is
                 // still set with those nulls.

@@ -24,7 +24,7 @@ namespace DRARORO.iLO.Cmdlet
         // Each element is limited to 5 through 120 by ValidateRange at binding time.
         private Int32[] m_SNMPv3InformRetryIntervalSeconds;
         // Defaults to ITEM, so output type only changes when -OutputType is passed.
-        private string m_OutputType = OutputTypeCollection.ITEM;
+        private string m_OutputType = DRARORO.iLO.Common.CmdletOutputType.Object;
 
         private DRARORO.iLO.Common.SecurityProtocolManager securityProtocolMgr;
 
@@ -97,7 +97,7 @@ namespace DRARORO.iLO.Cmdlet
         /// <para type="description">Specifies the output type</para>
         /// </summary>
         [ValidateNotNullOrEmpty]
-        [ValidateSet(OutputTypeCollection.ITEM, OutputTypeCollection.RAWREQUEST, OutputTypeCollection.RAWRESPONSE, IgnoreCase = true)]
+        [ValidateSet("Object", "RawRequest", "RawResponse", IgnoreCase = true)]
         [Parameter(Mandatory = false, ValueFromPipeline = false, ValueFromPipelineByPropertyName = false, ValueFromRemainingArguments = false)]
         [ParameterCustom(OverrideForce = false, ParameterArrayHandler = ParameterArrayHandler.CmdletGlobal)]
         [ValueExtensibilityType(ExtensibilityType.None)]

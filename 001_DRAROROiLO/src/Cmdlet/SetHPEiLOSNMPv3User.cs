@@ -33,7 +33,7 @@ namespace DRARORO.iLO.Cmdlet
         // Force is cmdlet-global: it is set once for the whole invocation, not replicated per
         // connection.
         private bool m_Force;
-        private string m_OutputType = OutputTypeCollection.ITEM;
+        private string m_OutputType = DRARORO.iLO.Common.CmdletOutputType.Object;
 
         private DRARORO.iLO.Common.SecurityProtocolManager securityProtocolMgr;
 
@@ -160,7 +160,7 @@ namespace DRARORO.iLO.Cmdlet
         /// Cmdlet Output Type
         /// <para type="description">Specifies the output type</para>
         /// </summary>
-        [ValidateSet(OutputTypeCollection.ITEM, OutputTypeCollection.RAWREQUEST, OutputTypeCollection.RAWRESPONSE, IgnoreCase = true)]
+        [ValidateSet("Object", "RawRequest", "RawResponse", IgnoreCase = true)]
         [Parameter(Mandatory = false, ValueFromPipeline = false, ValueFromPipelineByPropertyName = false, ValueFromRemainingArguments = false)]
         [ParameterCustom(OverrideForce = false, ParameterArrayHandler = ParameterArrayHandler.CmdletGlobal)]
         [ValueExtensibilityType(ExtensibilityType.None)]

@@ -112,6 +112,17 @@ namespace DRARORO.iLO.Common
     }
 
     /// <summary>
+    /// Slot indices and IDs of the three fixed RIBCL alert destinations.
+    /// </summary>
+    static class Constants
+    {
+        internal const int Zero = 0;
+        internal const int One = 1;
+        internal const int Two = 2;
+        internal const int Three = 3;
+    }
+
+    /// <summary>
     /// The OutputType values, as constants for ValidateSet.
     /// </summary>
     static class CmdletOutputType
