@@ -19,6 +19,7 @@ Endpoints
                             needs X-Auth-Token or Basic auth, except GET of the service root.
                             GET/HEAD (+ $select, $expand, $filter), PATCH (deep merge), PUT,
                             POST (collection: new member; .../Actions/...: accepted), DELETE.
+  GET  /standin/asked       JSON list of the RIBCL write commands and Redfish action paths asked for.
 Wrong credentials: RIBCL answers STATUS 0x005F 'Login failed.'; a Redfish login gets 401 with
 MessageId iLO.2.14.UnauthorizedLoginAttempt, a missing or dead token 401 Base.1.4.NoValidSession.
 
@@ -153,7 +154,7 @@ class Ribcl:
         root = ET.fromstring(fill_text((DATA / "ribcl.xml").read_text(), values, xml_quote))
         self.replies = {r.get("COMMAND").upper(): list(r) for r in root.iter("REPLY")}
         self.writes = {w.get("COMMAND").upper(): w for w in root.iter("WRITE")}
-        self.username, self.password = username, password
+        self.username, self.password, self.asked = username, password, []
 
     def answer(self, body):
         try:
@@ -175,6 +176,7 @@ class Ribcl:
         name = command.tag.upper()
         if name in self.writes:
             entry = self.writes[name]
+            self.asked.append(name)
             self.write(command, entry)
             return ribcl_document(message=entry.get("MESSAGE", "No error"))
         if name in self.replies:
@@ -186,22 +188,29 @@ class Ribcl:
         if not reply:
             return
         translate = {m.get("FROM"): m.get("TO") for m in entry.iter("MAP")}
+        tags = {t.get("FROM").upper(): t.get("TO") for t in entry.iter("TAG")}
 
-        def find(tag):
-            return next((e for top in reply for e in top.iter() if e.tag.upper() == tag.upper()), None)
+        def find(tag, scope=reply, key=None):
+            return next((e for top in scope for e in top.iter() if e.tag.upper() == tag.upper()
+                         and (key is None or e.attrib == key)), None)
+
+        def apply(command, scope, target):
+            for child in command:
+                found = find(tags.get(child.tag.upper(), child.tag), scope, child.attrib if len(child) else None)
+                if found is None:
+                    if target is not None:
+                        target.append(copy.deepcopy(child))
+                elif len(child):
+                    apply(child, [found], found)
+                else:
+                    set_attrs(found, child.attrib, translate)
+                    if (child.text or "").strip():
+                        found.text = child.text
 
         target = find(entry.get("ELEMENT")) if entry.get("ELEMENT") else reply[0]
         if target is not None and command.attrib:
             set_attrs(target, command.attrib, translate)
-        for child in command:
-            found = find(child.tag)
-            if found is None:
-                if target is not None:
-                    target.append(copy.deepcopy(child))
-                continue
-            set_attrs(found, child.attrib, translate)
-            if (child.text or "").strip():
-                found.text = child.text
+        apply(command, reply, target)
 
 
 # ---------------------------------------------------------------- Redfish JSON tree
@@ -448,6 +457,8 @@ class Handler(BaseHTTPRequestHandler):
             with server.lock:
                 reply = server.ribcl.answer(body.decode("utf-8", "replace"))
             self.send(200, reply, "text/xml")
+        elif path.rstrip("/") == "/standin/asked" and self.command == "GET":
+            self.send(200, json.dumps(server.ribcl.asked), "application/json")
         elif path.rstrip("/") == "/redfish" and self.command == "GET":
             self.send(200, json.dumps({"v1": "/redfish/v1/"}), "application/json")
         elif re.match(r"/(redfish|rest)/v1(/|$)", path, re.I):
@@ -491,6 +502,7 @@ class Handler(BaseHTTPRequestHandler):
             return self.answer_json(prefix, 401, envelope("Base.1.4.NoValidSession"))
 
         if method == "POST" and "/actions/" in key + "/":
+            self.server.ribcl.asked.append(path)
             return self.answer_json(prefix, 200, SUCCESS)
         if key not in tree.docs:
             return self.answer_json(prefix, 404, envelope("Base.1.4.ResourceMissingAtURI", [path]))
