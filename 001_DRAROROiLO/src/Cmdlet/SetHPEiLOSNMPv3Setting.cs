@@ -23,7 +23,7 @@ namespace DRARORO.iLO.Cmdlet
         private Int32[] m_SNMPv3InformRetryAttempt;
         // Each element is limited to 5 through 120 by ValidateRange at binding time.
         private Int32[] m_SNMPv3InformRetryIntervalSeconds;
-        // Defaults to ITEM, so output type only changes when -OutputType is passed.
+        // Defaults to Object, so output type only changes when -OutputType is passed.
         private string m_OutputType = DRARORO.iLO.Common.CmdletOutputType.Object;
 
         private DRARORO.iLO.Common.SecurityProtocolManager securityProtocolMgr;
