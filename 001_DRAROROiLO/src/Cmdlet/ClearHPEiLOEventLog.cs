@@ -12,7 +12,7 @@ namespace DRARORO.iLO.Cmdlet
     /// <summary>
     /// Clear-HPEiLOEventLog cmdlet is used to delete all system event recorded on iLO.
     /// </summary>
-    [Cmdlet(VerbsCommon.Clear, Information.HPEiLOEventLog, SupportsShouldProcess = true, ConfirmImpact = ConfirmImpact.High, RemotingCapability = RemotingCapability.None, SupportsPaging = false, SupportsTransactions = false)]
+    [Cmdlet(VerbsCommon.Clear, "HPEiLOEventLog", SupportsShouldProcess = true, ConfirmImpact = ConfirmImpact.High, RemotingCapability = RemotingCapability.None, SupportsPaging = false, SupportsTransactions = false)]
     [DRARORO.Framework.Core.Product(Company = "DRARORO", Device = "iLO")]
     [CmdletCustom(TargetIdentifier = new string[] { "Connection" }, MultiThreadSupport = true)]
     public class ClearHPEiLOEventLog : CmdletBase

@@ -12,7 +12,6 @@ using DRARORO.Framework.Logging;
 using AutoMapper;
 using DRARORO.Framework.Core; 
 using DRARORO.iLO.Response.RIBCL.iLO4;
-using DRARORO.Framework.Logging.Event;
 
 namespace DRARORO.iLO.Cmdlet 
 {

@@ -9,6 +9,7 @@ using AutoMapper;
 using DRARORO.iLO.Communication.RIBCL.DataEntity;
 using DRARORO.iLO.Communication.Redfish.DataEntity;
 using DRARORO.iLO.Response.Redfish;
+using IMLInfo = DRARORO.iLO.Communication.Redfish.DataEntity.IMLInfo;
 using DRARORO.iLO.Response;
 using System.Reflection;
 using DRARORO.Framework.Logging;
@@ -16,7 +17,7 @@ using DRARORO.Framework.Logging;
 namespace DRARORO.iLO.Cmdlet
 {
     [Cmdlet(VerbsCommon.Get, "HPEiLOEventLog", ConfirmImpact = ConfirmImpact.None, SupportsShouldProcess = false, SupportsPaging = false, SupportsTransactions = false, RemotingCapability = System.Management.Automation.RemotingCapability.None)]
-    [Product(Company = Company.DRARORO, Device = Device.iLO)]
+    [Product(Company = "DRARORO", Device = "iLO")]
     [CmdletCustom(MultiThreadSupport = true, TargetIdentifier = new[] { "Connection" })]
     public class GetHPEiLOEventLog : CmdletBase, IProcessRIBCL<DRARORO.iLO.Response.RIBCL.EventLogInfo>, IProcessRedfish<object>
     {

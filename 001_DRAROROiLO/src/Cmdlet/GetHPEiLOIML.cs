@@ -135,7 +135,7 @@ namespace DRARORO.iLO.Cmdlet
                 switch (currConnection.ConnectionType)
                 {
                     case Communication.CommunicationProtocolType.RIBCL:
-                        ErrorHandler.LogMessage(currConnection.ConnectedVia, functionName, "Converting RIBCL response to its respective output object.", Framework.Logging.Logger.Level.INFO, cmdletRecord, verboseMsg: true);
+                        ErrorHandler.LogMessage(currConnection.ConnectedVia, functionName, "Converting RIBCL response to its respective output object.", Framework.Logging.Logger.Level.INFO, cmdletRecord, isSubCommandExists: true);
                         // For XML, the output argument holds the raw reply. For JSON, that
                         // argument is ignored and the reply is taken from the record's custom
                         // data.
@@ -143,7 +143,7 @@ namespace DRARORO.iLO.Cmdlet
                         break;
 
                     case Communication.CommunicationProtocolType.Redfish:
-                        ErrorHandler.LogMessage(currConnection.ConnectedVia, functionName, "Converting JSON response to its respective output object.", Framework.Logging.Logger.Level.INFO, cmdletRecord, verboseMsg: true);
+                        ErrorHandler.LogMessage(currConnection.ConnectedVia, functionName, "Converting JSON response to its respective output object.", Framework.Logging.Logger.Level.INFO, cmdletRecord, isSubCommandExists: true);
                         result = ConvertRedfishResponse(cmdletRecord);
                         break;
                 }
@@ -157,7 +157,7 @@ namespace DRARORO.iLO.Cmdlet
                 // the message is passed on to the caller in the rethrown exception.
                 string logMsg = string.Format("{0}ExceptionMessage:{1}.{0}InnerException:{2}.{0}StackTrace:{3}", System.Environment.NewLine, ex.Message, ex.InnerException, ex.StackTrace);
 
-                ErrorHandler.LogMessage(currConnection.ConnectedVia, String.Empty, String.Empty, Framework.Logging.Logger.Level.ERROR, cmdletRecord, messge: logMsg);
+                ErrorHandler.LogMessage(currConnection.ConnectedVia, String.Empty, String.Empty, Framework.Logging.Logger.Level.ERROR, cmdletRecord, errorMessage: logMsg);
                 throw ErrorHandler.GetException(currConnection.ConnectedVia, ex.Message);
             }
         }

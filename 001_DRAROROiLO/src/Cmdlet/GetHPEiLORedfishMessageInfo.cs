@@ -480,7 +480,7 @@ namespace DRARORO.iLO.Cmdlet
                 {
                     // Every URL is sent as a user-specified GET, so it is requested as given and
                     // not resolved against a root.
-                    risRequest.Add(new RISRequest(redfishConnection.Session, url, HttpMethodType.HttpGet, TargetURLType.UserSpecified));
+                    risRequest.Add(new RISRequest(redfishConnection.Session, url, HttpMethodType.GET, TargetURLType.UserSpecified));
                 }
 
                 // Requests are sent sequentially over the session of this connection.
