@@ -33,7 +33,11 @@ Data files (data/)
                  keys starting with "_" are not served: "_HttpMethods" gives the methods listed in
                  the resource directory (default GET,HEAD,POST for collections, GET,HEAD,PATCH
                  else). A resource whose @odata.type ends in ResourceDirectory gets its Instances
-                 built on each GET from all stored resources, in file order.
+                 built on each GET from all stored resources, in file order. "_Actions" maps an
+                 action name (after its last dot) to a change of a list: {"In": <@odata.id>,
+                 "List": name, "Add": record, "Key": name} appends the record numbered by Key to
+                 the list of resource In (default: the resource itself); without Add the list is
+                 emptied.
 """
 
 import argparse
@@ -168,11 +172,12 @@ class Ribcl:
         out = [ribcl_document()]
         for block in login:
             for command in block:
-                out.append(self.command(command))
+                out.append(self.command(command, block.tag.upper()))
         return "".join(out)
 
-    def command(self, command):
+    def command(self, command, block=""):
         name = command.tag.upper()
+        name = block + "/" + name if block + "/" + name in self.replies else name
         if name in self.writes:
             entry = self.writes[name]
             self.write(command, entry)
@@ -186,6 +191,11 @@ class Ribcl:
         if not reply:
             return
         translate = {m.get("FROM"): m.get("TO") for m in entry.iter("MAP")}
+        if entry.get("CLEAR"):
+            for top in reply:
+                for e in top.findall(entry.get("CLEAR")):
+                    top.remove(e)
+            return
 
         def find(tag):
             return next((e for top in reply for e in top.iter() if e.tag.upper() == tag.upper()), None)
@@ -331,6 +341,16 @@ def filter_match(member, expression):
     if pos != len(tokens):
         raise ValueError("unexpected " + tokens[pos])
     return result
+
+
+def act(doc, rule):
+    """An action's change to a list of doc (an "_Actions" rule): Add appends, else it is emptied."""
+    records = doc.setdefault(rule["List"], [])
+    if "Add" in rule:
+        number = max([int(r.get(rule["Key"], 0)) for r in records] + [0]) + 1
+        records.append({**copy.deepcopy(rule["Add"]), rule["Key"]: str(number)})
+    else:
+        records.clear()
 
 
 class Tree:
@@ -491,6 +511,11 @@ class Handler(BaseHTTPRequestHandler):
             return self.answer_json(prefix, 401, envelope("Base.1.4.NoValidSession"))
 
         if method == "POST" and "/actions/" in key + "/":
+            owner, _, action = key.partition("/actions/")
+            rules = {k.lower(): v for k, v in tree.docs.get(owner, {}).get("_Actions", {}).items()}
+            rule = rules.get(action.rsplit(".", 1)[-1])
+            if rule:
+                act(tree.docs[norm(rule.get("In", owner))], rule)
             return self.answer_json(prefix, 200, SUCCESS)
         if key not in tree.docs:
             return self.answer_json(prefix, 404, envelope("Base.1.4.ResourceMissingAtURI", [path]))
