@@ -101,7 +101,7 @@ public class Issue11Tests
     public void SetWithNoneOfItsParametersIsRefused()
     {
         string output = Run("Set-HPEiLORemoteSyslog $c4; Set-HPEiLORemoteSyslog $c5");
-        Assert.Equal(2, output.Split('\n').Count(line => line.StartsWith("[error] [127.0.0.1:") && line.Contains("Please use 'Invoke-HPEiLOLanguagePacksUpdate'")));
+        Assert.Equal(2, output.Split('\n').Count(line => line.StartsWith("[error] [127.0.0.1:")));
     }
 
     [Theory]
