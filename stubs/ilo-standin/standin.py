@@ -36,9 +36,12 @@ Data files (data/)
                  the resource directory (default GET,HEAD,POST for collections, GET,HEAD,PATCH
                  else). A resource whose @odata.type ends in ResourceDirectory gets its Instances
                  built on each GET from all stored resources, in file order. "_Actions" maps an
-                 action name (after its last dot) to a change of a list in the resource (see act).
-                 A Password sent is never stored; sent to the login user's account, it becomes
-                 the login password.
+                 action name (after its last dot) to a change of a list: {"In": <@odata.id>,
+                 "List": name, "Add": record, "Key": name} appends the record numbered by Key to
+                 the list of resource In (default: the resource itself), a "$Name" value in it
+                 taken from the request; {"List", "Key", "Remove": Name} drops the record whose
+                 Key is the request's Name; else the list is emptied. A Password sent is never
+                 stored; sent to the login user's account, it becomes the login password.
 """
 
 import argparse
@@ -174,11 +177,12 @@ class Ribcl:
         out = [ribcl_document()]
         for block in login:
             for command in block:
-                out.append(self.command(command))
+                out.append(self.command(command, block.tag.upper()))
         return "".join(out)
 
-    def command(self, command):
+    def command(self, command, block=""):
         name = command.tag.upper()
+        name = block + "/" + name if block + "/" + name in self.replies else name
         entry = self.writes.get(name, self.finds.get(name))
         if entry is not None and entry.get("MATCH"):
             found = self.match(entry, command)
@@ -203,6 +207,11 @@ class Ribcl:
         if entry.get("MATCH") or entry.get("ADD"):
             return self.write_listed(command, entry, reply, translate)
         tags = {t.get("FROM").upper(): t.get("TO") for t in entry.iter("TAG")}
+        if entry.get("CLEAR"):
+            for top in reply:
+                for e in top.findall(entry.get("CLEAR")):
+                    top.remove(e)
+            return
 
         def find(tag, scope=reply, key=None):
             return next((e for top in scope for e in top.iter() if e.tag.upper() == tag.upper()
@@ -391,16 +400,17 @@ def filter_match(member, expression):
 
 
 def act(doc, rule, payload):
-    """An action on a list in doc (its "_Actions"): Add a record numbered by Key, Remove the one
-    whose Key is the payload's value of Remove, or else clear the list."""
-    records, key = doc.setdefault(rule["List"], []), rule.get("Key")
+    """An action's change to a list of doc (an "_Actions" rule): Add appends, Remove drops, else it
+    is emptied."""
+    records = doc.setdefault(rule["List"], [])
     if "Add" in rule:
-        added = {k: payload.get(v[1:]) if v.startswith("$") else v for k, v in rule["Add"].items()}
-        records.append({key: max([r.get(key, 0) for r in records] + [0]) + 1, **added})
+        number = max([int(r.get(rule["Key"], 0)) for r in records] + [0]) + 1
+        added = {k: payload.get(v[1:]) if str(v).startswith("$") else v for k, v in rule["Add"].items()}
+        records.append({**copy.deepcopy(added), rule["Key"]: str(number)})
     elif "Remove" in rule:
-        doc[rule["List"]] = [r for r in records if str(r.get(key)) != str(payload.get(rule["Remove"]))]
+        records[:] = [r for r in records if str(r.get(rule["Key"])) != str(payload.get(rule["Remove"]))]
     else:
-        doc[rule["List"]] = []
+        records.clear()
 
 
 class Tree:
@@ -568,7 +578,7 @@ class Handler(BaseHTTPRequestHandler):
             rules = {k.lower(): v for k, v in tree.docs.get(owner, {}).get("_Actions", {}).items()}
             rule = rules.get(action.rsplit(".", 1)[-1])
             if rule:
-                act(tree.docs[owner], rule, payload)
+                act(tree.docs[norm(rule.get("In", owner))], rule, payload)
             return self.answer_json(prefix, 200, SUCCESS)
         if key not in tree.docs:
             return self.answer_json(prefix, 404, envelope("Base.1.4.ResourceMissingAtURI", [path]))
