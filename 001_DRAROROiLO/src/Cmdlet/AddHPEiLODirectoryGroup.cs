@@ -7,11 +7,9 @@ using DRARORO.Framework.Core;
 using DRARORO.Framework.Logging;
 using System.Xml.Linq;
 using System.Text.RegularExpressions;
-using DRARORO.iLO.Exceptions;
 using DRARORO.iLO.Common;
 using DRARORO.iLO.Communication;
 using DRARORO.iLO.Communication.RIBCL.Model;
-using DRARORO.iLO.Communication.RIBCL.Resolver;
 using DRARORO.iLO.Response;
 
 namespace DRARORO.iLO.Cmdlet

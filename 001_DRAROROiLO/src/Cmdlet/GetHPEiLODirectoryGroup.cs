@@ -5,7 +5,7 @@ using System.Management.Automation;
 using System.Reflection;
 using DRARORO.Framework.Core;
 using DRARORO.iLO.Common;
-using DRARORO.iLO.Common.CmdletParameter;
+using static DRARORO.iLO.Common.CmdletParameter;
 using DRARORO.iLO.Communication;
 using DRARORO.iLO.Communication.RIBCL.DataEntity;
 using DRARORO.iLO.Response;

@@ -5,7 +5,6 @@ using DRARORO.iLO.Communication;
 using DRARORO.iLO.Communication.RIBCL.DataEntity;
 using DRARORO.iLO.Response;
 using DRARORO.iLO.Response.RIBCL;
-using iLOConnector;
 using System;
 using System.Collections.Generic;
 using System.Management.Automation;

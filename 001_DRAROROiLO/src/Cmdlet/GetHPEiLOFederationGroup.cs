@@ -4,10 +4,8 @@ using System.Linq;
 using System.Text;
 using DRARORO.Framework.Core;
 using DRARORO.iLO.Common;
-using DRARORO.iLO.Cmdlet.Common;
 using DRARORO.iLO.Response;
 using DRARORO.iLO.Communication;
-using DRARORO.iLO.DataContext;
 using DRARORO.Framework.Logging;
 using AutoMapper;
 using DRARORO.iLO.Communication.RIBCL;
@@ -15,7 +13,6 @@ using RIBCLDataEntity = DRARORO.iLO.Communication.RIBCL.DataEntity;
 using RedfishDataEntity = DRARORO.iLO.Communication.Redfish.DataEntity;
 using System.Management.Automation;
 
-using DRARORO.iLO.Common.Enumerator;
 using DRARORO.iLO.Response.RIBCL;
 using Newtonsoft.Json;
 using DRARORO.iLO.Communication.Redfish.DataEntity;

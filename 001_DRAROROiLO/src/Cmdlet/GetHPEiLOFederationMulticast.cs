@@ -157,7 +157,7 @@ namespace DRARORO.iLO.Cmdlet
                 // the log, but only the plain message goes into the exception that is thrown.
                 string exceptionMessage = string.Format("{0}ExceptionMessage:{1}.{0}InnerException:{2}.{0}StackTrace:{3}", System.Environment.NewLine, genEx.Message, genEx.InnerException, genEx.StackTrace);
 
-                ErrorHandler.LogMessage(connection.ConnectedVia, string.Empty, string.Empty, Logger.Level.ERROR, cmdletRecord, exceptionMessage: exceptionMessage);
+                ErrorHandler.LogMessage(connection.ConnectedVia, string.Empty, string.Empty, Logger.Level.ERROR, cmdletRecord, errorMessage: exceptionMessage);
 
                 // A new exception built from the message is thrown in place of the original, so
                 // callers do not receive the original exception type.

@@ -10,7 +10,6 @@ using DRARORO.iLO.Response;
 using System.Xml.Linq;
 using System.Text.RegularExpressions;
 using System.Text;
-using DRARORO.iLO.Common.JsonHandler;
 using Newtonsoft.Json.Linq;
 using System.Reflection;
 namespace DRARORO.iLO.Cmdlet

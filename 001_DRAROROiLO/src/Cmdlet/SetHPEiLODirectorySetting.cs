@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Text;
 using DRARORO.iLO.Common;
 using DRARORO.iLO.Communication;
-using DRARORO.iLO.Communication.Schema;
 using DRARORO.iLO.Response;
 using System.IO.Compression;
 using System.Collections.Generic;

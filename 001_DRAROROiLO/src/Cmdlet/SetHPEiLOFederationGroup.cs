@@ -28,7 +28,7 @@ namespace DRARORO.iLO.Cmdlet
     {
         // Defaults to Object output, so the cmdlet returns parsed objects unless the caller asks
         // for the raw request or response.
-        private string m_OutputType = CmdletParameter.OutputType.Object.ToString();
+        private string m_OutputType = Common.OutputType.Object.ToString();
 
         // GroupName
         [Parameter(Mandatory = true,

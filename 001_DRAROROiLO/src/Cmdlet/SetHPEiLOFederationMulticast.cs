@@ -18,7 +18,7 @@ namespace DRARORO.iLO.Cmdlet
     SupportsPaging = false, SupportsShouldProcess = false, SupportsTransactions = false)]
     public class SetHPEiLOFederationMulticast : CmdletBase
     {
-        private string m_OutputType = CmdletParameter.OutputType.Object.ToString();
+        private string m_OutputType = Common.OutputType.Object.ToString();
         // DiscoveryAuthentication defaults to Yes, so when it is left out the value sent is Yes
         // rather than nothing. It is the only option here with a default, and it has no separate
         // backing declaration below.

@@ -8,7 +8,6 @@ using DRARORO.iLO.Common;
 using DRARORO.iLO.Response;
 using System.Reflection;
 using DRARORO.Framework.Logging;
-using DRARORO.iLO.Request;
 
 namespace DRARORO.iLO.Cmdlet
 {

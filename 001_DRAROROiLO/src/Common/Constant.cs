@@ -112,6 +112,14 @@ namespace DRARORO.iLO.Common
     }
 
     /// <summary>
+    /// Cmdlet nouns, as constants for the Cmdlet attribute.
+    /// </summary>
+    static class CmdletNoun
+    {
+        internal const string HPEiLOKerberosConfig = "HPEiLOKerberosConfig";
+    }
+
+    /// <summary>
     /// The OutputType values, as constants for ValidateSet.
     /// </summary>
     static class CmdletOutputType
