@@ -169,16 +169,16 @@ namespace DRARORO.iLO.Cmdlet
                 {
                     // Present only when the credential parameter set was used. With the username
                     // and password set, the plain entries are already there and are left alone.
-                    if (cmdletrecord.Parameters.ContainsKey(CmdletParameter.DirectorySettingTest.DirectoryAdminCredential.ToString()))
+                    if (cmdletrecord.Parameters.ContainsKey(nameof(ADAdminCredential)))
                     {
                         // The cast assumes the entry holds a single PSCredential, which the
                         // per-record replication of the array parameter provides.
-                        Tuple<string, string> credential = Utility.RetrieveUsernamePassword((PSCredential)cmdletrecord.Parameters[CmdletParameter.DirectorySettingTest.DirectoryAdminCredential.ToString()]);
+                        Tuple<string, string> credential = Utility.RetrieveUsernamePassword((PSCredential)cmdletrecord.Parameters[nameof(ADAdminCredential)]);
                         // This writes the username and password entries that the username and
                         // password parameter set would otherwise have supplied, so later steps
                         // read a single shape.
-                        cmdletrecord.Parameters[CmdletParameter.DirectorySettingTest.DirectoryAdminUsername.ToString()] = credential.Item1;
-                        cmdletrecord.Parameters[CmdletParameter.DirectorySettingTest.DirectoryAdminPassword.ToString()] = credential.Item2;
+                        cmdletrecord.Parameters[nameof(ADAdminUsername)] = credential.Item1;
+                        cmdletrecord.Parameters[nameof(ADAdminPassword)] = credential.Item2;
                     }
 
                     // This is checked on its own, apart from the admin credential, because either
