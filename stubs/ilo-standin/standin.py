@@ -153,6 +153,7 @@ class Ribcl:
         root = ET.fromstring(fill_text((DATA / "ribcl.xml").read_text(), values, xml_quote))
         self.replies = {r.get("COMMAND").upper(): list(r) for r in root.iter("REPLY")}
         self.writes = {w.get("COMMAND").upper(): w for w in root.iter("WRITE")}
+        self.items = {i.get("COMMAND").upper(): i for i in root.iter("ITEM")}
         self.username, self.password = username, password
 
     def answer(self, body):
@@ -173,6 +174,8 @@ class Ribcl:
 
     def command(self, command):
         name = command.tag.upper()
+        if name in self.items:
+            return self.item(command, self.items[name])
         if name in self.writes:
             entry = self.writes[name]
             self.write(command, entry)
@@ -180,6 +183,35 @@ class Ribcl:
         if name in self.replies:
             return ribcl_document(self.replies[name])
         return ribcl_document(status="0x0001", message="Syntax error: unknown command %s." % name)
+
+    def item(self, command, entry):
+        """One of the ELEMENT entries of reply GET: the one whose child NAMED has the VALUE of the
+        command's attribute NAMED. DO="get" answers it wrapped in an element named like the command,
+        "add" appends a new one, "change" (the default) sets its children's attributes from the
+        command's children, "delete" removes it. The ITEM's children are the defaults of one added."""
+        top, key, do = self.replies[entry.get("GET").upper()][0], entry.get("NAMED"), entry.get("DO", "change")
+        name = attr(command, key)
+        found = next((e for e in top.findall(entry.get("ELEMENT"))
+                      if any(c.tag == key and attr(c, "VALUE") == name for c in e)), None)
+        if do == "add":
+            found = ET.SubElement(top, entry.get("ELEMENT"))
+            ET.SubElement(found, key, VALUE=name)
+            found.extend(copy.deepcopy(list(entry)))
+        elif found is None:
+            return ribcl_document(status="0x0001", message=entry.get("MISSING", "Not found."))
+        if do == "get":
+            wrapper = ET.Element(command.tag.upper())
+            wrapper.append(found)
+            return ribcl_document([wrapper])
+        if do == "delete":
+            top.remove(found)
+        for child in command:
+            old = found.find(child.tag)
+            if old is not None:
+                set_attrs(old, child.attrib, {})
+            elif do == "add":
+                found.append(copy.deepcopy(child))
+        return ribcl_document()
 
     def write(self, command, entry):
         reply = self.replies.get((entry.get("GET") or "").upper())

@@ -65,5 +65,11 @@ namespace DRARORO.iLO.Communication.RIBCL.DataEntity
     {
         [XmlAttribute("VALUE")]
         public string UserContext { get; set; }
+        /// <summary>
+        /// Set after mapping. Present so that the map does not make UserContextIndex from
+        /// UserContext.Index(), the LINQ method the runtime has on strings.
+        /// </summary>
+        [XmlIgnore]
+        public int? UserContextIndex { get; set; }
     }
 }
