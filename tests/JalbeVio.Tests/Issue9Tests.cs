@@ -84,7 +84,7 @@ public class Issue9DirectoryTests
     public void AddDirectoryGroupFillsTheNextSlotUpToSix()
     {
         using var ilo4 = ConnectionTests.StandIn(4, "2.55");
-        var (output, _) = Run(ilo4, @"Add-HPEiLODirectoryGroup $c -GroupName Operators -GroupSID S-1-5-32-549 -LoginPrivilege Yes -RemoteConsolePrivilege Yes
+        var (output, _) = Run(ilo4, @"Add-HPEiLODirectoryGroup $c -GroupName Operators -GroupSID S-1-5-32-549 -LoginPrivilege Yes -RemoteConsolePrivilege yes
             " + Groups + @"
             'A','B','C' | % { Add-HPEiLODirectoryGroup $c -GroupName $_ }
             Add-HPEiLODirectoryGroup $c -GroupName D | % { 'full=' + $_.Status + ',' + $_.StatusInfo.Message }");

@@ -297,11 +297,10 @@ namespace DRARORO.iLO.Cmdlet
                 // assumed to fill slots 1..N in order. With three groups the keys become
                 // GroupName4, GroupPrivilege4 and GroupSID4.
                 cmdletrecord.Parameters.Add(string.Format(DirGroupName, result.Count + 1), groupname);
-                // Collects every parameter whose key contains "Privilege" and whose value equals
-                // "Yes" exactly; Equals is case-sensitive, so a value accepted by the
-                // case-insensitive validation as "yes" is not picked up here. Privileges set to
-                // "No" or omitted are left out of the list.
-                List<string> listenabledpriv = cmdletrecord.Parameters.Where(x => (x.Value.Equals("Yes")) && x.Key.Contains("Privilege")).Select(x => x.Key).ToList();
+                // Collects every parameter whose key contains "Privilege" and whose value is "Yes"
+                // in any case, as the validation accepts it. Privileges set to "No" or omitted are
+                // left out of the list.
+                List<string> listenabledpriv = cmdletrecord.Parameters.Where(x => x.Value.ToString().Equals("Yes", StringComparison.InvariantCultureIgnoreCase) && x.Key.Contains("Privilege")).Select(x => x.Key).ToList();
                 // When no privilege is "Yes", no GroupPrivilege key is added at all.
                 if (listenabledpriv.Count != 0)
                 {
