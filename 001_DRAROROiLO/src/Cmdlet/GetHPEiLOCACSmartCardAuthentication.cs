@@ -5,7 +5,6 @@ using DRARORO.Framework.Core;
 using DRARORO.Framework.Logging;
 using DRARORO.iLO.Common;
 using DRARORO.iLO.Communication;
-using DRARORO.iLO.Communication.iLOCmdletInternals;
 using DRARORO.iLO.Response;
 using DRARORO.iLO.Response.RIBCL;
 using AutoMapper;

@@ -33,7 +33,7 @@ namespace DRARORO.iLO.Cmdlet
         SupportsShouldProcess = false,
         SupportsTransactions = false
         )]
-    [DRARORO.Framework.Core.CmdletCustom(MultiThreadSupport = true, TargetIdentifier = new String[] { CmdletParameter.TargetSetIdentifier.Connection })]
+    [DRARORO.Framework.Core.CmdletCustom(MultiThreadSupport = true, TargetIdentifier = new String[] { nameof(CmdletParameter.TargetSetIdentifier.Connection) })]
     public class GetHPEiLOServerSoftwareInventory : CmdletBase, IProcessRedfish<ServerSoftwareInventory>
     {
         /// <summary>
@@ -77,7 +77,7 @@ namespace DRARORO.iLO.Cmdlet
         /// <summary>
         /// OutputType to be specify *
         /// </summary>
-        private string m_OutputType = CommonOutputType.Object;
+        private string m_OutputType = CmdletOutputType.Object;
         /// <summary>
         /// Gets or sets the output type.
         /// </summary>
@@ -91,7 +91,7 @@ namespace DRARORO.iLO.Cmdlet
             ValueFromRemainingArguments = false)]
         [DRARORO.Framework.Core.ParameterCustom(OverrideForce = false, ParameterArrayHandler = DRARORO.Framework.Core.ParameterArrayHandler.CmdletGlobal)]
         [ValueExtensibilityType(ExtensibilityType.None)]
-        [ValidateSet(CommonOutputType.Object, CommonOutputType.RawRequest, CommonOutputType.RawResponse, IgnoreCase = true)]
+        [ValidateSet(CmdletOutputType.Object, CmdletOutputType.RawRequest, CmdletOutputType.RawResponse, IgnoreCase = true)]
         [ValidateNotNullOrEmpty]
         public string OutputType
         {
@@ -126,7 +126,7 @@ namespace DRARORO.iLO.Cmdlet
          })
                      ;
 
-            cfg.CreateMap<FirmwareInformation, ServerSoftwareInfo>()
+            cfg.CreateMap<Communication.Redfish.DataEntity.FirmwareInformation, ServerSoftwareInfo>()
                 .ForMember(dest => dest.DeviceContext, opt =>
                  {
                      // Location, device class, instance and targets come from the vendor Oem

@@ -3,7 +3,6 @@ using System.Management.Automation;
 using DRARORO.iLO.Response;
 using DRARORO.iLO.Response.Redfish;
 using DRARORO.Framework.Core;
-using DRARORO.Framework.Cmdlet.Converter;
 using DRARORO.iLO.Common;
 using Newtonsoft.Json;
 using System.Reflection;
@@ -79,7 +78,7 @@ namespace DRARORO.iLO.Cmdlet
                 // Every Draroro-specific field is read through src.Oem.Draroro, so a session
                 // whose Oem or Draroro block is absent depends on how AutoMapper's ResolveUsing
                 // treats the null along that path.
-                cfg.CreateMap<SessionMetaData, Session>()
+                cfg.CreateMap<SessionMetaData, Response.Redfish.Session>()
                     .ForMember(dest => dest.UserName, opt => opt.ResolveUsing(src => src.UserName))
                     .ForMember(dest => dest.Id, opt => opt.ResolveUsing(src => src.Id))
                     .ForMember(dest => dest.UserExpires, opt => opt.ResolveUsing(src => src.Oem.Draroro.UserExpires))
@@ -94,7 +93,7 @@ namespace DRARORO.iLO.Cmdlet
                 // This map is what converts the Privileges object nested under Oem.Draroro into
                 // the cmdlet's Privileges type for UserPrivileges. Without it that member has no
                 // map to use.
-                cfg.CreateMap<DRAROROPrivileges, Privileges>()
+                cfg.CreateMap<DRAROROPrivileges, Response.Redfish.Privileges>()
                     .ForMember(dest => dest.HostBIOSConfigPriv, opt => opt.ResolveUsing(src => src.HostBIOSConfigPriv))
                     .ForMember(dest => dest.HostNICConfigPriv, opt => opt.ResolveUsing(src => src.HostNICConfigPriv))
                     .ForMember(dest => dest.HostStorageConfigPriv, opt => opt.ResolveUsing(src => src.HostStorageConfigPriv))

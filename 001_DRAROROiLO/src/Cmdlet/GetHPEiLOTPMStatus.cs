@@ -6,10 +6,7 @@ namespace DRARORO.iLO.Cmdlet
     using System.Collections.Generic;
 
     using Framework.Core;
-    using Framework.IO;
     using Framework.Logging;
-    using Framework.Message;
-    using Framework.Exceptions;
 
     using DRARORO.iLO.Communication;
     using DRARORO.iLO.Common;
@@ -111,7 +108,7 @@ namespace DRARORO.iLO.Cmdlet
 
             try
             {
-                ErrorHandler.LogMessage(conn.ConnectedVia, methodName, "Begin", Logger.Level.INFO, cmdletRecord, forceLogGeneration: false);
+                ErrorHandler.LogMessage(conn.ConnectedVia, methodName, "Begin", Logger.Level.INFO, cmdletRecord, isSubCommandExists: false);
 
                 object result = null;
 
@@ -132,7 +129,7 @@ namespace DRARORO.iLO.Cmdlet
                         break;
                 }
 
-                ErrorHandler.LogMessage(conn.ConnectedVia, methodName, "End", Logger.Level.INFO, cmdletRecord, forceLogGeneration: false);
+                ErrorHandler.LogMessage(conn.ConnectedVia, methodName, "End", Logger.Level.INFO, cmdletRecord, isSubCommandExists: false);
 
                 return result;
             }
@@ -141,7 +138,7 @@ namespace DRARORO.iLO.Cmdlet
                 // The full exception text, inner exception and stack trace go to the log; only the
                 // plain message goes into the thrown exception.
                 string errorResult = string.Format(@"{0}ExceptionMessage:{1}.{0}InnerException:{2}.{0}StackTrace:{3}", System.Environment.NewLine, ex.Message, ex.InnerException, ex.StackTrace);
-                ErrorHandler.LogMessage(conn.ConnectedVia, string.Empty, string.Empty, Logger.Level.ERROR, cmdletRecord, forceLogGeneration: false, customMessage: errorResult);
+                ErrorHandler.LogMessage(conn.ConnectedVia, string.Empty, string.Empty, Logger.Level.ERROR, cmdletRecord, isSubCommandExists: false, errorMessage: errorResult);
 
                 throw ErrorHandler.GetException(conn.ConnectedVia, ex.Message);
             }

@@ -130,4 +130,19 @@ namespace DRARORO.iLO.Common
         internal const string Uefi = "Uefi";
         internal const string RuntimeAgent = "RuntimeAgent";
     }
+
+    /// <summary>
+    /// Cmdlet nouns and names used in the attributes of the firmware cmdlets.
+    /// </summary>
+    static class Tokens
+    {
+        internal const string DRARORO = "DRARORO";
+        internal const string iLO = "iLO";
+        internal const string HPEiLOFirmwareInventory = "HPEiLOFirmwareInventory";
+        internal const string HPEiLOFirmwareVerificationLastScanResult = "HPEiLOFirmwareVerificationLastScanResult";
+        internal const string HPEiLOFirmwareVerificationScanSetting = "HPEiLOFirmwareVerificationScanSetting";
+        internal const string OutputTypeObject = CmdletOutputType.Object;
+        internal const string OutputTypeRawRequest = CmdletOutputType.RawRequest;
+        internal const string OutputTypeRawResponse = CmdletOutputType.RawResponse;
+    }
 }

@@ -185,6 +185,9 @@ namespace DRARORO.iLO.Communication.RIBCL.DataEntity
     [XmlType(AnonymousType = true)]
     public class STORAGE
     {
+        public DISCOVERY_STATUS DISCOVERY_STATUS { get; set; }
+        [XmlElement("CONTROLLER")]
+        public CONTROLLER[] CONTROLLER { get; set; }
     }
 
     [Serializable]
@@ -192,6 +195,8 @@ namespace DRARORO.iLO.Communication.RIBCL.DataEntity
     [XmlType(AnonymousType = true)]
     public class FIRMWARE_INFORMATION
     {
+        [XmlElement("INDEX")]
+        public FIRMWARE_INFO[] FirmwareInformation { get; set; }
     }
 
     [Serializable]
