@@ -48,6 +48,7 @@ import subprocess
 import sys
 import tempfile
 import threading
+import time
 import xml.etree.ElementTree as ET
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from pathlib import Path
@@ -153,6 +154,7 @@ class Ribcl:
         root = ET.fromstring(fill_text((DATA / "ribcl.xml").read_text(), values, xml_quote))
         self.replies = {r.get("COMMAND").upper(): list(r) for r in root.iter("REPLY")}
         self.writes = {w.get("COMMAND").upper(): w for w in root.iter("WRITE")}
+        self.parts = {p.get("COMMAND").upper(): p.get("ELEMENT") for p in root.iter("PART")}
         self.username, self.password = username, password
 
     def answer(self, body):
@@ -178,7 +180,12 @@ class Ribcl:
             self.write(command, entry)
             return ribcl_document(message=entry.get("MESSAGE", "No error"))
         if name in self.replies:
-            return ribcl_document(self.replies[name])
+            reply = copy.deepcopy(self.replies[name])
+            parts = [self.parts[c.tag.upper()] for c in command if c.tag.upper() in self.parts]
+            for top in reply:
+                for section in [s for s in top if parts and s.tag not in parts]:
+                    top.remove(section)
+            return ribcl_document(reply)
         return ribcl_document(status="0x0001", message="Syntax error: unknown command %s." % name)
 
     def write(self, command, entry):
@@ -534,12 +541,16 @@ class Handler(BaseHTTPRequestHandler):
                 (payload.get("UserName"), payload.get("Password")) != (server.username, server.password):
             return self.answer_json(prefix, 401, envelope("iLO.2.14.UnauthorizedLoginAttempt"))
         token = secrets.token_hex(16)
+        stamp = lambda seconds=0: time.strftime("%Y-%m-%dT%H:%M:%SZ", time.gmtime(time.time() + seconds))
+        account = next((d for d in server.tree.docs.values() if d.get("UserName") == server.username), {})
         session = server.tree.add_member(SESSIONS, {
             "@odata.type": "#Session.v1_0_0.Session", "Name": "User Session",
             "Description": "Manager User Session", "UserName": server.username,
             "_HttpMethods": ["GET", "HEAD", "DELETE"],
             "Oem": {"Draroro": {"MySession": True, "UserAccount": server.username,
-                                "UserIP": self.client_address[0], "UserTag": "REST", "UserType": "Local"}},
+                                "UserIP": self.client_address[0], "UserTag": "REST", "UserType": "Local",
+                                "LoginTime": stamp(), "AccessTime": stamp(), "UserExpires": stamp(1800),
+                                "Privileges": copy.deepcopy(resolve(account, "Oem.Draroro.Privileges"))}},
         }, member_id="%s%s" % (server.username, secrets.token_hex(8)))
         server.sessions[token] = norm(session["@odata.id"])
         location = self.absolute(prefix, session)

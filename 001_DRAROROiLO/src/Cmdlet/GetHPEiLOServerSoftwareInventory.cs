@@ -127,6 +127,8 @@ namespace DRARORO.iLO.Cmdlet
                      ;
 
             cfg.CreateMap<Communication.Redfish.DataEntity.FirmwareInformation, ServerSoftwareInfo>()
+                .ForMember(dest => dest.Name, opt => opt.MapFrom(src => src.FirmwareName))
+                .ForMember(dest => dest.Version, opt => opt.MapFrom(src => src.FirmwareVersion))
                 .ForMember(dest => dest.DeviceContext, opt =>
                  {
                      // Location, device class, instance and targets come from the vendor Oem

@@ -257,9 +257,9 @@ namespace DRARORO.iLO.Cmdlet
                 return null;
 
             // Kilobytes (10^3) are converted to mebibytes (2^20) with 1000 / 1048576 =
-            // 0.000953674. For example, 1048576 KB gives about 1000 MiB. The product is turned
-            // into text and parsed back as an unsigned value.
-            return ((uint?)(KBSize.ToNullableInt32() * 0.000953674).ToString().ToNullableUInt32());
+            // 0.000953674. For example, 1048576 KB gives about 1000 MiB. The product is cut to
+            // an unsigned value.
+            return (uint?)(KBSize.ToNullableInt32() * 0.000953674);
         }
 
         private uint? ConvertUnitValueToMib(string value)
@@ -306,7 +306,7 @@ namespace DRARORO.iLO.Cmdlet
 
             value = value.ToUpper().Replace(replaceStr, string.Empty);
 
-            return ((uint?)(value.ToNullableInt32() * multiFactor).ToString().ToNullableUInt32());
+            return (uint?)(value.ToNullableInt32() * multiFactor);
 
         }
 
@@ -417,7 +417,7 @@ namespace DRARORO.iLO.Cmdlet
             foreach (DiskDriveUse val in Enum.GetValues(typeof(DiskDriveUse)))
             {
                 string iLOAttribute = val.GetAttribute<ValueMapperAttribute>().RIBCLKeyword;
-                if (value.Contains(iLOAttribute, StringComparison.InvariantCultureIgnoreCase))
+                if (iLOAttribute != null && value.Contains(iLOAttribute, StringComparison.InvariantCultureIgnoreCase))
                     return val.ToString();
             }
 

@@ -82,6 +82,7 @@ namespace DRARORO.iLO.Cmdlet
                         .ForMember(dest => dest.Capacity, opt => opt.MapFrom(src => src.CAPACITY.VALUE))
                         .ForMember(dest => dest.SparePartNumber, opt => opt.MapFrom(src => src.SPARE.VALUE))
                         .ForMember(dest => dest.Model, opt => opt.MapFrom(src => src.MODEL.VALUE))
+                        .ForMember(dest => dest.SerialNumber, opt => opt.MapFrom(src => src.SERIAL_NUMBER.VALUE))
                         .ForMember(dest => dest.Present, opt => opt.MapFrom(src => src.PRESENT.VALUE))
                         .ForMember(dest => dest.Label, opt => opt.MapFrom(src => src.LABEL.VALUE))
                         ;

@@ -119,6 +119,7 @@ namespace DRARORO.iLO.Response.Redfish
     /// </summary>
     public class Current
     {
+        [JsonProperty]
         public string VersionString { get; internal set; }
 
         public override string ToString()
