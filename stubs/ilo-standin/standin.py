@@ -369,7 +369,7 @@ class Tree:
         methods = doc.get("_HttpMethods") or (["GET", "HEAD", "POST"] if "Members" in doc
                                               else ["GET", "HEAD", "PATCH"])
         return {"@odata.id": doc["@odata.id"], "@odata.type": doc["@odata.type"],
-                "HttpMethods": methods, "href": doc["@odata.id"]}
+                "HttpMethods": methods, "href": doc["@odata.id"].rstrip("/")}
 
     def add_member(self, key, body, member_id=None):
         collection = self.docs[key]

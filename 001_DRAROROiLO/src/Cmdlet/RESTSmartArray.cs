@@ -267,11 +267,6 @@ namespace DRARORO.iLO.Cmdlet
                 if (hpSmartStorageLogicalDriveCollection.Total > 0)
                 {
                     logicalDrive = new LogicalDrive[hpSmartStorageLogicalDriveCollection.Total];
-                    // The mapper is replaced before the loop. Each drive's nested
-                    // GetDiskDriveDetail calls then replace this.mapper with the disk-drive
-                    // mapper. These calls come after the Map call for that drive, but later drives
-                    // in this loop are mapped with whichever mapper is current at that point.
-                    this.mapper = config.CreateMapper();
 
                     for (int i1 = 0; i1 < hpSmartStorageLogicalDriveCollection.Total; i1++)
                     {                        
@@ -285,6 +280,9 @@ namespace DRARORO.iLO.Cmdlet
                             ErrorHandler.LogMessage(this.BasicConnection.ConnectedVia, currentMethod, string.Format("{0} - Deserializing JSON HpSmartStorageLogicalDrive data", affectedProperty), Logger.Level.INFO, cmdletRecord);
                             HpSmartStorageLogicalDrive hpSmartStorageLogicalDrive = JsonConvert.DeserializeObject<HpSmartStorageLogicalDrive>(risResponse.ResponseData);
 
+                            // Each drive gets the logical-drive mapper anew, because the nested
+                            // GetDiskDriveDetail calls replace this.mapper with the disk-drive one.
+                            this.mapper = config.CreateMapper();
                             logicalDrive[i1] = this.mapper.Map<HpSmartStorageLogicalDrive, LogicalDrive>(hpSmartStorageLogicalDrive);
 
                             //Check the DataDrives data availability
