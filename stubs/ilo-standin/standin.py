@@ -33,7 +33,8 @@ Data files (data/)
                  keys starting with "_" are not served: "_HttpMethods" gives the methods listed in
                  the resource directory (default GET,HEAD,POST for collections, GET,HEAD,PATCH
                  else). A resource whose @odata.type ends in ResourceDirectory gets its Instances
-                 built on each GET from all stored resources, in file order.
+                 built on each GET from all stored resources, in file order (href without the
+                 trailing slash, the way REST links are written).
 """
 
 import argparse
