@@ -115,7 +115,7 @@ namespace DRARORO.iLO.Response.Redfish
         }
     }
     /// <summary>
-    /// Holds the version string. This property has no JsonProperty attribute, unlike the others.
+    /// Holds the version string.
     /// </summary>
     public class Current
     {
