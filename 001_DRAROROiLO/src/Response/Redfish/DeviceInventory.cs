@@ -115,10 +115,11 @@ namespace DRARORO.iLO.Response.Redfish
         }
     }
     /// <summary>
-    /// Holds the version string. This property has no JsonProperty attribute, unlike the others.
+    /// Holds the version string.
     /// </summary>
     public class Current
     {
+        [JsonProperty]
         public string VersionString { get; internal set; }
 
         public override string ToString()
