@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Management.Automation;
 using AutoMapper;
-using DRARORO.Framework.Common;
 using DRARORO.Framework.Core;
-using DRARORO.iLO.Api;
 using DRARORO.iLO.Common;
-using DRARORO.iLO.Request;
 using DRARORO.iLO.Response;
-using DRARORO.Framework.Api;
 
 namespace DRARORO.iLO.Cmdlet
 {

@@ -7,7 +7,6 @@ using DRARORO.Framework.Core;
 using DRARORO.Framework.Logging;
 using DRARORO.iLO.Common;
 using DRARORO.iLO.Communication;
-using DRARORO.iLO.Communication.iLOCmdletInternals;
 using DRARORO.iLO.Response;
 using AutoMapper;
 using Newtonsoft.Json;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Management.Automation;
 using DRARORO.iLO.Common;
-using DRARORO.iLO.Communication.RIS;
-using DRARORO.iLO.Communication.RIS.DataEntity;
 using DRARORO.iLO.Communication.RIBCL;
 using DRARORO.Framework.Core;
 using DRARORO.iLO.Response;

@@ -1,6 +1,5 @@
 using DRARORO.Framework.Core;
 using DRARORO.Framework.Logging;
-using DRARORO.iLO.Cmdlet.Extension;
 using DRARORO.iLO.Common;
 using DRARORO.iLO.Communication;
 using DRARORO.iLO.Communication.Redfish.Model;
@@ -21,7 +20,7 @@ namespace DRARORO.iLO.Cmdlet
              ConfirmImpact = ConfirmImpact.None, SupportsTransactions = false,
              RemotingCapability = RemotingCapability.None, SupportsPaging = false)]
     [Product(Company = "DRARORO", Device = "iLO")]
-    [CmdletCustom(TargetIdentifier = new[] { nameof(CmdletParameter.Connection) }, MultiThreadSupport = true)]
+    [CmdletCustom(TargetIdentifier = new[] { nameof(CommonInputParameter.Connection) }, MultiThreadSupport = true)]
     public class SetHPEiLOPersistentBootOrder : CmdletBase
     {
         #region Private Variables

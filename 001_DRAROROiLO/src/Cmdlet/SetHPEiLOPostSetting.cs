@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Management.Automation;
 using DRARORO.Framework.Core;
 using DRARORO.Framework.Logging;
-using DRARORO.iLO.Cmdlet.Extension;
 using DRARORO.iLO.Common;
 using DRARORO.iLO.Communication;
 using DRARORO.iLO.Response;
@@ -19,7 +18,7 @@ namespace DRARORO.iLO.Cmdlet
               ConfirmImpact = ConfirmImpact.None, SupportsTransactions = false,
               RemotingCapability = RemotingCapability.None, SupportsPaging = false)]
     [Product(Company = "DRARORO", Device = "iLO")]
-    [CmdletCustom(TargetIdentifier = new[] { nameof(CmdletParameter.Connection) }, MultiThreadSupport = true)]
+    [CmdletCustom(TargetIdentifier = new[] { nameof(CommonInputParameter.Connection) }, MultiThreadSupport = true)]
     public class SetHPEiLOPostSetting : CmdletBase
     {
         #region Private Variables
