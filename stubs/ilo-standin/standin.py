@@ -38,7 +38,8 @@ Data files (data/)
                  action name (after its last dot) to a change of a list: {"In": <@odata.id>,
                  "List": name, "Add": record, "Key": name} appends the record numbered by Key to
                  the list of resource In (default: the resource itself); without Add the list is
-                 emptied.
+                 emptied. {"Merge": {...}} merges the body and these values into resource In
+                 instead; with "By": name, only the values under the body's value of name.
 """
 
 import argparse
@@ -157,6 +158,7 @@ class Ribcl:
     def __init__(self, values, username, password):
         root = ET.fromstring(fill_text((DATA / "ribcl.xml").read_text(), values, xml_quote))
         self.replies = {r.get("COMMAND").upper(): list(r) for r in root.iter("REPLY")}
+        self.keys = {r.get("COMMAND").upper(): r.get("KEY") for r in root.iter("REPLY")}
         self.writes = {w.get("COMMAND").upper(): w for w in root.iter("WRITE")}
         self.username, self.password, self.asked = username, password, []
 
@@ -185,7 +187,9 @@ class Ribcl:
             self.write(command, entry)
             return ribcl_document(message=entry.get("MESSAGE", "No error"))
         if name in self.replies:
-            return ribcl_document(self.replies[name])
+            key = self.keys[name]
+            return ribcl_document([e for e in self.replies[name]
+                                   if not key or attr(command, key) in (None, attr(e, key))])
         return ribcl_document(status="0x0001", message="Syntax error: unknown command %s." % name)
 
     def write(self, command, entry):
@@ -199,6 +203,11 @@ class Ribcl:
                 for e in top.findall(entry.get("CLEAR")):
                     top.remove(e)
             return
+        if entry.get("ORDER"):
+            named = [attr(c, entry.get("ORDER")) for c in command]
+            reply[0][:] = sorted(reply[0], key=lambda e: named.index(attr(e, entry.get("ORDER")))
+                                 if attr(e, entry.get("ORDER")) in named else len(named))
+            return
 
         def find(tag, scope=reply, key=None):
             return next((e for top in scope for e in top.iter() if e.tag.upper() == tag.upper()
@@ -206,6 +215,10 @@ class Ribcl:
 
         def apply(command, scope, target):
             for child in command:
+                if tags.get(child.tag.upper(), "").startswith("@") and target is not None:
+                    for v in child.attrib.values():
+                        target.set(tags[child.tag.upper()][1:], translate.get(v, v))
+                    continue
                 found = find(tags.get(child.tag.upper(), child.tag), scope, child.attrib if len(child) else None)
                 if found is None:
                     if target is not None:
@@ -218,8 +231,11 @@ class Ribcl:
                         found.text = child.text
 
         target = find(entry.get("ELEMENT")) if entry.get("ELEMENT") else reply[0]
-        if target is not None and command.attrib:
-            set_attrs(target, command.attrib, translate)
+        if entry.get("KEY"):
+            target = next((e for e in reply if attr(e, entry.get("KEY")) == attr(command, entry.get("KEY"))), None)
+        if target is not None:
+            set_attrs(target, {**command.attrib, **{k: v for f in entry.iter("FIX") for k, v in f.attrib.items()}},
+                      translate)
         apply(command, reply, target)
 
 
@@ -352,8 +368,14 @@ def filter_match(member, expression):
     return result
 
 
-def act(doc, rule):
-    """An action's change to a list of doc (an "_Actions" rule): Add appends, else it is emptied."""
+def act(doc, rule, payload):
+    """An action's change to doc (an "_Actions" rule): "Merge" values are merged into doc, with the
+    body's own values, or with "By" only those under the body's value of that name; else a list:
+    Add appends, else it is emptied."""
+    if "Merge" in rule:
+        merge = rule["Merge"].get(str(payload.get(rule["By"])), {}) if "By" in rule else {**payload, **rule["Merge"]}
+        deep_merge(doc, merge)
+        return
     records = doc.setdefault(rule["List"], [])
     if "Add" in rule:
         number = max([int(r.get(rule["Key"], 0)) for r in records] + [0]) + 1
@@ -527,7 +549,7 @@ class Handler(BaseHTTPRequestHandler):
             rules = {k.lower(): v for k, v in tree.docs.get(owner, {}).get("_Actions", {}).items()}
             rule = rules.get(action.rsplit(".", 1)[-1])
             if rule:
-                act(tree.docs[norm(rule.get("In", owner))], rule)
+                act(tree.docs[norm(rule.get("In", owner))], rule, payload if isinstance(payload, dict) else {})
             return self.answer_json(prefix, 200, SUCCESS)
         if key not in tree.docs:
             return self.answer_json(prefix, 404, envelope("Base.1.4.ResourceMissingAtURI", [path]))
