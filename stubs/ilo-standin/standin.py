@@ -43,6 +43,8 @@ Data files (data/)
                  taken from the request; {"List", "Key", "Remove": Name} drops the record whose
                  Key is the request's Name; else the list is emptied. A Password sent is never
                  stored; sent to the login user's account, it becomes the login password.
+                 {"Merge": {...}} merges the body and these values into resource In
+                 instead; with "By": name, only the values under the body's value of name.
 """
 
 import argparse
@@ -162,6 +164,7 @@ class Ribcl:
     def __init__(self, values, username, password):
         root = ET.fromstring(fill_text((DATA / "ribcl.xml").read_text(), values, xml_quote))
         self.replies = {r.get("COMMAND").upper(): list(r) for r in root.iter("REPLY")}
+        self.keys = {r.get("COMMAND").upper(): r.get("KEY") for r in root.iter("REPLY")}
         self.writes = {w.get("COMMAND").upper(): w for w in root.iter("WRITE")}
         self.parts = {p.get("COMMAND").upper(): p.get("ELEMENT") for p in root.iter("PART")}
         self.items = {i.get("COMMAND").upper(): i for i in root.iter("ITEM")}
@@ -202,7 +205,9 @@ class Ribcl:
             self.write(command, entry)
             return ribcl_document(message=entry.get("MESSAGE", "No error"))
         if name in self.replies:
-            reply = copy.deepcopy(self.replies[name])
+            key = self.keys[name]
+            reply = [copy.deepcopy(e) for e in self.replies[name]
+                     if not key or attr(command, key) in (None, attr(e, key))]
             parts = [self.parts[c.tag.upper()] for c in command if c.tag.upper() in self.parts]
             for top in reply:
                 for section in [s for s in top if parts and s.tag not in parts]:
@@ -254,6 +259,11 @@ class Ribcl:
                 for e in top.findall(entry.get("CLEAR")):
                     top.remove(e)
             return
+        if entry.get("ORDER"):
+            named = [attr(c, entry.get("ORDER")) for c in command]
+            reply[0][:] = sorted(reply[0], key=lambda e: named.index(attr(e, entry.get("ORDER")))
+                                 if attr(e, entry.get("ORDER")) in named else len(named))
+            return
 
         def find(tag, scope=reply, key=None):
             return next((e for top in scope for e in top.iter() if e.tag.upper() == tag.upper()
@@ -261,6 +271,10 @@ class Ribcl:
 
         def apply(command, scope, target):
             for child in command:
+                if tags.get(child.tag.upper(), "").startswith("@") and target is not None:
+                    for v in child.attrib.values():
+                        target.set(tags[child.tag.upper()][1:], translate.get(v, v))
+                    continue
                 found = find(tags.get(child.tag.upper(), child.tag), scope, child.attrib if len(child) else None)
                 if found is None:
                     if target is not None:
@@ -273,8 +287,11 @@ class Ribcl:
                         found.text = child.text
 
         target = find(entry.get("ELEMENT")) if entry.get("ELEMENT") else reply[0]
-        if target is not None and command.attrib:
-            set_attrs(target, command.attrib, translate)
+        if entry.get("KEY"):
+            target = next((e for e in reply if attr(e, entry.get("KEY")) == attr(command, entry.get("KEY"))), None)
+        if target is not None:
+            set_attrs(target, {**command.attrib, **{k: v for f in entry.iter("FIX") for k, v in f.attrib.items()}},
+                      translate)
         apply(command, reply, target)
 
     def match(self, entry, command):
@@ -442,8 +459,13 @@ def filter_match(member, expression):
 
 
 def act(doc, rule, payload):
-    """An action's change to a list of doc (an "_Actions" rule): Add appends, Remove drops, else it
-    is emptied."""
+    """An action's change to doc (an "_Actions" rule): "Merge" values are merged into doc, with the
+    body's own values, or with "By" only those under the body's value of that name; else a list:
+    Add appends, Remove drops, else it is emptied."""
+    if "Merge" in rule:
+        merge = rule["Merge"].get(str(payload.get(rule["By"])), {}) if "By" in rule else {**payload, **rule["Merge"]}
+        deep_merge(doc, merge)
+        return
     records = doc.setdefault(rule["List"], [])
     if "Add" in rule:
         number = max([int(r.get(rule["Key"], 0)) for r in records] + [0]) + 1
@@ -620,7 +642,7 @@ class Handler(BaseHTTPRequestHandler):
             rules = {k.lower(): v for k, v in tree.docs.get(owner, {}).get("_Actions", {}).items()}
             rule = rules.get(action.rsplit(".", 1)[-1])
             if rule:
-                act(tree.docs[norm(rule.get("In", owner))], rule, payload)
+                act(tree.docs[norm(rule.get("In", owner))], rule, payload if isinstance(payload, dict) else {})
             return self.answer_json(prefix, 200, SUCCESS)
         if key not in tree.docs:
             return self.answer_json(prefix, 404, envelope("Base.1.4.ResourceMissingAtURI", [path]))
