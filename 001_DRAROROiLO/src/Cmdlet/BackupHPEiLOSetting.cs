@@ -17,7 +17,7 @@ namespace DRARORO.iLO.Cmdlet
     /// <summary>
     /// Backup-HPEiLOSetting cmdlet is used to backup iLO configuration settings to a file.
     /// </summary>
-    [Cmdlet(VerbsData.Backup, Information.HPEiLOSetting, SupportsShouldProcess = false, ConfirmImpact = ConfirmImpact.None, RemotingCapability = RemotingCapability.None, SupportsPaging = false, SupportsTransactions = false)]
+    [Cmdlet(VerbsData.Backup, "HPEiLOSetting", SupportsShouldProcess = false, ConfirmImpact = ConfirmImpact.None, RemotingCapability = RemotingCapability.None, SupportsPaging = false, SupportsTransactions = false)]
     [DRARORO.Framework.Core.Product(Company = "DRARORO", Device = "iLO")]
     [CmdletCustom(TargetIdentifier = new string[] { "Connection" }, MultiThreadSupport = true)]
     public class BackupHPEiLOSetting : CmdletBase
@@ -147,7 +147,7 @@ namespace DRARORO.iLO.Cmdlet
                     }
                     // Runs only after the folder is known to exist. A folder that exists but
                     // cannot be written to gets its own message.
-                    if (!Extensions.IsWriteable(targetFilepath))
+                    if (!Common.Extensions.IsWriteable(fileNameWithPath.FullName))
                     {
                         throw ErrorHandler.GetException(ResourceStringHandler.GetString("MSG_FILE_ACCESS_PERMISSION_DENIED"));
                     }

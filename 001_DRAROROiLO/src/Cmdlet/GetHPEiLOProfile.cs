@@ -11,7 +11,6 @@ using AutoMapper;
 using log4net;
 
 
-using DRARORO.Framework.Core.PowerShell;
 using DRARORO.Framework.Core;
 using DRARORO.Framework.Logging;
 using DRARORO.iLO.Communication;

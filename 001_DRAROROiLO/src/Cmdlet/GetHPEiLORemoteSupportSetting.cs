@@ -167,14 +167,14 @@ namespace DRARORO.iLO.Cmdlet
                 switch (connection.ConnectionType)
                 {
                     case CommunicationProtocolType.RIBCL:
-                        ErrorHandler.LogMessage(connection.ConnectedVia, CurrentMethodName, "Converting RIBCL response to its respective output object.", Logger.Level.INFO, cmdletRecord, verboseNotSet: true);
+                        ErrorHandler.LogMessage(connection.ConnectedVia, CurrentMethodName, "Converting RIBCL response to its respective output object.", Logger.Level.INFO, cmdletRecord, isSubCommandExists: true);
                         // The XML reply comes in as the output argument itself, while the Redfish
                         // branch ignores that argument.
                         objReturn = ConvertRIBCLResponse(cmdletRecord, output.ToString());
                         break;
 
                     case CommunicationProtocolType.Redfish:
-                        ErrorHandler.LogMessage(connection.ConnectedVia, CurrentMethodName, "Converting JSON response to its respective output object.", Logger.Level.INFO, cmdletRecord, verboseNotSet: true);
+                        ErrorHandler.LogMessage(connection.ConnectedVia, CurrentMethodName, "Converting JSON response to its respective output object.", Logger.Level.INFO, cmdletRecord, isSubCommandExists: true);
                         objReturn = ConvertRedfishResponse(cmdletRecord);
                         break;
                 }

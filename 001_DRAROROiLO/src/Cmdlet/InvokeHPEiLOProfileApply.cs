@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using DRARORO.iLO.Response;
 using DRARORO.iLO.Communication.Redfish.Common;
 using DRARORO.iLO.Common;
-using DRARORO.Data.iLOConnector.RIBCL;
 using DRARORO.Data.iLOConnector.RIS;
 using DRARORO.Data.iLOConnector.RIS.DataEntity;
 using Log = DRARORO.Framework.Logging;
@@ -13,7 +12,6 @@ using DRARORO.Framework.Logging;
 using DRARORO.Framework.Core;
 using Newtonsoft.Json;
 using DRARORO.iLO.Communication;
-using DRARORO.iLO.XTNdAPI.RIBCL.XTNdAPIDataEntity;
 using System.Xml.Serialization;
 
 namespace DRARORO.iLO.Cmdlet
@@ -30,7 +28,7 @@ namespace DRARORO.iLO.Cmdlet
     public class InvokeHPEiLOProfileApply : CmdletBase
     {
         #region local variables
-        string m_OutputType = OutputTypeValues.Object;
+        string m_OutputType = CmdletOutputType.Object;
         #endregion
 
         #region Input Parameters
@@ -68,7 +66,7 @@ namespace DRARORO.iLO.Cmdlet
         /// RawRequest => Raw Request
         /// RawResponse => Raw Response</para>
         ///</summary>
-        [ValidateSet(OutputTypeValues.Object, OutputTypeValues.RawRequest, OutputTypeValues.RawResponse, IgnoreCase = true)]
+        [ValidateSet(CmdletOutputType.Object, CmdletOutputType.RawRequest, CmdletOutputType.RawResponse, IgnoreCase = true)]
         [Parameter(Mandatory = false, ValueFromPipeline = false, ValueFromPipelineByPropertyName = false, ValueFromRemainingArguments = false), ValidateNotNullOrEmpty]
         [ParameterCustom(OverrideForce = false, ParameterArrayHandler = ParameterArrayHandler.CmdletGlobal)]
         [ValueExtensibilityType(ExtensibilityType.None)]

@@ -5,13 +5,11 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 using DRARORO.Framework.Core;
-using DRARORO.iLO.Request;
 using DRARORO.iLO.Response;
 
 using System.IO;
 using System.Web;
 
-using FieldInformation = DRARORO.Framework.Core.FieldInformation;
 using DRARORO.iLO.Common;
 
 namespace DRARORO.iLO.Cmdlet

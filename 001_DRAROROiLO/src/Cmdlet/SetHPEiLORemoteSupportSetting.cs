@@ -133,8 +133,8 @@ namespace DRARORO.iLO.Cmdlet
             Connection connection = cmdletrecord.Parameters[Common.CommonInputParameter.Connection.ToString()] as Connection;
             try
             {
-                Common.ErrorHandler.LogMessage(connection.ConnectedVia, methodName, "Begin", Framework.Logging.Logger.Level.INFO, cmdletrecord, isHelper: false);
-                Common.ErrorHandler.LogMessage(connection.ConnectedVia, methodName, "Getting username and password if credential object is given.", Framework.Logging.Logger.Level.INFO, cmdletrecord, isHelper: false);
+                Common.ErrorHandler.LogMessage(connection.ConnectedVia, methodName, "Begin", Framework.Logging.Logger.Level.INFO, cmdletrecord, isSubCommandExists: false);
+                Common.ErrorHandler.LogMessage(connection.ConnectedVia, methodName, "Getting username and password if credential object is given.", Framework.Logging.Logger.Level.INFO, cmdletrecord, isSubCommandExists: false);
 
                 // Only when a credential was given: its username and password are written into the
                 // record under the WebProxyUsername and WebProxyPassword keys, so later processing
@@ -148,7 +148,7 @@ namespace DRARORO.iLO.Cmdlet
                     cmdletrecord.Parameters[CmdletParameter.RemoteSupportSetting.WebProxyPassword.ToString()] = usernamePassword.Item2;
                 }
 
-                Common.ErrorHandler.LogMessage(connection.ConnectedVia, methodName, "End", Framework.Logging.Logger.Level.INFO, cmdletrecord, isHelper: false);
+                Common.ErrorHandler.LogMessage(connection.ConnectedVia, methodName, "End", Framework.Logging.Logger.Level.INFO, cmdletrecord, isSubCommandExists: false);
 
                 // true means the record passed validation; there is no extra object to return.
                 return new Tuple<bool, object>(true, null);
@@ -158,7 +158,7 @@ namespace DRARORO.iLO.Cmdlet
                 // The full details, including inner exception and stack trace, go only to the log;
                 // the exception thrown to the caller carries just ex.Message.
                 string strErrorMessage = string.Format("{0}ExceptionMessage:{1}.{0}InnerException:{2}.{0}StackTrace:{3}", System.Environment.NewLine, ex.Message, ex.InnerException, ex.StackTrace);
-                Common.ErrorHandler.LogMessage(connection.ConnectedVia, string.Empty, string.Empty, Framework.Logging.Logger.Level.ERROR, cmdletrecord, isHelper: false, message: strErrorMessage);
+                Common.ErrorHandler.LogMessage(connection.ConnectedVia, string.Empty, string.Empty, Framework.Logging.Logger.Level.ERROR, cmdletrecord, isSubCommandExists: false, errorMessage: strErrorMessage);
                 throw Common.ErrorHandler.GetException(connection.ConnectedVia, ex.Message);
             }
         }

@@ -4,7 +4,6 @@ using DRARORO.iLO.Common;
 using DRARORO.iLO.Response;
 using DRARORO.Framework.Core;
 using System.Management.Automation;
-using DRARORO.iLO.BusinessLogic;
 
 namespace DRARORO.iLO.Cmdlet
 {
@@ -21,7 +20,7 @@ namespace DRARORO.iLO.Cmdlet
     /// This example used to unregister remote support setting without any confirmation.
     /// </example> 
     /// </summary>    
-    [Cmdlet(VerbsCommon.Unregister, "HPEiLORemoteSupportSetting", SupportsShouldProcess = true, ConfirmImpact = ConfirmImpact.High)]
+    [Cmdlet(VerbsLifecycle.Unregister, "HPEiLORemoteSupportSetting", SupportsShouldProcess = true, ConfirmImpact = ConfirmImpact.High)]
     [CmdletCustom(MultiThreadSupport = true, TargetIdentifier = new string[] { "Connection" })]
     [Product(Company = "DRARORO", Device = "iLO")]
     public class UnregisterHPEiLORemoteSupportSetting : CmdletBase
