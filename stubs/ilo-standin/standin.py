@@ -208,7 +208,7 @@ class Ribcl:
         "add" appends a new one, "change" (the default) sets its children's attributes from the
         command's children, "delete" removes it. The ITEM's children are the defaults of one added."""
         top, key, do = self.replies[entry.get("GET").upper()][0], entry.get("NAMED"), entry.get("DO", "change")
-        name = attr(command, key)
+        name = attr(command, key) or next((attr(c, "VALUE") for c in command if c.tag.upper() == key), None)
         if do != "get":
             self.asked.append(command.tag.upper())
         found = next((e for e in top.findall(entry.get("ELEMENT"))
@@ -254,6 +254,8 @@ class Ribcl:
         def apply(command, scope, target):
             for child in command:
                 found = find(tags.get(child.tag.upper(), child.tag), scope, child.attrib if len(child) else None)
+                if "PASSWORD" in child.tag.upper():
+                    continue
                 if found is None:
                     if target is not None:
                         target.append(copy.deepcopy(child))
@@ -268,6 +270,8 @@ class Ribcl:
         if target is not None and command.attrib:
             set_attrs(target, command.attrib, translate)
         apply(command, reply, target)
+        for fix in entry.iter("FIX"):
+            set_attrs(find(fix.get("TAG")), {k: v for k, v in fix.attrib.items() if k != "TAG"}, {})
 
     def match(self, entry, command):
         key = entry.get("MATCH")
