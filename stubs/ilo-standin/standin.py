@@ -40,7 +40,8 @@ Data files (data/)
                  "List": name, "Add": record, "Key": name} appends the record numbered by Key to
                  the list of resource In (default: the resource itself), a "$Name" value in it
                  taken from the request; {"List", "Key", "Remove": Name} drops the record whose
-                 Key is the request's Name; else the list is emptied. A Password sent is never
+                 Key is the request's Name; {"Set": {...}} merges the values into the resource ("$Name"
+                 taken from the request, left out when not sent); else the list is emptied. A Password sent is never
                  stored; sent to the login user's account, it becomes the login password.
 """
 
@@ -439,7 +440,10 @@ def filter_match(member, expression):
 
 def act(doc, rule, payload):
     """An action's change to a list of doc (an "_Actions" rule): Add appends, Remove drops, else it
-    is emptied."""
+    is emptied; Set merges its values (those given) into doc."""
+    if "Set" in rule:
+        values = {k: payload.get(v[1:]) if str(v).startswith("$") else v for k, v in rule["Set"].items()}
+        return deep_merge(doc, {k: v for k, v in values.items() if v is not None})
     records = doc.setdefault(rule["List"], [])
     if "Add" in rule:
         number = max([int(r.get(rule["Key"], 0)) for r in records] + [0]) + 1
