@@ -21,6 +21,9 @@ Endpoints
                             POST (collection: new member; .../Actions/...: accepted, see "_Actions"),
                             DELETE.
   GET  /standin/asked       JSON list of the RIBCL write commands and Redfish action paths asked for.
+  POST /standin/files/<name>  (session) with a multipart "file" part stores the body (listed in
+                            /standin/asked); GET or another POST gives it back (a default text
+                            before any upload): backup download and restore upload.
 Wrong credentials: RIBCL answers STATUS 0x005F 'Login failed.'; a Redfish login gets 401 with
 MessageId iLO.2.14.UnauthorizedLoginAttempt, a missing or dead token 401 Base.1.4.NoValidSession.
 
@@ -572,6 +575,13 @@ class Handler(BaseHTTPRequestHandler):
             self.send(200, reply, "text/xml")
         elif path.rstrip("/") == "/standin/asked" and self.command == "GET":
             self.send(200, json.dumps(server.ribcl.asked), "application/json")
+        elif path.startswith("/standin/files/") and self.authorised():
+            if self.command == "POST" and b'name="file"' in body:
+                server.files[path] = body
+                server.ribcl.asked.append(path)
+                self.send(200, json.dumps(SUCCESS), "application/json")
+            else:
+                self.send(200, server.files.get(path, b"stand-in backup\n"), "application/octet-stream")
         elif path.rstrip("/") == "/redfish" and self.command == "GET":
             self.send(200, json.dumps({"v1": "/redfish/v1/"}), "application/json")
         elif re.match(r"/(redfish|rest)/v1(/|$)", path, re.I):
@@ -721,7 +731,7 @@ def main():
     server.verbose = args.verbose
     server.lock = threading.RLock()
     server.username, server.password = args.username, args.password
-    server.sessions = {}
+    server.sessions, server.files = {}, {}
 
     signal.signal(signal.SIGTERM, lambda *_: sys.exit(0))
     print("LISTENING %d" % server.server_address[1], flush=True)

@@ -528,7 +528,7 @@ namespace DRARORO.iLO.Resource {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Some of the specified components are not added to Repository. They may have been already discovered/uploaded previously. Please check -Override to override the Repository or Check the displayed component details. To get details of all repository components execute &apos;Get-HPEiLORepositoryInfo &lt;iLOConnection&gt;&apos; and look for ComponentName and  ComponentVersion field..
+        ///   Looks up a localized string similar to An existing file at {0} is overwritten..
         /// </summary>
         internal static string MSG_WARNING_BACKUP_OVERRIDE {
             get {

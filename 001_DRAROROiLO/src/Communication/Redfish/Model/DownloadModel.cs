@@ -102,6 +102,7 @@ namespace DRARORO.iLO.Communication.Redfish.Model
                     request.ContentType = DownloadModel.MultiPartContentType + m_Boundary;
                     var data = GetRequestData(m_RedfishSession, m_Boundary);
                     request.FormData = data;
+                    request.HttpMethodType = HttpMethodType.POST;
                 }
                 else
                 {
