@@ -21,6 +21,9 @@ Endpoints
                             POST (collection: new member; .../Actions/...: accepted, see "_Actions"),
                             DELETE.
   GET  /standin/asked       JSON list of the RIBCL write commands and Redfish action paths asked for.
+  POST /standin/files/<name>  (session) with a multipart "file" part stores the body (listed in
+                            /standin/asked); GET or another POST gives it back (a default text
+                            before any upload): backup download and restore upload.
 Wrong credentials: RIBCL answers STATUS 0x005F 'Login failed.'; a Redfish login gets 401 with
 MessageId iLO.2.14.UnauthorizedLoginAttempt, a missing or dead token 401 Base.1.4.NoValidSession.
 
@@ -41,7 +44,8 @@ Data files (data/)
                  "List": name, "Add": record, "Key": name} appends the record numbered by Key to
                  the list of resource In (default: the resource itself), a "$Name" value in it
                  taken from the request; {"List", "Key", "Remove": Name} drops the record whose
-                 Key is the request's Name; else the list is emptied. A Password sent is never
+                 Key is the request's Name; {"Set": {...}} merges the values into the resource ("$Name"
+                 taken from the request, left out when not sent); else the list is emptied. A Password sent is never
                  stored; sent to the login user's account, it becomes the login password.
                  {"Merge": {...}} merges the body and these values into resource In
                  instead; with "By": name, only the values under the body's value of name.
@@ -221,7 +225,7 @@ class Ribcl:
         "add" appends a new one, "change" (the default) sets its children's attributes from the
         command's children, "delete" removes it. The ITEM's children are the defaults of one added."""
         top, key, do = self.replies[entry.get("GET").upper()][0], entry.get("NAMED"), entry.get("DO", "change")
-        name = attr(command, key)
+        name = attr(command, key) or next((attr(c, "VALUE") for c in command if c.tag.upper() == key), None)
         if do != "get":
             self.asked.append(command.tag.upper())
         found = next((e for e in top.findall(entry.get("ELEMENT"))
@@ -276,6 +280,8 @@ class Ribcl:
                         target.set(tags[child.tag.upper()][1:], translate.get(v, v))
                     continue
                 found = find(tags.get(child.tag.upper(), child.tag), scope, child.attrib if len(child) else None)
+                if "PASSWORD" in child.tag.upper():
+                    continue
                 if found is None:
                     if target is not None:
                         target.append(copy.deepcopy(child))
@@ -293,6 +299,8 @@ class Ribcl:
             set_attrs(target, {**command.attrib, **{k: v for f in entry.iter("FIX") for k, v in f.attrib.items()}},
                       translate)
         apply(command, reply, target)
+        for fix in entry.iter("FIX"):
+            set_attrs(find(fix.get("TAG")), {k: v for k, v in fix.attrib.items() if k != "TAG"}, {})
 
     def match(self, entry, command):
         key = entry.get("MATCH")
@@ -460,12 +468,15 @@ def filter_match(member, expression):
 
 def act(doc, rule, payload):
     """An action's change to doc (an "_Actions" rule): "Merge" values are merged into doc, with the
-    body's own values, or with "By" only those under the body's value of that name; else a list:
-    Add appends, Remove drops, else it is emptied."""
+    body's own values, or with "By" only those under the body's value of that name; "Set" merges its
+    values (those given) into doc; else a list: Add appends, Remove drops, else it is emptied."""
     if "Merge" in rule:
         merge = rule["Merge"].get(str(payload.get(rule["By"])), {}) if "By" in rule else {**payload, **rule["Merge"]}
         deep_merge(doc, merge)
         return
+    if "Set" in rule:
+        values = {k: payload.get(v[1:]) if str(v).startswith("$") else v for k, v in rule["Set"].items()}
+        return deep_merge(doc, {k: v for k, v in values.items() if v is not None})
     records = doc.setdefault(rule["List"], [])
     if "Add" in rule:
         number = max([int(r.get(rule["Key"], 0)) for r in records] + [0]) + 1
@@ -594,6 +605,13 @@ class Handler(BaseHTTPRequestHandler):
             self.send(200, reply, "text/xml")
         elif path.rstrip("/") == "/standin/asked" and self.command == "GET":
             self.send(200, json.dumps(server.ribcl.asked), "application/json")
+        elif path.startswith("/standin/files/") and self.authorised():
+            if self.command == "POST" and b'name="file"' in body:
+                server.files[path] = body
+                server.ribcl.asked.append(path)
+                self.send(200, json.dumps(SUCCESS), "application/json")
+            else:
+                self.send(200, server.files.get(path, b"stand-in backup\n"), "application/octet-stream")
         elif path.rstrip("/") == "/redfish" and self.command == "GET":
             self.send(200, json.dumps({"v1": "/redfish/v1/"}), "application/json")
         elif re.match(r"/(redfish|rest)/v1(/|$)", path, re.I):
@@ -747,7 +765,7 @@ def main():
     server.verbose = args.verbose
     server.lock = threading.RLock()
     server.username, server.password = args.username, args.password
-    server.sessions = {}
+    server.sessions, server.files = {}, {}
 
     signal.signal(signal.SIGTERM, lambda *_: sys.exit(0))
     print("LISTENING %d" % server.server_address[1], flush=True)
