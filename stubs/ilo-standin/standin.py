@@ -296,10 +296,10 @@ class Ribcl:
         if entry.get("KEY"):
             target = next((e for e in reply if attr(e, entry.get("KEY")) == attr(command, entry.get("KEY"))), None)
         if target is not None:
-            set_attrs(target, {**command.attrib, **{k: v for f in entry.iter("FIX") for k, v in f.attrib.items()}},
-                      translate)
+            set_attrs(target, {**command.attrib, **{k: v for f in entry.iter("FIX") if not f.get("TAG")
+                                                    for k, v in f.attrib.items()}}, translate)
         apply(command, reply, target)
-        for fix in entry.iter("FIX"):
+        for fix in (f for f in entry.iter("FIX") if f.get("TAG")):
             set_attrs(find(fix.get("TAG")), {k: v for k, v in fix.attrib.items() if k != "TAG"}, {})
 
     def match(self, entry, command):
