@@ -11,9 +11,6 @@ using DRARORO.iLO.Response;
 using DRARORO.iLO.Response.RIBCL.iLO3;
 using DRARORO.iLO.Response.RIBCL.iLO4;
 using System.Reflection;
-using DRARORO.iLO.Communication.iLORedfish;
-using DRARORO.iLO.Common.Response;
-using DRARORO.iLO.Response.Redfish.iLO4.Manager;
 
 namespace DRARORO.iLO.Cmdlet
 {

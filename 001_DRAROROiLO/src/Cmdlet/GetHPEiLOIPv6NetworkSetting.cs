@@ -14,7 +14,6 @@ using RIBCLDataEntity = DRARORO.iLO.Communication.RIBCL.DataEntity;
 using RestNetworkSetting = DRARORO.iLO.Communication.Redfish.DataEntity.NetworkSetting;
 using IPv6NetworkSetting = DRARORO.iLO.Response.RIBCL.IPv6NetworkSetting;
 using RebfishIPv6NetworkSetting = DRARORO.iLO.Response.Redfish.IPv6NetworkSetting;
-using RestResponse = DRARORO.iLO.Communication.Redfish.DataEntity.JSONResponse;
 using DRARORO.iLO.Common;
 
 

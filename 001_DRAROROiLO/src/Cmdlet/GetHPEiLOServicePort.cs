@@ -18,7 +18,7 @@ namespace DRARORO.iLO.Cmdlet
     /// </summary>
     [CmdletAttribute(VerbsCommon.Get, "HPEiLOServicePort", ConfirmImpact = ConfirmImpact.None, RemotingCapability = RemotingCapability.None, SupportsPaging = false, SupportsShouldProcess = false, SupportsTransactions = false)]
     [DRARORO.Framework.Core.Product(Company = "DRARORO", Device = "iLO")]
-    [CmdletCustom(MultiThreadSupport = true, TargetIdentifier = new String[] { CmdletParameter.TargetSetIdentifier.Connection })]
+    [CmdletCustom(MultiThreadSupport = true, TargetIdentifier = new String[] { nameof(CmdletParameter.TargetSetIdentifier.Connection) })]
     public class GetHPEiLOServicePort : CmdletBase
     {
         /// <summary>
@@ -49,14 +49,14 @@ namespace DRARORO.iLO.Cmdlet
         /// <summary>
         /// OutputType to be specify *
         /// </summary>
-        private string m_OutputType = CommonOutputType.Object;
+        private string m_OutputType = CmdletOutputType.Object;
         /// <summary>
         /// Gets or sets the output type.
         /// </summary>
         [Parameter(Mandatory = false, ValueFromPipeline = false, ValueFromPipelineByPropertyName = false, ValueFromRemainingArguments = false)]
         [DRARORO.Framework.Core.ParameterCustom(OverrideForce = false, ParameterArrayHandler = DRARORO.Framework.Core.ParameterArrayHandler.CmdletGlobal)]
         [ValueExtensibilityType(ExtensibilityType.None)]
-        [ValidateSet(CommonOutputType.Object, CommonOutputType.RawRequest, CommonOutputType.RawResponse, IgnoreCase = true)]
+        [ValidateSet(CmdletOutputType.Object, CmdletOutputType.RawRequest, CmdletOutputType.RawResponse, IgnoreCase = true)]
         [ValidateNotNullOrEmpty]
         public string OutputType
         {
