@@ -590,11 +590,7 @@ namespace DRARORO.iLO.Communication.RIBCL.DataEntity
             }
         }
 
-        /// <summary>
-        /// This one has no XmlElement attribute, so the default array form applies: an SNTP_SERVER
-        /// wrapper element with items named by type. It does not read SNTP_SERVER elements that
-        /// repeat directly under the root, the way the lists above do.
-        /// </summary>
+        [System.Xml.Serialization.XmlElementAttribute("SNTP_SERVER")]
         public SNTP_SERVER[] SNTP_SERVER
         {
             get
