@@ -8,6 +8,7 @@ namespace DRARORO.iLO.Response.RIBCL
     [Serializable]
     public class SMHFQDNInfo : ReturnStatus
     {
+        [Newtonsoft.Json.JsonProperty]
         public string SMHFQDN { get; internal set; }
 
         public override string ToString()
