@@ -13,6 +13,11 @@ namespace DRARORO.iLO.Communication.RIBCL.DataEntity
     [XmlRoot(Namespace = "", IsNullable = false)]
     public class GET_GLOBAL_SETTINGS
     {
+        public GLOBAL_SETTING ALERTMAIL_EMAIL_ADDRESS { get; set; }
+        public GLOBAL_SETTING ALERTMAIL_ENABLE { get; set; }
+        public GLOBAL_SETTING ALERTMAIL_SENDER_DOMAIN { get; set; }
+        public GLOBAL_SETTING ALERTMAIL_SMTP_PORT { get; set; }
+        public GLOBAL_SETTING ALERTMAIL_SMTP_SERVER { get; set; }
         public GLOBAL_SETTING AUTHENTICATION_FAILURES_BEFORE_DELAY { get; set; }
         public GLOBAL_SETTING AUTHENTICATION_FAILURE_DELAY_SECS { get; set; }
         public GLOBAL_SETTING AUTHENTICATION_FAILURE_LOGGING { get; set; }
@@ -29,6 +34,9 @@ namespace DRARORO.iLO.Communication.RIBCL.DataEntity
         public GLOBAL_SETTING PROPAGATE_TIME_TO_HOST { get; set; }
         public GLOBAL_SETTING RBSU_POST_IP { get; set; }
         public GLOBAL_SETTING REMOTE_CONSOLE_PORT { get; set; }
+        public GLOBAL_SETTING REMOTE_SYSLOG_ENABLE { get; set; }
+        public GLOBAL_SETTING REMOTE_SYSLOG_PORT { get; set; }
+        public GLOBAL_SETTING REMOTE_SYSLOG_SERVER_ADDRESS { get; set; }
         public GLOBAL_SETTING SERIAL_CLI_SPEED { get; set; }
         public GLOBAL_SETTING SERIAL_CLI_STATUS { get; set; }
         public GLOBAL_SETTING SESSION_TIMEOUT { get; set; }
