@@ -6,6 +6,7 @@ using System.Reflection;
 using DRARORO.Framework.Core;
 using DRARORO.iLO.Common;
 using static DRARORO.iLO.Common.CmdletParameter;
+using Privilege = DRARORO.iLO.Common.CmdletParameter.Privilege;
 using DRARORO.iLO.Communication;
 using DRARORO.iLO.Communication.RIBCL.DataEntity;
 using DRARORO.iLO.Response;
