@@ -38,6 +38,7 @@ namespace DRARORO.iLO.Communication.RIBCL.DataEntity
         public SNMP_IM_VALUE SNMP_V1_TRAPS { get; set; }
         public SNMP_IM_VALUE TRAP_SOURCE_IDENTIFIER { get; set; }
         public SNMP_IM_VALUE WEB_AGENT_IP_ADDRESS { get; set; }
+        public SNMP_IM_VALUE CIM_SECURITY_MASK { get; set; }
 
         [XmlElement("SNMP_USER_PROFILE")]
         public SNMP_USER_PROFILE[] SNMP_USER_PROFILE { get; set; }
