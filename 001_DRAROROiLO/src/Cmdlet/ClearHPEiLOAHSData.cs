@@ -12,7 +12,7 @@ namespace DRARORO.iLO.Cmdlet
     /// <summary>
     /// Clear-HPEiLOAHSData cmdlet is used to clear the AHS data.
     /// </summary>
-    [Cmdlet(VerbsCommon.Clear, Information.HPEiLOAHSData, SupportsShouldProcess = true, ConfirmImpact = ConfirmImpact.High, RemotingCapability = RemotingCapability.None, SupportsPaging = false, SupportsTransactions = false)]
+    [Cmdlet(VerbsCommon.Clear, "HPEiLOAHSData", SupportsShouldProcess = true, ConfirmImpact = ConfirmImpact.High, RemotingCapability = RemotingCapability.None, SupportsPaging = false, SupportsTransactions = false)]
     [DRARORO.Framework.Core.Product(Company = "DRARORO", Device = "iLO")]
     [CmdletCustom(TargetIdentifier = new string[] { "Connection" }, MultiThreadSupport = true)]
     public class ClearHPEiLOAHSData : CmdletBase

@@ -12,7 +12,7 @@ namespace DRARORO.iLO.Cmdlet
     /// <summary>
     /// Clear-HPEiLOESKMLog cmdlet is used to clear the ESKM log entries.
     /// </summary>
-    [Cmdlet(VerbsCommon.Clear, Information.HPEiLOESKMLog, SupportsShouldProcess = true, ConfirmImpact = ConfirmImpact.High, RemotingCapability = RemotingCapability.None, SupportsPaging = false, SupportsTransactions = false)]
+    [Cmdlet(VerbsCommon.Clear, "HPEiLOESKMLog", SupportsShouldProcess = true, ConfirmImpact = ConfirmImpact.High, RemotingCapability = RemotingCapability.None, SupportsPaging = false, SupportsTransactions = false)]
     [DRARORO.Framework.Core.Product(Company = "DRARORO", Device = "iLO")]
     [CmdletCustom(TargetIdentifier = new string[] { "Connection" }, MultiThreadSupport = true)]
     public class ClearHPEiLOESKMLog : CmdletBase

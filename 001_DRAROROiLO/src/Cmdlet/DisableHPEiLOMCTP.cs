@@ -2,12 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Management.Automation;
 using AutoMapper;
-using DRARORO.Framework.Api;
-using DRARORO.Framework.Common;
 using DRARORO.Framework.Core;
-using DRARORO.iLO.Api;
 using DRARORO.iLO.Common;
-using DRARORO.iLO.Request;
 using DRARORO.iLO.Response;
 
 namespace DRARORO.iLO.Cmdlet

@@ -5,18 +5,13 @@ using DRARORO.Framework.Core;
 using DRARORO.iLO.Common;
 using DRARORO.iLO.Response;
 using Microsoft.PowerShell.Commands;
-using DRARORO.iLO.Request;
 using System.Management;
 using System.Runtime.Remoting;
 using System.Web;
 using System.Xml.XPath;
-using iLOConnector;
 using Newtonsoft.Json;
-using iLOConnector.Utils;
 using System.Management.Automation.Runspaces;
 using AutoMapper;
-using DRARORO.Framework.Core.Management;
-using iLOConnector.Security;
 
 namespace DRARORO.iLO.Cmdlet
 {

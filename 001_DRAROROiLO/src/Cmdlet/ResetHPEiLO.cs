@@ -5,12 +5,10 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 using DRARORO.Framework.Core;
-using DRARORO.iLO.Request;
 using DRARORO.iLO.Response;
 
 using System.Web;
 
-using FieldInformation = DRARORO.Framework.Core.FieldInformation;
 using DRARORO.iLO.Common;
 
 namespace DRARORO.iLO.Cmdlet

@@ -242,8 +242,8 @@ namespace DRARORO.iLO.Cmdlet
                 // Message, inner exception and stack trace are joined on separate lines for the
                 // error log; only Ex.Message reaches the caller.
                 string exMsg = string.Format("{0}ExceptionMessage:{1}.{0}InnerException:{2}.{0}StackTrace:{3}", Environment.NewLine, Ex.Message, Ex.InnerException, Ex.StackTrace);
-                ErrorHandler.LogMessage(conn.ConnectedVia, string.Empty, string.Empty, Logger.Level.ERROR, cmdletrecord, Msg: exMsg);
-                throw ErrorHandler.GetException(OperationType: conn.ConnectedVia, Msg: Ex.Message);
+                ErrorHandler.LogMessage(conn.ConnectedVia, string.Empty, string.Empty, Logger.Level.ERROR, cmdletrecord, errorMessage: exMsg);
+                throw ErrorHandler.GetException(targetHost: conn.ConnectedVia, exceptionMessage: Ex.Message);
             }
         }
 

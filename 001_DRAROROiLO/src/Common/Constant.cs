@@ -117,10 +117,12 @@ namespace DRARORO.iLO.Common
     static class CmdletNoun
     {
         internal const string HPEiLOKerberosConfig = "HPEiLOKerberosConfig";
+        internal const string HPEiLOLicense = "HPEiLOLicense";
     }
 
     /// <summary>
-    /// Slot indices and IDs of the three fixed RIBCL alert destinations.
+    /// Slot indices and IDs of the three fixed RIBCL alert destinations; OutputType values and log
+    /// texts.
     /// </summary>
     static class Constants
     {
@@ -128,6 +130,12 @@ namespace DRARORO.iLO.Common
         internal const int One = 1;
         internal const int Two = 2;
         internal const int Three = 3;
+        internal const string Object = "Object";
+        internal const string RawRequest = "RawRequest";
+        internal const string RawResponse = "RawResponse";
+        internal const string Begin = "Begin";
+        internal const string End = "End";
+        internal const string EmptyString = "";
     }
 
     /// <summary>
