@@ -38,7 +38,11 @@ Data files (data/)
                  action name (after its last dot) to a change of a list: {"In": <@odata.id>,
                  "List": name, "Add": record, "Key": name} appends the record numbered by Key to
                  the list of resource In (default: the resource itself); without Add the list is
-                 emptied.
+                 emptied. A rule may also hold "Set" (merged into resource In), "MessageId" and
+                 "Code" (the answer, default Base.1.0.Success and 200), "Needs": a property of In
+                 that, when empty, refuses the action with 400 and the "Otherwise" message id, and
+                 "Down": seconds the device then answers 503 to everything (a reset). "_Post" on a
+                 resource is such a rule for a plain POST to it.
 """
 
 import argparse
@@ -53,6 +57,7 @@ import subprocess
 import sys
 import tempfile
 import threading
+import time
 import xml.etree.ElementTree as ET
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from pathlib import Path
@@ -159,7 +164,7 @@ class Ribcl:
         self.replies = {r.get("COMMAND").upper(): list(r) for r in root.iter("REPLY")}
         self.writes = {w.get("COMMAND").upper(): w for w in root.iter("WRITE")}
         self.items = {i.get("COMMAND").upper(): i for i in root.iter("ITEM")}
-        self.username, self.password, self.asked = username, password, []
+        self.username, self.password, self.asked, self.down_until = username, password, [], 0
 
     def answer(self, body):
         try:
@@ -186,7 +191,10 @@ class Ribcl:
             entry = self.writes[name]
             self.asked.append(name)
             self.write(command, entry)
-            return ribcl_document(message=entry.get("MESSAGE", "No error"))
+            self.down_until = time.monotonic() + float(entry.get("DOWN", 0))
+            if entry.get("NEEDS") and attr(self.replies[entry.get("GET").upper()][0].find(entry.get("NEEDS")), "VALUE"):
+                return ribcl_document()
+            return ribcl_document(status=entry.get("STATUS", "0x0000"), message=entry.get("MESSAGE", "No error"))
         if name in self.replies:
             return ribcl_document(self.replies[name])
         return ribcl_document(status="0x0001", message="Syntax error: unknown command %s." % name)
@@ -505,7 +513,9 @@ class Handler(BaseHTTPRequestHandler):
         url = urlsplit(self.path)
         path, body = url.path, self.read_body()
         server = self.server
-        if path.rstrip("/") == "/xmldata" and self.command in ("GET", "HEAD"):
+        if time.monotonic() < server.ribcl.down_until:
+            self.send(503, "Resetting", "text/plain")
+        elif path.rstrip("/") == "/xmldata" and self.command in ("GET", "HEAD"):
             self.send(200, server.xmldata, "text/xml")
         elif path.rstrip("/") == "/ribcl" and self.command == "POST":
             with server.lock:
@@ -555,14 +565,19 @@ class Handler(BaseHTTPRequestHandler):
         if not (key == "/redfish/v1" and method in ("GET", "HEAD")) and not self.authorised():
             return self.answer_json(prefix, 401, envelope("Base.1.4.NoValidSession"))
 
-        if method == "POST" and "/actions/" in key + "/":
+        if method == "POST" and ("/actions/" in key + "/" or "_Post" in tree.docs.get(key, {})):
             self.server.ribcl.asked.append(path)
             owner, _, action = key.partition("/actions/")
             rules = {k.lower(): v for k, v in tree.docs.get(owner, {}).get("_Actions", {}).items()}
-            rule = rules.get(action.rsplit(".", 1)[-1])
-            if rule:
-                act(tree.docs[norm(rule.get("In", owner))], rule)
-            return self.answer_json(prefix, 200, SUCCESS)
+            rule = rules.get(action.rsplit(".", 1)[-1]) if action else tree.docs[key]["_Post"]
+            doc = tree.docs[norm(rule.get("In", owner))] if rule else {}
+            if rule and rule.get("Needs") and not resolve(doc, rule["Needs"]):
+                return self.answer_json(prefix, 400, envelope(rule["Otherwise"]))
+            if rule and "List" in rule:
+                act(doc, rule)
+            deep_merge(doc, (rule or {}).get("Set", {}))
+            self.server.ribcl.down_until = time.monotonic() + (rule or {}).get("Down", 0)
+            return self.answer_json(prefix, (rule or {}).get("Code", 200), envelope((rule or {}).get("MessageId", "Base.1.0.Success")))
         if key not in tree.docs:
             return self.answer_json(prefix, 404, envelope("Base.1.4.ResourceMissingAtURI", [path]))
         if method in ("GET", "HEAD"):
