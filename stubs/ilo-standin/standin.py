@@ -18,7 +18,8 @@ Endpoints
                             X-Auth-Token, Location), GET/DELETE of the session. Every other request
                             needs X-Auth-Token or Basic auth, except GET of the service root.
                             GET/HEAD (+ $select, $expand, $filter), PATCH (deep merge), PUT,
-                            POST (collection: new member; .../Actions/...: accepted), DELETE.
+                            POST (collection: new member; .../Actions/...: accepted, see "_Actions"),
+                            DELETE.
   GET  /standin/asked       JSON list of the RIBCL write commands and Redfish action paths asked for.
 Wrong credentials: RIBCL answers STATUS 0x005F 'Login failed.'; a Redfish login gets 401 with
 MessageId iLO.2.14.UnauthorizedLoginAttempt, a missing or dead token 401 Base.1.4.NoValidSession.
@@ -37,11 +38,14 @@ Data files (data/)
                  built on each GET from all stored resources, in file order. "_Actions" maps an
                  action name (after its last dot) to a change of a list: {"In": <@odata.id>,
                  "List": name, "Add": record, "Key": name} appends the record numbered by Key to
-                 the list of resource In (default: the resource itself); without Add the list is
-                 emptied. A rule may also hold "Set" (merged into resource In), "MessageId" and
-                 "Code" (the answer, default Base.1.0.Success and 200), "Needs": a property of In
-                 that, when empty, refuses the action with 400 and the "Otherwise" message id, and
-                 "Down": seconds the device then answers 503 to everything (a reset). "_Post" on a
+                 the list of resource In (default: the resource itself), a "$Name" value in it
+                 taken from the request; {"List", "Key", "Remove": Name} drops the record whose
+                 Key is the request's Name; else the list is emptied. A Password sent is never
+                 stored; sent to the login user's account, it becomes the login password. A rule
+                 may also hold "Set" (merged into resource In), "MessageId" and "Code" (the
+                 answer, default Base.1.0.Success and 200), "Needs": a property of In that, when
+                 empty, refuses the action with 400 and the "Otherwise" message id, and "Down":
+                 seconds the device then answers 503 to everything (a reset). "_Post" on a
                  resource is such a rule for a plain POST to it.
 """
 
@@ -164,6 +168,7 @@ class Ribcl:
         self.replies = {r.get("COMMAND").upper(): list(r) for r in root.iter("REPLY")}
         self.writes = {w.get("COMMAND").upper(): w for w in root.iter("WRITE")}
         self.items = {i.get("COMMAND").upper(): i for i in root.iter("ITEM")}
+        self.finds = {r.get("COMMAND").upper(): r for r in root.iter("REPLY") if r.get("MATCH")}
         self.username, self.password, self.asked, self.down_until = username, password, [], 0
 
     def answer(self, body):
@@ -187,6 +192,13 @@ class Ribcl:
         name = block + "/" + name if block + "/" + name in self.replies else name
         if name in self.items:
             return self.item(command, self.items[name])
+        entry = self.writes.get(name, self.finds.get(name))
+        if entry is not None and entry.get("MATCH"):
+            found = self.match(entry, command)
+            if found is None:
+                return ribcl_document(status="0x000A", message=entry.get("MISSING", "Not found."))
+            if entry.tag == "REPLY":
+                return ribcl_document([found])
         if name in self.writes:
             entry = self.writes[name]
             self.asked.append(name)
@@ -235,6 +247,8 @@ class Ribcl:
         if not reply:
             return
         translate = {m.get("FROM"): m.get("TO") for m in entry.iter("MAP")}
+        if entry.get("MATCH") or entry.get("ADD"):
+            return self.write_listed(command, entry, reply, translate)
         tags = {t.get("FROM").upper(): t.get("TO") for t in entry.iter("TAG")}
         if entry.get("CLEAR"):
             for top in reply:
@@ -263,6 +277,40 @@ class Ribcl:
         if target is not None and command.attrib:
             set_attrs(target, command.attrib, translate)
         apply(command, reply, target)
+
+    def match(self, entry, command):
+        key = entry.get("MATCH")
+        reply = self.replies.get(entry.get("GET").upper(), [])
+        listed = (e for top in reply for e in top.iter(entry.get("ELEMENT")))
+        return next((e for e in listed if attr(e, key) == attr(command, key)), None)
+
+    def write_listed(self, command, entry, reply, translate):
+        """A list element of reply: ADD appends one, MATCH picks one to change or DELETE."""
+        if entry.get("ADD"):
+            count, taken = entry.get("COUNT"), reply[0].findall(entry.get("ADD"))
+            target = ET.SubElement(reply[0], entry.get("ADD"))
+            if count:
+                target.set(count, str(max([int(e.get(count)) for e in taken] + [-1]) + 1))
+        else:
+            target = self.match(entry, command)
+            if entry.get("DELETE"):
+                next(p for top in reply for p in top.iter() if target in list(p)).remove(target)
+                return
+        login = attr(target, "USER_LOGIN") == self.username
+        values = {k: v for k, v in command.attrib.items() if k != entry.get("MATCH")}
+        values.update((c.tag, next(iter(c.attrib.values()), c.text)) for c in command)
+        for k, v in values.items():
+            if k.upper() == "PASSWORD":
+                if login:
+                    self.password = v
+            elif k in (entry.get("TEXT") or "").split(","):
+                target.text = v
+            elif v is not None:
+                target.set(k, translate.get(v, v))
+        if (command.text or "").strip():
+            target.text = command.text.strip()
+        if login:
+            self.username = attr(target, "USER_LOGIN")
 
 
 # ---------------------------------------------------------------- Redfish JSON tree
@@ -394,12 +442,16 @@ def filter_match(member, expression):
     return result
 
 
-def act(doc, rule):
-    """An action's change to a list of doc (an "_Actions" rule): Add appends, else it is emptied."""
+def act(doc, rule, payload):
+    """An action's change to a list of doc (an "_Actions" rule): Add appends, Remove drops, else it
+    is emptied."""
     records = doc.setdefault(rule["List"], [])
     if "Add" in rule:
         number = max([int(r.get(rule["Key"], 0)) for r in records] + [0]) + 1
-        records.append({**copy.deepcopy(rule["Add"]), rule["Key"]: str(number)})
+        added = {k: payload.get(v[1:]) if str(v).startswith("$") else v for k, v in rule["Add"].items()}
+        records.append({**copy.deepcopy(added), rule["Key"]: str(number)})
+    elif "Remove" in rule:
+        records[:] = [r for r in records if str(r.get(rule["Key"])) != str(payload.get(rule["Remove"]))]
     else:
         records.clear()
 
@@ -574,7 +626,7 @@ class Handler(BaseHTTPRequestHandler):
             if rule and rule.get("Needs") and not resolve(doc, rule["Needs"]):
                 return self.answer_json(prefix, 400, envelope(rule["Otherwise"]))
             if rule and "List" in rule:
-                act(doc, rule)
+                act(doc, rule, payload)
             deep_merge(doc, (rule or {}).get("Set", {}))
             self.server.ribcl.down_until = time.monotonic() + (rule or {}).get("Down", 0)
             return self.answer_json(prefix, (rule or {}).get("Code", 200), envelope((rule or {}).get("MessageId", "Base.1.0.Success")))
@@ -590,8 +642,11 @@ class Handler(BaseHTTPRequestHandler):
             return self.answer_json(prefix, 400, envelope("Base.1.4.MalformedJSON"))
         doc = tree.docs[key]
         payload.pop("@odata.id", None)
+        password = payload.pop("Password", None)
         if method == "PATCH":
             deep_merge(doc, payload)
+            if password is not None and doc.get("UserName") == self.server.username:
+                self.server.password = password
             return self.answer_json(prefix, 200, SUCCESS)
         if method == "PUT":
             kept = {k: v for k, v in doc.items() if k == "@odata.id" or k.startswith("_")}
