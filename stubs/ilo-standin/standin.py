@@ -45,8 +45,8 @@ Data files (data/)
                  may also hold "Set" (merged into resource In), "MessageId" and "Code" (the
                  answer, default Base.1.0.Success and 200), "Needs": a property of In that, when
                  empty, refuses the action with 400 and the "Otherwise" message id, and "Down":
-                 seconds the device then answers 503 to everything (a reset). "_Post" on a
-                 resource is such a rule for a plain POST to it.
+                 seconds the device answers 503 to everything, from half a second after it was
+                 asked (a reset). "_Post" on a resource is such a rule for a plain POST to it.
 """
 
 import argparse
@@ -162,6 +162,12 @@ def set_attrs(target, attrib, translate):
         target.set(key, translate.get(v, v))
 
 
+def downtime(seconds):
+    """A reset: the device stops answering half a second after it was asked, for the seconds given."""
+    start = time.monotonic() + 0.5
+    return start, start + float(seconds)
+
+
 class Ribcl:
     def __init__(self, values, username, password):
         root = ET.fromstring(fill_text((DATA / "ribcl.xml").read_text(), values, xml_quote))
@@ -169,7 +175,7 @@ class Ribcl:
         self.writes = {w.get("COMMAND").upper(): w for w in root.iter("WRITE")}
         self.items = {i.get("COMMAND").upper(): i for i in root.iter("ITEM")}
         self.finds = {r.get("COMMAND").upper(): r for r in root.iter("REPLY") if r.get("MATCH")}
-        self.username, self.password, self.asked, self.down_until = username, password, [], 0
+        self.username, self.password, self.asked, self.down = username, password, [], (0, 0)
 
     def answer(self, body):
         try:
@@ -203,7 +209,7 @@ class Ribcl:
             entry = self.writes[name]
             self.asked.append(name)
             self.write(command, entry)
-            self.down_until = time.monotonic() + float(entry.get("DOWN", 0))
+            self.down = downtime(entry.get("DOWN")) if entry.get("DOWN") else self.down
             if entry.get("NEEDS") and attr(self.replies[entry.get("GET").upper()][0].find(entry.get("NEEDS")), "VALUE"):
                 return ribcl_document()
             return ribcl_document(status=entry.get("STATUS", "0x0000"), message=entry.get("MESSAGE", "No error"))
@@ -565,7 +571,7 @@ class Handler(BaseHTTPRequestHandler):
         url = urlsplit(self.path)
         path, body = url.path, self.read_body()
         server = self.server
-        if time.monotonic() < server.ribcl.down_until:
+        if server.ribcl.down[0] <= time.monotonic() < server.ribcl.down[1]:
             self.send(503, "Resetting", "text/plain")
         elif path.rstrip("/") == "/xmldata" and self.command in ("GET", "HEAD"):
             self.send(200, server.xmldata, "text/xml")
@@ -628,7 +634,8 @@ class Handler(BaseHTTPRequestHandler):
             if rule and "List" in rule:
                 act(doc, rule, payload)
             deep_merge(doc, (rule or {}).get("Set", {}))
-            self.server.ribcl.down_until = time.monotonic() + (rule or {}).get("Down", 0)
+            if (rule or {}).get("Down"):
+                self.server.ribcl.down = downtime(rule["Down"])
             return self.answer_json(prefix, (rule or {}).get("Code", 200), envelope((rule or {}).get("MessageId", "Base.1.0.Success")))
         if key not in tree.docs:
             return self.answer_json(prefix, 404, envelope("Base.1.4.ResourceMissingAtURI", [path]))

@@ -161,12 +161,16 @@ public class Issue14Tests
     {
         string output = Run(@"
             Reset-HPEiLO $c4, $c5 -Device Server -Confirm:$false | " + Status + @"
-            Reset-HPEiLO $c4 -Device Both -Confirm:$false | " + Status + @"
+            Reset-HPEiLO $c4, $c5 -Device Both -Confirm:$false | " + Status + @"
             Start-Sleep 3
             Asked $p4; Asked $p5");
-        Assert.Equal(1, output.Split('\n').Count(line => line.StartsWith("status=")));
+        Assert.Contains("status=WARNING: Integrated Lights-Out will reset at the end of the script.", output);
+        Assert.Contains("status=WARNING: ResetInProgress", output);
+        Assert.Equal(2, output.Split('\n').Count(line => line.StartsWith("status=")));
         Assert.Contains("[\"RESET_SERVER\", \"RESET_SERVER\", \"RESET_RIB\"]", output);
-        Assert.Contains("[\"/redfish/v1/Systems/1/Actions/ComputerSystem.Reset/\"]", output);
+        Assert.Equal(2, output.Split("/redfish/v1/Systems/1/Actions/ComputerSystem.Reset/").Length - 1);
+        Assert.Contains("/redfish/v1/Managers/1/Actions/Manager.Reset/", output);
+        Assert.DoesNotContain("[error]", output);
     }
 
     [Fact]
