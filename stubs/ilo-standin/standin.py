@@ -48,7 +48,12 @@ Data files (data/)
                  taken from the request, left out when not sent); else the list is emptied. A Password sent is never
                  stored; sent to the login user's account, it becomes the login password.
                  {"Merge": {...}} merges the body and these values into resource In
-                 instead; with "By": name, only the values under the body's value of name.
+                 instead; with "By": name, only the values under the body's value of name. A rule
+                 may also hold "MessageId" and "Code" (the
+                 answer, default Base.1.0.Success and 200), "Needs": a property of In that, when
+                 empty, refuses the action with 400 and the "Otherwise" message id, and "Down":
+                 seconds the device answers 503 to everything, from half a second after it was
+                 asked (a reset). "_Post" on a resource is such a rule for a plain POST to it.
 """
 
 import argparse
@@ -164,6 +169,12 @@ def set_attrs(target, attrib, translate):
         target.set(key, translate.get(v, v))
 
 
+def downtime(seconds):
+    """A reset: the device stops answering half a second after it was asked, for the seconds given."""
+    start = time.monotonic() + 0.5
+    return start, start + float(seconds)
+
+
 class Ribcl:
     def __init__(self, values, username, password):
         root = ET.fromstring(fill_text((DATA / "ribcl.xml").read_text(), values, xml_quote))
@@ -173,7 +184,7 @@ class Ribcl:
         self.parts = {p.get("COMMAND").upper(): p.get("ELEMENT") for p in root.iter("PART")}
         self.items = {i.get("COMMAND").upper(): i for i in root.iter("ITEM")}
         self.finds = {r.get("COMMAND").upper(): r for r in root.iter("REPLY") if r.get("MATCH")}
-        self.username, self.password, self.asked = username, password, []
+        self.username, self.password, self.asked, self.down = username, password, [], (0, 0)
 
     def answer(self, body):
         try:
@@ -207,7 +218,10 @@ class Ribcl:
             entry = self.writes[name]
             self.asked.append(name)
             self.write(command, entry)
-            return ribcl_document(message=entry.get("MESSAGE", "No error"))
+            self.down = downtime(entry.get("DOWN")) if entry.get("DOWN") else self.down
+            if entry.get("NEEDS") and attr(self.replies[entry.get("GET").upper()][0].find(entry.get("NEEDS")), "VALUE"):
+                return ribcl_document()
+            return ribcl_document(status=entry.get("STATUS", "0x0000"), message=entry.get("MESSAGE", "No error"))
         if name in self.replies:
             key = self.keys[name]
             reply = [copy.deepcopy(e) for e in self.replies[name]
@@ -597,7 +611,9 @@ class Handler(BaseHTTPRequestHandler):
         url = urlsplit(self.path)
         path, body = url.path, self.read_body()
         server = self.server
-        if path.rstrip("/") == "/xmldata" and self.command in ("GET", "HEAD"):
+        if server.ribcl.down[0] <= time.monotonic() < server.ribcl.down[1]:
+            self.send(503, "Resetting", "text/plain")
+        elif path.rstrip("/") == "/xmldata" and self.command in ("GET", "HEAD"):
             self.send(200, server.xmldata, "text/xml")
         elif path.rstrip("/") == "/ribcl" and self.command == "POST":
             with server.lock:
@@ -654,14 +670,19 @@ class Handler(BaseHTTPRequestHandler):
         if not (key == "/redfish/v1" and method in ("GET", "HEAD")) and not self.authorised():
             return self.answer_json(prefix, 401, envelope("Base.1.4.NoValidSession"))
 
-        if method == "POST" and "/actions/" in key + "/":
+        if method == "POST" and ("/actions/" in key + "/" or "_Post" in tree.docs.get(key, {})):
             self.server.ribcl.asked.append(path)
             owner, _, action = key.partition("/actions/")
             rules = {k.lower(): v for k, v in tree.docs.get(owner, {}).get("_Actions", {}).items()}
-            rule = rules.get(action.rsplit(".", 1)[-1])
-            if rule:
-                act(tree.docs[norm(rule.get("In", owner))], rule, payload if isinstance(payload, dict) else {})
-            return self.answer_json(prefix, 200, SUCCESS)
+            rule = rules.get(action.rsplit(".", 1)[-1]) if action else tree.docs[key]["_Post"]
+            doc = tree.docs[norm(rule.get("In", owner))] if rule else {}
+            if rule and rule.get("Needs") and not resolve(doc, rule["Needs"]):
+                return self.answer_json(prefix, 400, envelope(rule["Otherwise"]))
+            if rule and any(name in rule for name in ("List", "Set", "Merge")):
+                act(doc, rule, payload if isinstance(payload, dict) else {})
+            if (rule or {}).get("Down"):
+                self.server.ribcl.down = downtime(rule["Down"])
+            return self.answer_json(prefix, (rule or {}).get("Code", 200), envelope((rule or {}).get("MessageId", "Base.1.0.Success")))
         if key not in tree.docs:
             return self.answer_json(prefix, 404, envelope("Base.1.4.ResourceMissingAtURI", [path]))
         if method in ("GET", "HEAD"):
