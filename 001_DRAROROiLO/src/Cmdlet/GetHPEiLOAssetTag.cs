@@ -11,7 +11,6 @@ using DRARORO.Framework.Logging;
 using AutoMapper;
 using DRARORO.Framework.Core; 
 using DRARORO.iLO.Response.RIBCL;
-using DRARORO.Framework.Logging.Event;
 
 namespace DRARORO.iLO.Cmdlet 
 {

@@ -1,6 +1,5 @@
 using AutoMapper;
 using DRARORO.Framework.Core;
-using DRARORO.iLO.Cmdlet.Properties;
 using DRARORO.iLO.Common;
 using DRARORO.iLO.Communication;
 using DRARORO.iLO.Communication.RIBCL.DataEntity;

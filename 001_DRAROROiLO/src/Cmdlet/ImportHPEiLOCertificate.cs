@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Management.Automation;
 using DRARORO.Framework.Core;
 using DRARORO.iLO.Common;
-using DRARORO.iLO.Common.UserDialog;
 using DRARORO.iLO.Communication.RIBCL;
 using RibclDataEntity = DRARORO.iLO.Communication.RIBCL.DataEntity;
 using RedfishResponse = DRARORO.iLO.Response.Redfish;
-using DRARORO.Framework.Wrapper;
 
 namespace DRARORO.iLO.Cmdlet
 {

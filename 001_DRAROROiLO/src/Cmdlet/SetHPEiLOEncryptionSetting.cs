@@ -3,7 +3,6 @@ using System;
 using System.Management.Automation;
 using DRARORO.iLO.Common;
 using DRARORO.iLO.Communication;
-using DRARORO.iLO.Communication.Schema;
 using DRARORO.iLO.Response;
 using System.IO.Compression;
 using System.Collections.Generic;

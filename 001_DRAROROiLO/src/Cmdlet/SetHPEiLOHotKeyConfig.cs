@@ -1,4 +1,5 @@
 using DRARORO.Framework.Core;
+using Core = DRARORO.Framework.Core;
 using DRARORO.Framework.Logging;
 using DRARORO.iLO.Common;
 using DRARORO.iLO.Response;

@@ -5,7 +5,6 @@ using AutoMapper;
 using DRARORO.Framework.Core;
 using DRARORO.Framework.Logging;
 using DRARORO.iLO.Common;
-using DRARORO.iLO.Request;
 using DRARORO.iLO.Response;
 
 namespace DRARORO.iLO.Cmdlet

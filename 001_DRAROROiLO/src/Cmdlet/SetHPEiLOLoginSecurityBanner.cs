@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Management.Automation;
 using DRARORO.Framework.Core;
 using DRARORO.iLO.Common;
-using DRARORO.iLO.Request;
 using DRARORO.iLO.Response;
 
 

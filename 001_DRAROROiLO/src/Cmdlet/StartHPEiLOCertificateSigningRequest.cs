@@ -6,7 +6,6 @@ using DRARORO.Framework.Core;
 using System.Management.Automation;
 using System.Security.Cryptography.X509Certificates;
 using System.Runtime.InteropServices;
-using DRARORO.iLO.BusinessLogic;
 
 namespace DRARORO.iLO.Cmdlet
 {

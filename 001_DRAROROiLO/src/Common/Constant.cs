@@ -112,6 +112,15 @@ namespace DRARORO.iLO.Common
     }
 
     /// <summary>
+    /// Cmdlet nouns, as constants for the Cmdlet attribute.
+    /// </summary>
+    static class CmdletNoun
+    {
+        internal const string HPEiLOLanguage = "HPEiLOLanguage";
+        internal const string HPEiLOLoginSecurityBanner = "HPEiLOLoginSecurityBanner";
+    }
+
+    /// <summary>
     /// The OutputType values, as constants for ValidateSet.
     /// </summary>
     static class CmdletOutputType
