@@ -18,7 +18,11 @@ Endpoints
                             X-Auth-Token, Location), GET/DELETE of the session. Every other request
                             needs X-Auth-Token or Basic auth, except GET of the service root.
                             GET/HEAD (+ $select, $expand, $filter), PATCH (deep merge), PUT,
-                            POST (collection: new member; .../Actions/...: accepted), DELETE.
+                            POST (collection: new member; .../Actions/...: accepted, GenerateCSR,
+                            ImportCertificate and SimpleUpdate act on the stored data), DELETE.
+  POST /cgi-bin/uploadRibclFiles, /cgi-bin/uploadFile   file uploads (RIBCL answers a session
+                            cookie; Redfish marks the UpdateService Complete). A file or image named
+                            lang_<id>... adds language <id> (RIBCL: the following UPDATE_LANG_PACK).
 Wrong credentials: RIBCL answers STATUS 0x005F 'Login failed.'; a Redfish login gets 401 with
 MessageId iLO.2.14.UnauthorizedLoginAttempt, a missing or dead token 401 Base.1.4.NoValidSession.
 
@@ -83,6 +87,21 @@ def fill_json(node, values):
 
 def xml_quote(s):
     return escape(s, {'"': "&quot;"})
+
+
+LANGUAGES = {"en": "English", "ja": "Japanese", "ch": "Chinese"}
+
+
+def language_of(name):
+    m = re.search(r"lang_([a-z]{2})", name or "", re.I)
+    return m and m.group(1).lower()
+
+
+def make_csr(subject):
+    """A certificate signing request (a fresh key each time) whose subject is the given (field, value) pairs."""
+    subj = "".join("/%s=%s" % (k, v.replace("/", r"\/")) for k, v in subject if v) or "/CN=stand-in"
+    return subprocess.run(["openssl", "req", "-new", "-newkey", "rsa:2048", "-nodes", "-keyout", "/dev/null",
+                           "-subj", subj], check=True, capture_output=True, text=True).stdout.strip()
 
 
 def settings_values(args):
@@ -154,6 +173,7 @@ class Ribcl:
         self.replies = {r.get("COMMAND").upper(): list(r) for r in root.iter("REPLY")}
         self.writes = {w.get("COMMAND").upper(): w for w in root.iter("WRITE")}
         self.username, self.password = username, password
+        self.host_name, self.csr, self.certificate = values["host_name"], None, None
 
     def answer(self, body):
         try:
@@ -173,6 +193,14 @@ class Ribcl:
 
     def command(self, command):
         name = command.tag.upper()
+        if name == "CERTIFICATE_SIGNING_REQUEST":
+            return self.signing_request(command)
+        if name == "IMPORT_CERTIFICATE":
+            self.certificate = (command.text or "").strip()
+        if name == "UPDATE_LANG_PACK" and language_of(attr(command, "IMAGE_LOCATION")):
+            lang = language_of(attr(command, "IMAGE_LOCATION"))
+            ET.SubElement(self.replies["GET_ALL_LANGUAGES"][0], "LANGUAGE_SELECTION",
+                          LANG_ID=lang, LANGUAGE=LANGUAGES.get(lang, lang))
         if name in self.writes:
             entry = self.writes[name]
             self.write(command, entry)
@@ -180,6 +208,20 @@ class Ribcl:
         if name in self.replies:
             return ribcl_document(self.replies[name])
         return ribcl_document(status="0x0001", message="Syntax error: unknown command %s." % name)
+
+    def signing_request(self, command):
+        """With CSR_* fields a new request is made and the controller says it is generating one; without,
+        the stored request is sent (or one for the host name is started)."""
+        fields = {c.tag.upper(): attr(c, "VALUE") for c in command}
+        if fields or self.csr is None:
+            self.csr = make_csr([(k, fields.get("CSR_" + f)) for k, f in (
+                ("C", "COUNTRY"), ("ST", "STATE"), ("L", "LOCALITY"), ("O", "ORGANIZATION"),
+                ("OU", "ORGANIZATIONAL_UNIT"))] + [("CN", fields.get("CSR_COMMON_NAME", self.host_name))])
+            return ribcl_document(message="The iLO subsystem is currently generating a Certificate Signing "
+                                          "Request(CSR), run script after 10 minutes or more to receive the CSR.")
+        reply = ET.Element("CERTIFICATE_SIGNING_REQUEST")
+        reply.text = self.csr
+        return ribcl_document([reply])
 
     def write(self, command, entry):
         reply = self.replies.get((entry.get("GET") or "").upper())
@@ -189,6 +231,9 @@ class Ribcl:
 
         def find(tag):
             return next((e for top in reply for e in top.iter() if e.tag.upper() == tag.upper()), None)
+
+        for fixed in (e for e in entry if e.tag != "MAP"):
+            set_attrs(find(fixed.tag), fixed.attrib, {})
 
         target = find(entry.get("ELEMENT")) if entry.get("ELEMENT") else reply[0]
         if target is not None and command.attrib:
@@ -382,6 +427,32 @@ class Tree:
         collection["Members@odata.count"] = len(collection["Members"])
         return doc
 
+    def action(self, key, payload):
+        """The side effects of the actions that have them; returns the answer's MessageId."""
+        owner, name = self.docs.get(key.split("/actions/")[0]), key.rsplit(".", 1)[-1]
+        if name == "generatecsr" and owner is not None:
+            owner["CertificateSigningRequest"] = make_csr([(k, payload.get(f)) for k, f in (
+                ("C", "Country"), ("ST", "State"), ("L", "City"), ("O", "OrgName"), ("OU", "OrgUnit"), ("CN", "CommonName"))])
+            return "iLO.2.14.GeneratingCertificate"
+        if name == "importcertificate" and owner is not None:
+            owner["Certificate"] = payload.get("Certificate")
+            return "iLO.2.14.ImportCertSuccessfuliLOResetinProgress"
+        if name == "simpleupdate":
+            self.add_language(language_of(payload.get("ImageURI")))
+        return "Base.1.0.Success"
+
+    def add_language(self, lang):
+        languages = next((k for k, d in self.docs.items() if d.get("@odata.type", "").endswith("LanguageCollection")), None)
+        if lang and languages and norm(self.docs[languages]["@odata.id"] + lang) not in self.docs:
+            self.add_member(languages, {"Language": lang, "TranslationName": LANGUAGES.get(lang, lang),
+                                        "Version": "1.0"}, member_id=lang)
+
+    def uploaded(self, body):
+        file = re.search(r'name="file"; filename="([^"]*)"', body.decode("utf-8", "replace"))
+        self.add_language(language_of(file and file.group(1)))
+        service = next((d for d in self.docs.values() if d.get("@odata.type", "").endswith(".UpdateService")), {})
+        deep_merge(service, {"Oem": {"Draroro": {"State": "Complete", "Result": {"MessageId": "Base.1.0.Success"}}}})
+
     def delete(self, key):
         for k in [k for k in self.docs if k == key or k.startswith(key + "/")]:
             del self.docs[k]
@@ -448,6 +519,14 @@ class Handler(BaseHTTPRequestHandler):
             with server.lock:
                 reply = server.ribcl.answer(body.decode("utf-8", "replace"))
             self.send(200, reply, "text/xml")
+        elif path.rstrip("/").lower() == "/cgi-bin/uploadribclfiles" and self.command == "POST":
+            self.send(200, "", "text/html", [("Set-Cookie", "sessionKey=%s; path=/" % secrets.token_hex(16))])
+        elif path.rstrip("/").lower() == "/cgi-bin/uploadfile" and self.command == "POST":
+            if not self.authorised():
+                return self.send(401, "", "text/html")
+            with server.lock:
+                server.tree.uploaded(body)
+            self.send(200, "", "text/html")
         elif path.rstrip("/") == "/redfish" and self.command == "GET":
             self.send(200, json.dumps({"v1": "/redfish/v1/"}), "application/json")
         elif re.match(r"/(redfish|rest)/v1(/|$)", path, re.I):
@@ -491,7 +570,7 @@ class Handler(BaseHTTPRequestHandler):
             return self.answer_json(prefix, 401, envelope("Base.1.4.NoValidSession"))
 
         if method == "POST" and "/actions/" in key + "/":
-            return self.answer_json(prefix, 200, SUCCESS)
+            return self.answer_json(prefix, 200, envelope(tree.action(key, payload)))
         if key not in tree.docs:
             return self.answer_json(prefix, 404, envelope("Base.1.4.ResourceMissingAtURI", [path]))
         if method in ("GET", "HEAD"):

@@ -252,10 +252,10 @@ namespace DRARORO.iLO.Cmdlet
                 // replicated file location rather than the whole array.
                 string fileLocation = cmdletRecord.Parameters[CmdletParameter.UpdateiLO.Location.ToString()].ToString();
                 ErrorHandler.LogMessage(connection.ConnectedVia, METHOD, "Validating the given file location.", Logger.Level.INFO, cmdletRecord, false, "");
-                // Any string that parses as a well-formed relative or absolute URI skips the local
-                // checks below. Only strings that fail to parse are treated as client file paths
-                // and checked on disk.
-                bool isAbsoluteUri = Uri.IsWellFormedUriString(fileLocation, UriKind.RelativeOrAbsolute);
+                // A well-formed absolute URI skips the local checks below. Anything else, such as
+                // /data/lang.lpk or C:\lang.lpk, is treated as a client file path and checked on
+                // disk.
+                bool isAbsoluteUri = Uri.IsWellFormedUriString(fileLocation, UriKind.Absolute);
                 if (!isAbsoluteUri)
                 {
                     // A local file is checked for existence first, so a missing file reports an
