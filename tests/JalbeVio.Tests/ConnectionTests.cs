@@ -8,7 +8,7 @@ namespace JalbeVio.Tests;
 /// </summary>
 public class ConnectionTests
 {
-    static Server StandIn(int generation, string firmware) =>
+    internal static Server StandIn(int generation, string firmware) =>
         Host.Start($"stubs/ilo-standin/standin.py --port 0 --generation {generation} --firmware {firmware} --username admin --password pw", "LISTENING ");
 
     static int FreePort()
