@@ -20,7 +20,7 @@ public class ConnectionTests
         return port;
     }
 
-    static string Connect(int port, string password = "pw") =>
+    internal static string Connect(int port, string password = "pw") =>
         $"Connect-HPEiLO -IP 127.0.0.1:{port} -Username admin -Password {password} -DisableCertificateAuthentication";
 
     [Theory]

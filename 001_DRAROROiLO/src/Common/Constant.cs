@@ -116,6 +116,7 @@ namespace DRARORO.iLO.Common
     /// </summary>
     static class CmdletNoun
     {
+        internal const string HPEiLOKerberosConfig = "HPEiLOKerberosConfig";
         internal const string HPEiLOLanguage = "HPEiLOLanguage";
         internal const string HPEiLOLoginSecurityBanner = "HPEiLOLoginSecurityBanner";
     }
