@@ -18,8 +18,9 @@ Endpoints
                             X-Auth-Token, Location), GET/DELETE of the session. Every other request
                             needs X-Auth-Token or Basic auth, except GET of the service root.
                             GET/HEAD (+ $select, $expand, $filter), PATCH (deep merge), PUT,
-                            POST (collection: new member; .../Actions/...: accepted, GenerateCSR,
-                            ImportCertificate and SimpleUpdate act on the stored data), DELETE.
+                            POST (collection: new member; .../Actions/...: accepted, see "_Actions";
+                            GenerateCSR, ImportCertificate and SimpleUpdate act on the stored data),
+                            DELETE.
   POST /cgi-bin/uploadRibclFiles, /cgi-bin/uploadFile   file uploads (RIBCL answers a session
                             cookie; Redfish marks the UpdateService Complete). A file or image named
                             lang_<id>... adds language <id> (RIBCL: the following UPDATE_LANG_PACK).
@@ -41,8 +42,10 @@ Data files (data/)
                  built on each GET from all stored resources, in file order. "_Actions" maps an
                  action name (after its last dot) to a change of a list: {"In": <@odata.id>,
                  "List": name, "Add": record, "Key": name} appends the record numbered by Key to
-                 the list of resource In (default: the resource itself); without Add the list is
-                 emptied.
+                 the list of resource In (default: the resource itself), a "$Name" value in it
+                 taken from the request; {"List", "Key", "Remove": Name} drops the record whose
+                 Key is the request's Name; else the list is emptied. A Password sent is never
+                 stored; sent to the login user's account, it becomes the login password.
 """
 
 import argparse
@@ -178,6 +181,7 @@ class Ribcl:
         self.replies = {r.get("COMMAND").upper(): list(r) for r in root.iter("REPLY")}
         self.writes = {w.get("COMMAND").upper(): w for w in root.iter("WRITE")}
         self.items = {i.get("COMMAND").upper(): i for i in root.iter("ITEM")}
+        self.finds = {r.get("COMMAND").upper(): r for r in root.iter("REPLY") if r.get("MATCH")}
         self.username, self.password, self.asked = username, password, []
         self.host_name, self.csr, self.certificate = values["host_name"], None, None
 
@@ -210,6 +214,13 @@ class Ribcl:
         name = block + "/" + name if block + "/" + name in self.replies else name
         if name in self.items:
             return self.item(command, self.items[name])
+        entry = self.writes.get(name, self.finds.get(name))
+        if entry is not None and entry.get("MATCH"):
+            found = self.match(entry, command)
+            if found is None:
+                return ribcl_document(status="0x000A", message=entry.get("MISSING", "Not found."))
+            if entry.tag == "REPLY":
+                return ribcl_document([found])
         if name in self.writes:
             entry = self.writes[name]
             self.asked.append(name)
@@ -269,6 +280,8 @@ class Ribcl:
         if not reply:
             return
         translate = {m.get("FROM"): m.get("TO") for m in entry.iter("MAP")}
+        if entry.get("MATCH") or entry.get("ADD"):
+            return self.write_listed(command, entry, reply, translate)
         tags = {t.get("FROM").upper(): t.get("TO") for t in entry.iter("TAG")}
         if entry.get("CLEAR"):
             for top in reply:
@@ -300,6 +313,40 @@ class Ribcl:
         if target is not None and command.attrib:
             set_attrs(target, command.attrib, translate)
         apply(command, reply, target)
+
+    def match(self, entry, command):
+        key = entry.get("MATCH")
+        reply = self.replies.get(entry.get("GET").upper(), [])
+        listed = (e for top in reply for e in top.iter(entry.get("ELEMENT")))
+        return next((e for e in listed if attr(e, key) == attr(command, key)), None)
+
+    def write_listed(self, command, entry, reply, translate):
+        """A list element of reply: ADD appends one, MATCH picks one to change or DELETE."""
+        if entry.get("ADD"):
+            count, taken = entry.get("COUNT"), reply[0].findall(entry.get("ADD"))
+            target = ET.SubElement(reply[0], entry.get("ADD"))
+            if count:
+                target.set(count, str(max([int(e.get(count)) for e in taken] + [-1]) + 1))
+        else:
+            target = self.match(entry, command)
+            if entry.get("DELETE"):
+                next(p for top in reply for p in top.iter() if target in list(p)).remove(target)
+                return
+        login = attr(target, "USER_LOGIN") == self.username
+        values = {k: v for k, v in command.attrib.items() if k != entry.get("MATCH")}
+        values.update((c.tag, next(iter(c.attrib.values()), c.text)) for c in command)
+        for k, v in values.items():
+            if k.upper() == "PASSWORD":
+                if login:
+                    self.password = v
+            elif k in (entry.get("TEXT") or "").split(","):
+                target.text = v
+            elif v is not None:
+                target.set(k, translate.get(v, v))
+        if (command.text or "").strip():
+            target.text = command.text.strip()
+        if login:
+            self.username = attr(target, "USER_LOGIN")
 
 
 # ---------------------------------------------------------------- Redfish JSON tree
@@ -431,12 +478,16 @@ def filter_match(member, expression):
     return result
 
 
-def act(doc, rule):
-    """An action's change to a list of doc (an "_Actions" rule): Add appends, else it is emptied."""
+def act(doc, rule, payload):
+    """An action's change to a list of doc (an "_Actions" rule): Add appends, Remove drops, else it
+    is emptied."""
     records = doc.setdefault(rule["List"], [])
     if "Add" in rule:
         number = max([int(r.get(rule["Key"], 0)) for r in records] + [0]) + 1
-        records.append({**copy.deepcopy(rule["Add"]), rule["Key"]: str(number)})
+        added = {k: payload.get(v[1:]) if str(v).startswith("$") else v for k, v in rule["Add"].items()}
+        records.append({**copy.deepcopy(added), rule["Key"]: str(number)})
+    elif "Remove" in rule:
+        records[:] = [r for r in records if str(r.get(rule["Key"])) != str(payload.get(rule["Remove"]))]
     else:
         records.clear()
 
@@ -493,6 +544,7 @@ class Tree:
     def action(self, key, payload):
         """The side effects of the actions that have them; returns the answer's MessageId."""
         owner, name = self.docs.get(key.split("/actions/")[0]), key.rsplit(".", 1)[-1]
+        owner = owner if owner is not None and owner.get("@odata.type", "").endswith("HttpsCert") else None
         if name == "generatecsr" and owner is not None:
             owner["CertificateSigningRequest"] = make_csr([(k, payload.get(f)) for k, f in (
                 ("C", "Country"), ("ST", "State"), ("L", "City"), ("O", "OrgName"), ("OU", "OrgUnit"), ("CN", "CommonName"))])
@@ -640,7 +692,7 @@ class Handler(BaseHTTPRequestHandler):
             rules = {k.lower(): v for k, v in tree.docs.get(owner, {}).get("_Actions", {}).items()}
             rule = rules.get(action.rsplit(".", 1)[-1])
             if rule:
-                act(tree.docs[norm(rule.get("In", owner))], rule)
+                act(tree.docs[norm(rule.get("In", owner))], rule, payload)
             return self.answer_json(prefix, 200, envelope(tree.action(key, payload)))
         if key not in tree.docs:
             return self.answer_json(prefix, 404, envelope("Base.1.4.ResourceMissingAtURI", [path]))
@@ -654,8 +706,11 @@ class Handler(BaseHTTPRequestHandler):
             return self.answer_json(prefix, 400, envelope("Base.1.4.MalformedJSON"))
         doc = tree.docs[key]
         payload.pop("@odata.id", None)
+        password = payload.pop("Password", None)
         if method == "PATCH":
             deep_merge(doc, payload)
+            if password is not None and doc.get("UserName") == self.server.username:
+                self.server.password = password
             return self.answer_json(prefix, 200, SUCCESS)
         if method == "PUT":
             kept = {k: v for k, v in doc.items() if k == "@odata.id" or k.startswith("_")}
