@@ -205,13 +205,13 @@ class Ribcl:
         name = command.tag.upper()
         if name == "CERTIFICATE_SIGNING_REQUEST":
             return self.signing_request(command)
-        if name == "IMPORT_CERTIFICATE":
+        if name == "IMPORT_CERTIFICATE" and block == "RIB_INFO":
             self.certificate = (command.text or "").strip()
         if name == "UPDATE_LANG_PACK" and language_of(attr(command, "IMAGE_LOCATION")):
             lang = language_of(attr(command, "IMAGE_LOCATION"))
             ET.SubElement(self.replies["GET_ALL_LANGUAGES"][0], "LANGUAGE_SELECTION",
                           LANG_ID=lang, LANGUAGE=LANGUAGES.get(lang, lang))
-        name = block + "/" + name if block + "/" + name in self.replies else name
+        name = block + "/" + name if block + "/" + name in self.replies or block + "/" + name in self.writes else name
         if name in self.items:
             return self.item(command, self.items[name])
         entry = self.writes.get(name, self.finds.get(name))
