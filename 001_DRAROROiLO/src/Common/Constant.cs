@@ -118,6 +118,8 @@ namespace DRARORO.iLO.Common
     {
         internal const string HPEiLOKerberosConfig = "HPEiLOKerberosConfig";
         internal const string HPEiLOLicense = "HPEiLOLicense";
+        internal const string HPEiLOLanguage = "HPEiLOLanguage";
+        internal const string HPEiLOLoginSecurityBanner = "HPEiLOLoginSecurityBanner";
     }
 
     /// <summary>
