@@ -62,12 +62,13 @@ public static class Host
         process.BeginErrorReadLine();
         process.StandardInput.Write(input);
         process.StandardInput.Close();
-        string output = process.StandardOutput.ReadToEnd();
-        if (!process.WaitForExit(300_000))
+        var reading = process.StandardOutput.ReadToEndAsync();
+        if (!process.WaitForExit(180_000))
         {
             process.Kill(true);
         }
         process.WaitForExit();
+        string output = reading.Result;
         lock (errors) return (output, errors.ToString());
     }
 
