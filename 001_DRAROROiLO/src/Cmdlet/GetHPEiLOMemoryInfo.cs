@@ -97,7 +97,7 @@ namespace DRARORO.iLO.Cmdlet
                     // Groups the modules by CPU number and sorts them by it, so each result entry
                     // holds every module of one CPU. Ordering uses the default comparer on
                     // CPUNumber.
-                    cfg.CreateMap<RIBCLDataEntity.MEMORYDETAILS[], RIBCLResponse.MemoryDetails[]>().ConstructUsing((RIBCLDataEntity.MEMORYDETAILS[] memDetailsArray) =>
+                    cfg.CreateMap<RIBCLDataEntity.MEMORYDETAILS[], RIBCLResponse.MemoryDetails[]>().ConstructUsing((RIBCLDataEntity.MEMORYDETAILS[] memDetailsArray, ResolutionContext context) =>
                     {
                         RIBCLResponse.MemoryDetails[] memoryDetails =
                             memDetailsArray.OrderBy(cpu => cpu.CPUNumber).GroupBy(cpu => cpu.CPUNumber).Select(memDetails => new RIBCLResponse.MemoryDetails
@@ -162,7 +162,7 @@ namespace DRARORO.iLO.Cmdlet
 
                 cfg.CreateMap<JSONDataEntity.MemoryData, RedfishResponse.MemoryData>();
 
-                cfg.CreateMap<JSONDataEntity.MemoryData[], RedfishResponse.MemoryDetails[]>().ConstructUsing((JSONDataEntity.MemoryData[] memDetailsArray) =>
+                cfg.CreateMap<JSONDataEntity.MemoryData[], RedfishResponse.MemoryDetails[]>().ConstructUsing((JSONDataEntity.MemoryData[] memDetailsArray, ResolutionContext context) =>
                 {
                     // Groups the modules by the socket in their location. The null checks below do
                     // not cover this step, so every module reaching it needs a MemoryLocation. The

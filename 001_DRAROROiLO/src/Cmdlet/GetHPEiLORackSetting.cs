@@ -10,7 +10,6 @@ using DRARORO.Framework.Core;
 using DRARORO.Framework.Logging;
 using DRARORO.iLO.Common;
 using DRARORO.iLO.Communication;
-using DRARORO.iLO.Request;
 using DRARORO.iLO.Response;
 using DRARORO.iLO.Response.RIBCL;
 using Newtonsoft.Json;

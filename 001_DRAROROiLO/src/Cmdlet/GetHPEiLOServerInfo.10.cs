@@ -9,7 +9,6 @@ using DRARORO.iLO.Communication.RIBCL;
 using DRARORO.iLO.Response;
 using DRARORO.iLO.Response.RIBCL.iLO4;
 using DRARORO.iLO.Communication.Redfish;
-using DRARORORedfish = DRARORO.iLO.Response.Redfish.iLO5;
 using DataEntity = DRARORO.iLO.Communication.Redfish.DataEntity;
 
 namespace DRARORO.iLO.Cmdlet
@@ -18,10 +17,6 @@ namespace DRARORO.iLO.Cmdlet
     /// GetHPEiLOServerInfo Command with
     /// paramerters Connection
     /// </summary>
-    [Cmdlet(VerbsCommon.Get, "HPEiLOServerInfo")]
-    [Product(Company = "DRARORO", Device = "iLO")]
-    [CmdletCustom(MultiThreadSupport = true, TargetIdentifier = new string[] { "Connection" })]
-
     public partial class GetHPEiLOServerInfo : CmdletBase, IProcessRIBCL<ServerInfo>, IProcessRedfish<Response.Redfish.ServerInfo>
     {
         #region RIBCL Specific

@@ -68,7 +68,7 @@ namespace DRARORO.iLO.Cmdlet
 
 			if (bkb == null)
 			{
-				bkb = new Action<IMapperConfigurationExpression>(btd);
+				bkb = new Action<IMapperConfigurationExpression>(SetMapping);
 			}
 			this.mapperConfigRedfish = new MapperConfiguration(bkb);
 		}

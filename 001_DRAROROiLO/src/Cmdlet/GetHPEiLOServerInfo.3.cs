@@ -3,8 +3,6 @@ using System.Management.Automation;
 using System.Linq;
 using DRARORO.iLO.Response.RIBCL.iLO4;
 using DRARORO.iLO.Communication.RIBCL;
-using DRARORO.iLO.Communication.RIBCL.ResponseEntity;
-using DRARORO.iLO.Communication.RIBCL.Impl;
 using RESP = DRARORO.iLO.Response;
 using DRARORO.iLO.Communication;
 using DATA = DRARORO.iLO.Communication.RIBCL.DataEntity;
@@ -111,10 +109,7 @@ namespace DRARORO.iLO.Cmdlet
                 .ForMember<string>(dest => dest.AmpModeStatus, 
                     opt => opt.MapFrom(src =>src.AMP_MODE_STATUS.VALUE))
                     .ForMember<string[]>(dest => dest.AmpModeSupported,
-                        opt => opt.MapFrom(src => new[] { src.ADVANCED_MEMORY_PROTECTION_MODES.OPTION.VALUE1, 
-                            src.ADVANCED_MEMORY_PROTECTION_MODES.OPTION.VALUE2,
-                            src.ADVANCED_MEMORY_PROTECTION_MODES.OPTION.VALUE3, 
-                            src.ADVANCED_MEMORY_PROTECTION_MODES.OPTION.VALUE4 }));
+                        opt => opt.MapFrom(src => src.AVAILABLE_AMP_MODES.VALUE.Split(',')));
             cfg.CreateMap<DATA.MEMORY_DETAILS_SUMMARY, RESP.RIBCL.MemoryDetailsSummary>().
                 ForMember<string>(dest => dest.CPUNumber, opt => opt.MapFrom(src => src.Number))
                 .ForMember<int>(dest => dest.NumberOfSlots, opt => opt.MapFrom(src => src.NUMBER_OF_SOCKETS.VALUE))
@@ -127,7 +122,7 @@ namespace DRARORO.iLO.Cmdlet
             // Memory details use a whole-array map because the flat DIMM list has to be regrouped
             // by CPU, which per-member mapping cannot do.
             cfg.CreateMap<DATA.MEMORYDETAILS[], RESP.RIBCL.MemoryDetails[]>().
-                ConstructUsing(delegate(DATA.MEMORYDETAILS[] memDetailsArray)
+                ConstructUsing(delegate(DATA.MEMORYDETAILS[] memDetailsArray, ResolutionContext context)
                     {
                         // Rows are sorted by CPU number before grouping, so the result holds one
                         // MemoryDetails per CPU in ascending CPU order, and within a CPU the DIMMs

@@ -2,18 +2,16 @@ using System;
 using System.Linq;
 using System.Management.Automation;
 using DRARORO.Framework.Core;
+using DRARORO.iLO.Common;
 using AutoMapper;
 using DRARORO.iLO.Communication;
-using DRARORO.iLO.Communication.RIBCL.iLO4;
 using DRARORO.iLO.Response.RIBCL.iLO4;
-using DRARORO.iLO.Communication.RIBCL.iLOCommands;
-using DRARORO.iLO.Communication.Redfish.iLO5;
 using DRARORO.iLO.Response.Redfish;
 using DRARORO.iLO.Communication.Redfish.DataEntity;
 
 namespace DRARORO.iLO.Cmdlet
 {
-    public partial class GetHPEiLOServerInfo : CmdletBase, IProcessRIBCL<ServerInfo>, IProcessRedfish<Response.Redfish.ServerInfo>
+    public partial class GetHPEiLOServerInfo : CmdletBase, IProcessRIBCL<Response.RIBCL.iLO4.ServerInfo>, IProcessRedfish<Response.Redfish.ServerInfo>
     {
         /// <summary>
         /// Registers every Redfish-to-output map used by this cmdlet; it must run before any
@@ -47,7 +45,7 @@ namespace DRARORO.iLO.Cmdlet
                 .ForMember(dest => dest.Redundant, opt => { opt.MapFrom(src => src.Oem.Draroro.Redundant); })
                 .ForMember(dest => dest.SpeedPercentage, opt => { opt.MapFrom(src => src.Reading); })
                 .ForMember(dest => dest.HotPluggable, opt => { opt.MapFrom(src => src.Oem.Draroro.HotPluggable); })
-                .ForMember(dest => dest.State, opt => { opt.UseValue<string>(null); })
+                .ForMember(dest => dest.State, opt => { opt.UseValue((string)null); })
                 .ForMember(dest => dest.Status, opt => { opt.MapFrom(src => src.Status); });
 
             // As with fans, State is left null and the position fields depend on Oem.Draroro
@@ -58,7 +56,7 @@ namespace DRARORO.iLO.Cmdlet
                 .ForMember(dest => dest.LocationYmm, opt => { opt.MapFrom(src => src.Oem.Draroro.LocationYmm); })
                 .ForMember(dest => dest.LocationZmm, opt => { opt.MapFrom(src => src.Oem.Draroro.LocationZmm); })
                 .ForMember(dest => dest.CurrentReadingCelsius, opt => { opt.MapFrom(src => src.ReadingCelsius); })
-                .ForMember(dest => dest.State, opt => { opt.UseValue<string>(null); })
+                .ForMember(dest => dest.State, opt => { opt.UseValue((string)null); })
                 .ForMember(dest => dest.Status, opt => { opt.MapFrom(src => src.Status); });
 
             #endregion
@@ -86,7 +84,7 @@ namespace DRARORO.iLO.Cmdlet
             // CPUNumber set to that socket. For example, DIMMs on sockets 2, 1, 1 come out as two
             // groups, socket 1 holding two DIMMs and socket 2 holding one.
             cfg.CreateMap<Communication.Redfish.DataEntity.MemoryData[], Response.Redfish.MemoryDetails[]>()
-                .ConstructUsing(memDetailsArray => (from memDetails in (from cpu in memDetailsArray
+                .ConstructUsing((memDetailsArray, context) => (from memDetails in (from cpu in memDetailsArray
                                                                          orderby cpu.MemoryLocation == null ? null : cpu.MemoryLocation.Socket
                                                                          group cpu by cpu.MemoryLocation == null ? null : cpu.MemoryLocation.Socket into CpuGroups
                                                                          select CpuGroups)
@@ -169,7 +167,7 @@ namespace DRARORO.iLO.Cmdlet
             // registration, so any change to PowerSupplySummary for PowerChassis has to account
             // for both.
             cfg.CreateMap<Communication.Redfish.DataEntity.PowerChassis, Response.Redfish.PowerSupply>()
-                .ForMember(dest => dest.PowerSupplySummary, MapPowerChassisSupplySummary);
+                .ForMember(dest => dest.PowerSupplySummary, MapPowerSupplySummary);
 
             cfg.CreateMap<Communication.Redfish.DataEntity.PowerChassis, Response.Redfish.PowerSupply>()
                 .ForMember(dest => dest.PowerSupplySummary, opt => { opt.MapFrom(model => model); });

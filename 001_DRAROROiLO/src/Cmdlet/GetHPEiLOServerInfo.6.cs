@@ -3,7 +3,6 @@ using System.Linq;
 using System.Management.Automation;
 using DRARORO.Framework.Core;
 using DRARORO.iLO.Communication;
-using DRARORO.iLO.Communication.Contracts;
 using DRARORO.iLO.Communication.RIBCL.DataEntity;
 using DRARORO.iLO.Common;
 

@@ -5,15 +5,12 @@ using DRARORO.iLO.Communication;
 using DRARORO.iLO.Communication.Redfish;
 using DRARORO.iLO.Communication.Redfish.DataEntity;
 using DRARORO.iLO.Communication.RIBCL.DataEntity;
-using DRARORO.iLO.Communication.RIBCL.Helper;
-using DRARORO.iLO.Interface;
-using DRARORO.iLO.Model;
-using DRARORO.iLO.Model.Redfish;
 using DRARORO.iLO.Response.RIBCL.iLO4;
 using AutoMapper;
 using DRARORO.iLO.Response;
 using DRARORO.iLO.Response.Redfish;
-using DRARORO.iLO.Response.Redfish.iLO4;
+using EthernetInterface = DRARORO.iLO.Response.Redfish.EthernetInterface;
+using HealthSummaryInfo = DRARORO.iLO.Response.Redfish.HealthSummaryInfo;
 
 namespace DRARORO.iLO.Cmdlet
 {

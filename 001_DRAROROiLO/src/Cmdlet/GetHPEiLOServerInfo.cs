@@ -61,6 +61,9 @@ namespace DRARORO.iLO.Cmdlet
         
         readonly MapperConfiguration mapperConfigRedfish;
 
+        // The configuration delegates the constructor builds once for all instances.
+        static System.Action<IMapperConfigurationExpression> bka, bkb;
+
         private SecurityProtocolManager securityProtocolMgr;
     }
     #endregion Cmdlet to retrieve Server Information

@@ -4,7 +4,6 @@ using System.Management.Automation;
 using System.Reflection;
 using DRARORO.Framework.Core;
 using DRARORO.Framework.Logging;
-using DRARORO.Framework.Exception;
 using AutoMapper;
 using CommRIBCL_iLO4 = DRARORO.iLO.Communication.RIBCL.DataEntity;
 using ResponseRIBCL_iLO4 = DRARORO.iLO.Response.RIBCL.iLO4;
@@ -135,20 +134,20 @@ namespace DRARORO.iLO.Cmdlet
                 // The connection is used in the catch block as well, so a record without a
                 // Connection parameter fails here with a null reference that the catch block
                 // cannot log either.
-                ErrorHandler.LogMessage(connection.ConnectedVia, methodName, "Begin", Logger.Level.INFO, cmdletRecord, flgDisplay:false);
+                ErrorHandler.LogMessage(connection.ConnectedVia, methodName, "Begin", Logger.Level.INFO, cmdletRecord, isSubCommandExists: false);
                 breakdown = null;
 
                 CommunicationProtocolType caller = connection.ConnectionType;
                 if (caller == CommunicationProtocolType.RIBCL)
                 {
-                    ErrorHandler.LogMessage(connection.ConnectedVia, methodName, "Converting RIBCL response to its respective output object.", Logger.Level.INFO, cmdletRecord, flgDisplay: true);
+                    ErrorHandler.LogMessage(connection.ConnectedVia, methodName, "Converting RIBCL response to its respective output object.", Logger.Level.INFO, cmdletRecord, isSubCommandExists: true);
                     // Only RIBCL connections are converted; for any other connection type the
                     // method logs "End" and returns null, so the caller gets no result object for
                     // that connection.
                     breakdown = ConvertRIBCLResponse(cmdletRecord, output.ToString());
                 }
 
-                ErrorHandler.LogMessage(connection.ConnectedVia, methodName, "End", Logger.Level.INFO, cmdletRecord, flgDisplay: false);
+                ErrorHandler.LogMessage(connection.ConnectedVia, methodName, "End", Logger.Level.INFO, cmdletRecord, isSubCommandExists: false);
                 return breakdown;
 
             }
@@ -159,7 +158,7 @@ namespace DRARORO.iLO.Cmdlet
                 // the log; the exception rethrown to the pipeline carries just the message and the
                 // connection's address.
                 errorMessage = string.Format("{0}ExceptionMessage:{1}.{0}InnerException:{2}.{0}StackTrace:{3}", Environment.NewLine, exp.Message, exp.InnerException, exp.StackTrace);
-                ErrorHandler.LogMessage(connection.ConnectedVia, string.Empty, string.Empty, Logger.Level.ERROR, cmdletRecord, flgDisplay: false, message: errorMessage);
+                ErrorHandler.LogMessage(connection.ConnectedVia, string.Empty, string.Empty, Logger.Level.ERROR, cmdletRecord, isSubCommandExists: false, errorMessage: errorMessage);
                 throw ErrorHandler.GetException(connection.ConnectedVia, exp.Message);
             }
 

@@ -192,6 +192,8 @@ namespace DRARORO.iLO.Communication.RIBCL.DataEntity
     [XmlType(AnonymousType = true)]
     public class FIRMWARE_INFORMATION
     {
+        [XmlElement("INDEX")]
+        public FIRMWARE_INFO[] FirmwareInformation { get; set; }
     }
 
     [Serializable]
@@ -199,6 +201,8 @@ namespace DRARORO.iLO.Communication.RIBCL.DataEntity
     [XmlType(AnonymousType = true)]
     public class ETHERNET_INTERFACE
     {
+        [XmlElement("NIC")]
+        public INTERFACE[] INTERFACE { get; set; }
     }
 
     [Serializable]
@@ -206,5 +210,7 @@ namespace DRARORO.iLO.Communication.RIBCL.DataEntity
     [XmlType(AnonymousType = true)]
     public class NETWORK_ADAPTERS
     {
+        [XmlElement("NIC")]
+        public NETWORK_ADAPTER[] NETWORK_ADAPTER { get; set; }
     }
 }
