@@ -88,6 +88,8 @@ def xml_quote(s):
 def settings_values(args):
     devices = json.loads((DATA / "device.json").read_text())
     values = dict(devices[args.generation])
+    if args.model:
+        values["server_product_name"] = args.model
     major, _, minor = args.firmware.partition(".")
     values.update(generation=int(args.generation), firmware=args.firmware, username=args.username,
                   fw_major=int(major) if major.isdigit() else 0,
@@ -142,6 +144,13 @@ def attr(e, name):
     return None
 
 
+def part(top, keep):
+    """A copy of a reply element with only the sections a selector command asked for."""
+    e = copy.copy(top)
+    e[:] = [c for c in top if c.tag in keep]
+    return e
+
+
 def set_attrs(target, attrib, translate):
     for k, v in attrib.items():
         key = next((t for t in target.attrib if t.upper() == k.upper()), k)
@@ -153,6 +162,7 @@ class Ribcl:
         root = ET.fromstring(fill_text((DATA / "ribcl.xml").read_text(), values, xml_quote))
         self.replies = {r.get("COMMAND").upper(): list(r) for r in root.iter("REPLY")}
         self.writes = {w.get("COMMAND").upper(): w for w in root.iter("WRITE")}
+        self.sections = {s.get("COMMAND").upper(): s.get("ELEMENT") for s in root.iter("SECTION")}
         self.username, self.password = username, password
 
     def answer(self, body):
@@ -178,7 +188,8 @@ class Ribcl:
             self.write(command, entry)
             return ribcl_document(message=entry.get("MESSAGE", "No error"))
         if name in self.replies:
-            return ribcl_document(self.replies[name])
+            keep = {self.sections[c.tag.upper()] for c in command if c.tag.upper() in self.sections}
+            return ribcl_document([part(top, keep) for top in self.replies[name]] if keep else self.replies[name])
         return ribcl_document(status="0x0001", message="Syntax error: unknown command %s." % name)
 
     def write(self, command, entry):
@@ -193,6 +204,9 @@ class Ribcl:
         target = find(entry.get("ELEMENT")) if entry.get("ELEMENT") else reply[0]
         if target is not None and command.attrib:
             set_attrs(target, command.attrib, translate)
+        for fixed in entry:
+            if fixed.tag != "MAP" and find(fixed.tag) is not None:
+                set_attrs(find(fixed.tag), fixed.attrib, {})
         for child in command:
             found = find(child.tag)
             if found is None:
@@ -576,6 +590,7 @@ def main():
     parser.add_argument("--firmware", default="2.50")
     parser.add_argument("--username", default="admin")
     parser.add_argument("--password", default="password")
+    parser.add_argument("--model", help="server product name instead of the generation's, e.g. a blade's")
     parser.add_argument("--verbose", action="store_true", help="log requests to stderr")
     args = parser.parse_args()
 

@@ -489,10 +489,10 @@ namespace DRARORO.iLO.Communication
                                     insertCharacters[j] = "&quot;";
                                     break;
                                 case ResourceStringConstant.Space:
-                                    insertCharacters[j] = String.Format("&#x{0:X};", charArray[j]);
+                                    insertCharacters[j] = String.Format("&#x{0:X};", (int)charArray[j]);
                                     break;
                                 case ResourceStringConstant.GreaterThan:
-                                    insertCharacters[j] = String.Format("&#x{0:X};", charArray[j]);
+                                    insertCharacters[j] = String.Format("&#x{0:X};", (int)charArray[j]);
                                     break;
                                 default:
                                        break;
