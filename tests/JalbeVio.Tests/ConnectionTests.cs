@@ -8,8 +8,8 @@ namespace JalbeVio.Tests;
 /// </summary>
 public class ConnectionTests
 {
-    static Server StandIn(int generation, string firmware) =>
-        Host.Start($"stubs/ilo-standin/standin.py --port 0 --generation {generation} --firmware {firmware} --username admin --password pw", "LISTENING ");
+    internal static Server StandIn(int generation, string firmware, string more = "") =>
+        Host.Start($"stubs/ilo-standin/standin.py --port 0 --generation {generation} --firmware {firmware} --username admin --password pw {more}", "LISTENING ");
 
     static int FreePort()
     {
