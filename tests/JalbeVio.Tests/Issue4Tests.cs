@@ -111,7 +111,7 @@ public class Issue4Tests
     [Fact]
     public void GetRackSettingAnswersOnlyForABlade()
     {
-        string blade = OnBoth("$c4, $c5 | % { $r = Get-HPEiLORackSetting $_; 'r=' + $r.RackName + ',' + $r.EnclosureName + ',' + $r.BayNumber }", "ProLiant BL460c");
+        string blade = OnBoth("$c4, $c5 | % { $r = Get-HPEiLORackSetting $_; 'r=' + $r.RackName + ',' + $r.EnclosureName + ',' + $r.BayNumber }", "ProLiant BL100");
         Assert.Contains("r=Rack-A,Enclosure-1,3", blade);
         Assert.Equal(2, blade.Split("r=Rack-A,Enclosure-1,3").Length - 1);
         string rack = OnBoth("$c4, $c5 | % { 'r=' + (Get-HPEiLORackSetting $_).Status }");
