@@ -185,6 +185,9 @@ namespace DRARORO.iLO.Communication.RIBCL.DataEntity
     [XmlType(AnonymousType = true)]
     public class STORAGE
     {
+        public DISCOVERY_STATUS DISCOVERY_STATUS { get; set; }
+        [XmlElement("CONTROLLER")]
+        public CONTROLLER[] CONTROLLER { get; set; }
     }
 
     [Serializable]
