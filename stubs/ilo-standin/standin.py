@@ -128,6 +128,8 @@ def make_csr(subject):
 def settings_values(args):
     devices = json.loads((DATA / "device.json").read_text())
     values = dict(devices[args.generation])
+    if args.model:
+        values["server_product_name"] = args.model
     major, _, minor = args.firmware.partition(".")
     values.update(generation=int(args.generation), firmware=args.firmware, username=args.username,
                   fw_major=int(major) if major.isdigit() else 0,
@@ -200,7 +202,7 @@ class Ribcl:
         self.replies = {r.get("COMMAND").upper(): list(r) for r in root.iter("REPLY")}
         self.keys = {r.get("COMMAND").upper(): r.get("KEY") for r in root.iter("REPLY")}
         self.writes = {w.get("COMMAND").upper(): w for w in root.iter("WRITE")}
-        self.parts = {p.get("COMMAND").upper(): p.get("ELEMENT") for p in root.iter("PART")}
+        self.parts = {p.get("COMMAND").upper(): p.get("ELEMENT") for p in root.findall("PART")}
         self.items = {i.get("COMMAND").upper(): i for i in root.iter("ITEM")}
         self.finds = {r.get("COMMAND").upper(): r for r in root.iter("REPLY") if r.get("MATCH")}
         self.username, self.password, self.asked, self.down = username, password, [], (0, 0)
@@ -357,6 +359,9 @@ class Ribcl:
         if target is not None:
             set_attrs(target, {**command.attrib, **{k: v for f in entry.iter("FIX") if not f.get("TAG")
                                                     for k, v in f.attrib.items()}}, translate)
+        for fixed in entry:
+            if fixed.tag not in ("MAP", "TAG", "FIX") and find(fixed.tag) is not None:
+                set_attrs(find(fixed.tag), fixed.attrib, {})
         apply(command, reply, target)
         for fix in (f for f in entry.iter("FIX") if f.get("TAG")):
             set_attrs(find(fix.get("TAG")), {k: v for k, v in fix.attrib.items() if k != "TAG"}, {})
@@ -855,6 +860,7 @@ def main():
     parser.add_argument("--firmware", default="2.50")
     parser.add_argument("--username", default="admin")
     parser.add_argument("--password", default="password")
+    parser.add_argument("--model", help="server product name instead of the generation's, e.g. a blade's")
     parser.add_argument("--verbose", action="store_true", help="log requests to stderr")
     args = parser.parse_args()
 

@@ -204,6 +204,8 @@ namespace DRARORO.iLO.Communication.RIBCL.DataEntity
     [XmlType(AnonymousType = true)]
     public class ETHERNET_INTERFACE
     {
+        [XmlElement("NIC")]
+        public INTERFACE[] INTERFACE { get; set; }
     }
 
     [Serializable]
@@ -211,5 +213,7 @@ namespace DRARORO.iLO.Communication.RIBCL.DataEntity
     [XmlType(AnonymousType = true)]
     public class NETWORK_ADAPTERS
     {
+        [XmlElement("NIC")]
+        public NETWORK_ADAPTER[] NETWORK_ADAPTER { get; set; }
     }
 }
