@@ -6,7 +6,6 @@ using DRARORO.Framework.Logging;
 using DRARORO.iLO.Common;
 using DRARORO.iLO.Communication;
 using DRARORO.iLO.Communication.RIBCL.DataEntity;
-using DRARORO.iLO.Communication.iLOCmdletInternals;
 using DRARORO.iLO.Response;
 using DRARORO.iLO.Response.Redfish;
 using AutoMapper;

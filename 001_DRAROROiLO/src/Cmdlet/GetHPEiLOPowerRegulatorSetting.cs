@@ -53,7 +53,7 @@ namespace DRARORO.iLO.Cmdlet
             set { m_OutputType = value; }
         }
         // When -OutputType is not given, output defaults to the converted object.
-        private string m_OutputType = OutputMode.Object.ToString();
+        private string m_OutputType = CmdletOutputType.Object;
 
         #endregion
 

@@ -8,7 +8,6 @@ using Newtonsoft.Json;
 using AutoMapper;
 using log4net;
 
-using DRARORO.Framework.Core.PowerShell;
 using DRARORO.Framework.Core;
 using DRARORO.Framework.Logging;
 using DRARORO.iLO.Communication;

@@ -133,7 +133,7 @@ namespace DRARORO.iLO.Cmdlet
                 // message is rethrown, wrapped by the error handler together with the connection
                 // it came from.
                 string errorString = string.Format("{0}ExceptionMessage:{1}.{0}InnerException:{2}.{0}StackTrace:{3}", System.Environment.NewLine, ex.Message, ex.InnerException, ex.StackTrace);
-                ErrorHandler.LogMessage(connectionInfo.ConnectedVia, string.Empty, string.Empty, Logger.Level.ERROR, cmdletRecord, errorDetails: errorString);
+                ErrorHandler.LogMessage(connectionInfo.ConnectedVia, string.Empty, string.Empty, Logger.Level.ERROR, cmdletRecord, errorMessage: errorString);
 
                 throw ErrorHandler.GetException(connectionInfo.ConnectedVia, ex.Message);
             }

@@ -126,7 +126,7 @@ namespace DRARORO.iLO.Cmdlet
             catch (Exception ex)
             {
                 string errorString = string.Format("{0}ExceptionMessage:{1}.{0}InnerException:{2}.{0}StackTrace:{3}", System.Environment.NewLine, ex.Message, ex.InnerException, ex.StackTrace);
-                ErrorHandler.LogMessage(connectionInfo.ConnectedVia, string.Empty, string.Empty, Logger.Level.ERROR, cmdletRecord, errorDetails: errorString);
+                ErrorHandler.LogMessage(connectionInfo.ConnectedVia, string.Empty, string.Empty, Logger.Level.ERROR, cmdletRecord, errorMessage: errorString);
 
                 throw ErrorHandler.GetException(connectionInfo.ConnectedVia, ex.Message);
             }
