@@ -18,7 +18,8 @@ Endpoints
                             X-Auth-Token, Location), GET/DELETE of the session. Every other request
                             needs X-Auth-Token or Basic auth, except GET of the service root.
                             GET/HEAD (+ $select, $expand, $filter), PATCH (deep merge), PUT,
-                            POST (collection: new member; .../Actions/...: accepted), DELETE.
+                            POST (collection: new member; .../Actions/...: accepted, with the
+                            resource's _ActionEffects applied), DELETE.
   GET  /standin/asked       JSON list of the RIBCL write commands and Redfish action paths asked for.
 Wrong credentials: RIBCL answers STATUS 0x005F 'Login failed.'; a Redfish login gets 401 with
 MessageId iLO.2.14.UnauthorizedLoginAttempt, a missing or dead token 401 Base.1.4.NoValidSession.
@@ -34,7 +35,10 @@ Data files (data/)
                  keys starting with "_" are not served: "_HttpMethods" gives the methods listed in
                  the resource directory (default GET,HEAD,POST for collections, GET,HEAD,PATCH
                  else). A resource whose @odata.type ends in ResourceDirectory gets its Instances
-                 built on each GET from all stored resources, in file order.
+                 built on each GET from all stored resources, in file order. "_ActionEffects":
+                 {"<action>": {"<body field>": {"<value>": {changes}}}} gives what a POST to
+                 .../Actions/.../<action> merges into the resource. PATCH merges objects deeply and
+                 lists of objects item by item.
 """
 
 import argparse
@@ -239,6 +243,9 @@ def deep_merge(target, patch):
     for k, v in patch.items():
         if isinstance(v, dict) and isinstance(target.get(k), dict):
             deep_merge(target[k], v)
+        elif isinstance(v, list) and isinstance(target.get(k), list) and all(isinstance(x, dict) for x in v + target[k]):
+            for i, x in enumerate(v):  # a list of objects is merged item by item
+                deep_merge(target[k][i], x) if i < len(target[k]) else target[k].append(copy.deepcopy(x))
         else:
             target[k] = copy.deepcopy(v)
 
@@ -503,6 +510,10 @@ class Handler(BaseHTTPRequestHandler):
 
         if method == "POST" and "/actions/" in key + "/":
             self.server.ribcl.asked.append(path)
+            owner = tree.docs.get(key.split("/actions/")[0], {})
+            effects = {k.lower(): v for k, v in owner.get("_ActionEffects", {}).items()}
+            for field, value in (payload.items() if isinstance(payload, dict) else ()):
+                deep_merge(owner, effects.get(key.rsplit("/", 1)[-1], {}).get(field, {}).get(str(value), {}))
             return self.answer_json(prefix, 200, SUCCESS)
         if key not in tree.docs:
             return self.answer_json(prefix, 404, envelope("Base.1.4.ResourceMissingAtURI", [path]))
