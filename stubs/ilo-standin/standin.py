@@ -19,7 +19,7 @@ Endpoints
                             needs X-Auth-Token or Basic auth, except GET of the service root.
                             GET/HEAD (+ $select, $expand, $filter), PATCH (deep merge), PUT,
                             POST (collection: new member; .../Actions/...: accepted, with the
-                            resource's _ActionEffects applied), DELETE.
+                            resource's _Actions rule applied), DELETE.
   GET  /standin/asked       JSON list of the RIBCL write commands and Redfish action paths asked for.
 Wrong credentials: RIBCL answers STATUS 0x005F 'Login failed.'; a Redfish login gets 401 with
 MessageId iLO.2.14.UnauthorizedLoginAttempt, a missing or dead token 401 Base.1.4.NoValidSession.
@@ -35,9 +35,12 @@ Data files (data/)
                  keys starting with "_" are not served: "_HttpMethods" gives the methods listed in
                  the resource directory (default GET,HEAD,POST for collections, GET,HEAD,PATCH
                  else). A resource whose @odata.type ends in ResourceDirectory gets its Instances
-                 built on each GET from all stored resources, in file order. "_ActionEffects":
-                 {"<action>": {"<body field>": {"<value>": {changes}}}} gives what a POST to
-                 .../Actions/.../<action> merges into the resource. PATCH merges objects deeply and
+                 built on each GET from all stored resources, in file order. "_Actions" maps an
+                 action name (after its last dot) to a change of a list: {"In": <@odata.id>,
+                 "List": name, "Add": record, "Key": name} appends the record numbered by Key to
+                 the list of resource In (default: the resource itself); without Add the list is
+                 emptied. {"Set": {"<body field>": {"<value>": {changes}}}} instead merges the
+                 changes the request body picks into resource In. PATCH merges objects deeply and
                  lists of objects item by item.
 """
 
@@ -173,11 +176,12 @@ class Ribcl:
         out = [ribcl_document()]
         for block in login:
             for command in block:
-                out.append(self.command(command))
+                out.append(self.command(command, block.tag.upper()))
         return "".join(out)
 
-    def command(self, command):
+    def command(self, command, block=""):
         name = command.tag.upper()
+        name = block + "/" + name if block + "/" + name in self.replies else name
         if name in self.writes:
             entry = self.writes[name]
             self.asked.append(name)
@@ -193,6 +197,11 @@ class Ribcl:
             return
         translate = {m.get("FROM"): m.get("TO") for m in entry.iter("MAP")}
         tags = {t.get("FROM").upper(): t.get("TO") for t in entry.iter("TAG")}
+        if entry.get("CLEAR"):
+            for top in reply:
+                for e in top.findall(entry.get("CLEAR")):
+                    top.remove(e)
+            return
 
         def find(tag, scope=reply, key=None):
             return next((e for top in scope for e in top.iter() if e.tag.upper() == tag.upper()
@@ -347,6 +356,20 @@ def filter_match(member, expression):
     if pos != len(tokens):
         raise ValueError("unexpected " + tokens[pos])
     return result
+
+
+def act(doc, rule, body):
+    """An action's change to doc (an "_Actions" rule): Set merges what the body picks; Add appends, else it is emptied."""
+    if "Set" in rule:
+        for field, value in (body.items() if isinstance(body, dict) else ()):
+            deep_merge(doc, rule["Set"].get(field, {}).get(str(value), {}))
+        return
+    records = doc.setdefault(rule["List"], [])
+    if "Add" in rule:
+        number = max([int(r.get(rule["Key"], 0)) for r in records] + [0]) + 1
+        records.append({**copy.deepcopy(rule["Add"]), rule["Key"]: str(number)})
+    else:
+        records.clear()
 
 
 class Tree:
@@ -510,10 +533,11 @@ class Handler(BaseHTTPRequestHandler):
 
         if method == "POST" and "/actions/" in key + "/":
             self.server.ribcl.asked.append(path)
-            owner = tree.docs.get(key.split("/actions/")[0], {})
-            effects = {k.lower(): v for k, v in owner.get("_ActionEffects", {}).items()}
-            for field, value in (payload.items() if isinstance(payload, dict) else ()):
-                deep_merge(owner, effects.get(key.rsplit("/", 1)[-1], {}).get(field, {}).get(str(value), {}))
+            owner, _, action = key.partition("/actions/")
+            rules = {k.lower(): v for k, v in tree.docs.get(owner, {}).get("_Actions", {}).items()}
+            rule = rules.get(action.rsplit(".", 1)[-1])
+            if rule:
+                act(tree.docs[norm(rule.get("In", owner))], rule, payload)
             return self.answer_json(prefix, 200, SUCCESS)
         if key not in tree.docs:
             return self.answer_json(prefix, 404, envelope("Base.1.4.ResourceMissingAtURI", [path]))
