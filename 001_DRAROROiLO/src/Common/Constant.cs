@@ -112,6 +112,14 @@ namespace DRARORO.iLO.Common
     }
 
     /// <summary>
+    /// Cmdlet nouns, as constants for the Cmdlet attribute.
+    /// </summary>
+    static class CmdletNoun
+    {
+        internal const string HPEiLOKerberosConfig = "HPEiLOKerberosConfig";
+    }
+
+    /// <summary>
     /// Slot indices and IDs of the three fixed RIBCL alert destinations.
     /// </summary>
     static class Constants
