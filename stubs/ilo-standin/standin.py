@@ -35,15 +35,17 @@ Data files (data/)
                  keys starting with "_" are not served: "_HttpMethods" gives the methods listed in
                  the resource directory (default GET,HEAD,POST for collections, GET,HEAD,PATCH
                  else). A resource whose @odata.type ends in ResourceDirectory gets its Instances
-                 built on each GET from all stored resources, in file order. "_Actions" maps an
+                 built on each GET from all stored resources, in file order (href without the
+                 trailing slash, the way REST links are written). "_Actions" maps an
                  action name (after its last dot) to a change of a list: {"In": <@odata.id>,
                  "List": name, "Add": record, "Key": name} appends the record numbered by Key to
                  the list of resource In (default: the resource itself), a "$Name" value in it
                  taken from the request; {"List", "Key", "Remove": Name} drops the record whose
-                 Key is the request's Name; else the list is emptied. {"Set": {"<body field>":
-                 {"<value>": {changes}}}} instead merges the changes the request picks into In. A
-                 Password sent is never stored; sent to the login user's account, it becomes the
-                 login password. PATCH merges objects deeply and lists of objects item by item.
+                 Key is the request's Name; else the list is emptied. A Password sent is never
+                 stored; sent to the login user's account, it becomes the login password.
+                 {"Merge": {...}} merges the body and these values into resource In
+                 instead; with "By": name, only the values under the body's value of name.
+                 PATCH merges objects deeply and lists of objects item by item.
 """
 
 import argparse
@@ -58,6 +60,7 @@ import subprocess
 import sys
 import tempfile
 import threading
+import time
 import xml.etree.ElementTree as ET
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from pathlib import Path
@@ -162,7 +165,9 @@ class Ribcl:
     def __init__(self, values, username, password):
         root = ET.fromstring(fill_text((DATA / "ribcl.xml").read_text(), values, xml_quote))
         self.replies = {r.get("COMMAND").upper(): list(r) for r in root.iter("REPLY")}
+        self.keys = {r.get("COMMAND").upper(): r.get("KEY") for r in root.iter("REPLY")}
         self.writes = {w.get("COMMAND").upper(): w for w in root.iter("WRITE")}
+        self.parts = {p.get("COMMAND").upper(): p.get("ELEMENT") for p in root.iter("PART")}
         self.items = {i.get("COMMAND").upper(): i for i in root.iter("ITEM")}
         self.finds = {r.get("COMMAND").upper(): r for r in root.iter("REPLY") if r.get("MATCH")}
         self.username, self.password, self.asked = username, password, []
@@ -201,7 +206,14 @@ class Ribcl:
             self.write(command, entry)
             return ribcl_document(message=entry.get("MESSAGE", "No error"))
         if name in self.replies:
-            return ribcl_document(self.replies[name])
+            key = self.keys[name]
+            reply = [copy.deepcopy(e) for e in self.replies[name]
+                     if not key or attr(command, key) in (None, attr(e, key))]
+            parts = [self.parts[c.tag.upper()] for c in command if c.tag.upper() in self.parts]
+            for top in reply:
+                for section in [s for s in top if parts and s.tag not in parts]:
+                    top.remove(section)
+            return ribcl_document(reply)
         return ribcl_document(status="0x0001", message="Syntax error: unknown command %s." % name)
 
     def item(self, command, entry):
@@ -248,6 +260,11 @@ class Ribcl:
                 for e in top.findall(entry.get("CLEAR")):
                     top.remove(e)
             return
+        if entry.get("ORDER"):
+            named = [attr(c, entry.get("ORDER")) for c in command]
+            reply[0][:] = sorted(reply[0], key=lambda e: named.index(attr(e, entry.get("ORDER")))
+                                 if attr(e, entry.get("ORDER")) in named else len(named))
+            return
 
         def find(tag, scope=reply, key=None):
             return next((e for top in scope for e in top.iter() if e.tag.upper() == tag.upper()
@@ -255,6 +272,10 @@ class Ribcl:
 
         def apply(command, scope, target):
             for child in command:
+                if tags.get(child.tag.upper(), "").startswith("@") and target is not None:
+                    for v in child.attrib.values():
+                        target.set(tags[child.tag.upper()][1:], translate.get(v, v))
+                    continue
                 found = find(tags.get(child.tag.upper(), child.tag), scope, child.attrib if len(child) else None)
                 if found is None:
                     if target is not None:
@@ -267,8 +288,11 @@ class Ribcl:
                         found.text = child.text
 
         target = find(entry.get("ELEMENT")) if entry.get("ELEMENT") else reply[0]
-        if target is not None and command.attrib:
-            set_attrs(target, command.attrib, translate)
+        if entry.get("KEY"):
+            target = next((e for e in reply if attr(e, entry.get("KEY")) == attr(command, entry.get("KEY"))), None)
+        if target is not None:
+            set_attrs(target, {**command.attrib, **{k: v for f in entry.iter("FIX") for k, v in f.attrib.items()}},
+                      translate)
         apply(command, reply, target)
 
     def match(self, entry, command):
@@ -439,11 +463,12 @@ def filter_match(member, expression):
 
 
 def act(doc, rule, payload):
-    """An action's change to doc (an "_Actions" rule): Set merges what the request picks; on a list
-    of doc Add appends, Remove drops, else it is emptied."""
-    if "Set" in rule:
-        for field, value in (payload.items() if isinstance(payload, dict) else ()):
-            deep_merge(doc, rule["Set"].get(field, {}).get(str(value), {}))
+    """An action's change to doc (an "_Actions" rule): "Merge" values are merged into doc, with the
+    body's own values, or with "By" only those under the body's value of that name; else a list:
+    Add appends, Remove drops, else it is emptied."""
+    if "Merge" in rule:
+        merge = rule["Merge"].get(str(payload.get(rule["By"])), {}) if "By" in rule else {**payload, **rule["Merge"]}
+        deep_merge(doc, merge)
         return
     records = doc.setdefault(rule["List"], [])
     if "Add" in rule:
@@ -485,7 +510,7 @@ class Tree:
         methods = doc.get("_HttpMethods") or (["GET", "HEAD", "POST"] if "Members" in doc
                                               else ["GET", "HEAD", "PATCH"])
         return {"@odata.id": doc["@odata.id"], "@odata.type": doc["@odata.type"],
-                "HttpMethods": methods, "href": doc["@odata.id"]}
+                "HttpMethods": methods, "href": doc["@odata.id"].rstrip("/")}
 
     def add_member(self, key, body, member_id=None):
         collection = self.docs[key]
@@ -621,7 +646,7 @@ class Handler(BaseHTTPRequestHandler):
             rules = {k.lower(): v for k, v in tree.docs.get(owner, {}).get("_Actions", {}).items()}
             rule = rules.get(action.rsplit(".", 1)[-1])
             if rule:
-                act(tree.docs[norm(rule.get("In", owner))], rule, payload)
+                act(tree.docs[norm(rule.get("In", owner))], rule, payload if isinstance(payload, dict) else {})
             return self.answer_json(prefix, 200, SUCCESS)
         if key not in tree.docs:
             return self.answer_json(prefix, 404, envelope("Base.1.4.ResourceMissingAtURI", [path]))
@@ -668,12 +693,16 @@ class Handler(BaseHTTPRequestHandler):
                 (payload.get("UserName"), payload.get("Password")) != (server.username, server.password):
             return self.answer_json(prefix, 401, envelope("iLO.2.14.UnauthorizedLoginAttempt"))
         token = secrets.token_hex(16)
+        stamp = lambda seconds=0: time.strftime("%Y-%m-%dT%H:%M:%SZ", time.gmtime(time.time() + seconds))
+        account = next((d for d in server.tree.docs.values() if d.get("UserName") == server.username), {})
         session = server.tree.add_member(SESSIONS, {
             "@odata.type": "#Session.v1_0_0.Session", "Name": "User Session",
             "Description": "Manager User Session", "UserName": server.username,
             "_HttpMethods": ["GET", "HEAD", "DELETE"],
             "Oem": {"Draroro": {"MySession": True, "UserAccount": server.username,
-                                "UserIP": self.client_address[0], "UserTag": "REST", "UserType": "Local"}},
+                                "UserIP": self.client_address[0], "UserTag": "REST", "UserType": "Local",
+                                "LoginTime": stamp(), "AccessTime": stamp(), "UserExpires": stamp(1800),
+                                "Privileges": copy.deepcopy(resolve(account, "Oem.Draroro.Privileges"))}},
         }, member_id="%s%s" % (server.username, secrets.token_hex(8)))
         server.sessions[token] = norm(session["@odata.id"])
         location = self.absolute(prefix, session)
