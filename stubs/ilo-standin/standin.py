@@ -58,6 +58,7 @@ Data files (data/)
                  empty, refuses the action with 400 and the "Otherwise" message id, and "Down":
                  seconds the device answers 503 to everything, from half a second after it was
                  asked (a reset). "_Post" on a resource is such a rule for a plain POST to it.
+                 PATCH merges objects deeply and lists of objects item by item.
 """
 
 import argparse
@@ -427,6 +428,9 @@ def deep_merge(target, patch):
     for k, v in patch.items():
         if isinstance(v, dict) and isinstance(target.get(k), dict):
             deep_merge(target[k], v)
+        elif isinstance(v, list) and isinstance(target.get(k), list) and all(isinstance(x, dict) for x in v + target[k]):
+            for i, x in enumerate(v):  # a list of objects is merged item by item
+                deep_merge(target[k][i], x) if i < len(target[k]) else target[k].append(copy.deepcopy(x))
         else:
             target[k] = copy.deepcopy(v)
 
