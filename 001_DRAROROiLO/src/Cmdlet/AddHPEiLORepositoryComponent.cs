@@ -2,7 +2,6 @@ using DRARORO.Framework.Core;
 using DRARORO.Framework.Logging;
 using DRARORO.iLO.Common;
 using DRARORO.iLO.Communication;
-using DRARORO.iLO.Providers;
 using DRARORO.iLO.Response;
 using System;
 using System.Collections.Generic;

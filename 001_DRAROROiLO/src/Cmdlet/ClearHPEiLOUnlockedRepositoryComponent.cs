@@ -1,7 +1,6 @@
 using System;
 using System.Management.Automation;
 using DRARORO.iLO.Response;
-using DRARORO.iLO.DataHandler;
 using System.Collections.Generic;
 
 namespace DRARORO.iLO.Cmdlet

@@ -6,7 +6,6 @@ namespace DRARORO.iLO.Cmdlet
 	using DRARORO.Framework.Core;
 	using System.Net.NetworkInformation;
 	using DRARORO.iLO.Common;
-	using DRARORO.iLO.Request;
 	using DRARORO.iLO.Response;
 
 	/// <summary>

@@ -4,7 +4,6 @@ using System.Management.Automation;
 using DRARORO.Framework.Core;
 using System.Net.NetworkInformation;
 using DRARORO.iLO.Common;
-using DRARORO.iLO.Request;
 using DRARORO.iLO.Response;
 
 namespace DRARORO.iLO.Cmdlet

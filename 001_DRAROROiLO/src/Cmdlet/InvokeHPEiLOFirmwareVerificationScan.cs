@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Reflection;
 
-using DRARORO.iLO.XTNdAPI.RIBCL.XTNdAPIDataEntity;
 using DRARORO.Framework.Logging;
 using DRARORO.Framework.Core;
 using DRARORO.Framework;
@@ -16,9 +15,6 @@ using Log = DRARORO.Framework.Logging;
 using DRARORO.Data.iLOConnector.HTTP;
 using DRARORO.Data.iLOConnector.RIS;
 using DRARORO.Data.iLOConnector.RIS.DataEntity;
-using DRARORO.Data.iLOConnector.XmlRest;
-using DRARORO.Data.iLOConnector.XmlRest.DataEntity;
-using DRARORO.Data.iLOConnector.RIBCL;
 using DRARORO.iLO.Response.Redfish;
 using Newtonsoft.Json;
 
@@ -48,7 +44,7 @@ namespace DRARORO.iLO.Cmdlet
         // The default of 30 seconds lies inside the 10 to 100 range that ValidateRange enforces on
         // user-supplied values.
         private uint[] m_ScanTimeout = new uint[] { 30 };
-        private string m_OutputType = OutputTypeValues.Object;
+        private string m_OutputType = CmdletOutputType.Object;
 
         string ODataType = "UpdateService";
         // The query selects only the three integrity fields, so each poll fetches the last scan
@@ -82,7 +78,7 @@ namespace DRARORO.iLO.Cmdlet
         /// RawRequest => Raw Request
         /// RawResponse => Raw Response</para>
         /// </summary>
-        [ValidateSet((OutputTypeValues.Object), (OutputTypeValues.RawRequest), (OutputTypeValues.RawResponse), IgnoreCase = true)]
+        [ValidateSet((CmdletOutputType.Object), (CmdletOutputType.RawRequest), (CmdletOutputType.RawResponse), IgnoreCase = true)]
         [Parameter(Mandatory = false, ValueFromPipeline = false, ValueFromPipelineByPropertyName = false, ValueFromRemainingArguments = false), ValidateNotNullOrEmpty]
         [ParameterCustom(OverrideForce = false, ParameterArrayHandler = ParameterArrayHandler.CmdletGlobal)]
         [ValueExtensibilityType(ExtensibilityType.None)]
@@ -221,7 +217,7 @@ namespace DRARORO.iLO.Cmdlet
             // The select query is appended after the resource URL, so the URL returned from the
             // resource directory must not already carry a query string.
             resourceUrl += getLastScanTimeQuery;
-            request = new RISRequest(redfishConnection.Session, resourceUrl, HttpMethodType.Get);
+            request = new RISRequest(redfishConnection.Session, resourceUrl, HttpMethodType.GET);
 
 
             ErrorHandler.LogMessage(redfishConnection.ConnectedVia, methodName, "Sending Redfish request.", Logger.Level.INFO, cmdletRecord);

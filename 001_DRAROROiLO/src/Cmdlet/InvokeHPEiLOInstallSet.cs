@@ -32,7 +32,7 @@ namespace DRARORO.iLO.Cmdlet
         DateTime[] m_StartAfter;
         bool m_TPMOverride = false;
         string[] m_UpdateRecoverySet;
-        string m_OutputType = OutputTypeValues.Object;
+        string m_OutputType = CmdletOutputType.Object;
         bool m_Force = false;
         #endregion
 
@@ -102,7 +102,7 @@ namespace DRARORO.iLO.Cmdlet
         /// RawRequest => Raw Request
         /// RawResponse => Raw Response</para>
         /// </summary>
-        [ValidateSet((OutputTypeValues.Object), (OutputTypeValues.RawRequest), (OutputTypeValues.RawResponse), IgnoreCase = true)]
+        [ValidateSet((CmdletOutputType.Object), (CmdletOutputType.RawRequest), (CmdletOutputType.RawResponse), IgnoreCase = true)]
         [Parameter(Mandatory = false, ValueFromPipeline = false, ValueFromPipelineByPropertyName = false, ValueFromRemainingArguments = false), ValidateNotNullOrEmpty]
         [ParameterCustom(OverrideForce = false, ParameterArrayHandler = ParameterArrayHandler.CmdletGlobal)]
         [ValueExtensibilityType(ExtensibilityType.None)]

@@ -1,3 +1,4 @@
+using Core = DRARORO.Framework.Core;
 using DRARORO.Framework.Core;
 using DRARORO.iLO.Common;
 using DRARORO.iLO.Response;
