@@ -56,4 +56,35 @@ public class Issue16Tests
         Assert.Contains(expected, output);
         Assert.DoesNotContain("[error]", output);
     }
+
+    [Theory]
+    [InlineData("Add-HPEiLOInstallSet -Connection $c -Name 'New Set' -Description 'two steps' -IsRecoverySet No -Command ApplyUpdate,Wait -Filename ctrl_250.bin,none -ComponentName First,Pause -UpdatableBy @('bmc'),@('Bmc','Uefi') -WaitTimeSeconds 0,30 -Force",
+        "($c | Get-HPEiLOInstallSet).InstallSetInfo | Select-Object -Last 1 | % { $_.Name + ':' + (($_.Sequence | % { $_.ComponentName + '/' + $_.Command + '/' + $_.Filename + '/' + ($_.UpdatableBy -join '+') + '/' + $_.WaitTimeSeconds }) -join ';') }",
+        "v=New Set:First/ApplyUpdate/ctrl_250.bin/Bmc/0;Pause/Wait//Bmc+Uefi/30.")]
+    [InlineData("Add-HPEiLOInstallationQueueWaitTask -Connection $c -TaskName 'Wait two' -WaitTimeSeconds 45 -UpdatableBy @(,@('uefi')) -Force",
+        "($c | Get-HPEiLOInstallationTaskQueue).InstallationTaskQueueInfo | Select-Object -Last 1 | % { $_.TaskName + ':' + $_.Command + ':' + $_.WaitTimeSeconds + ':' + ($_.UpdatableBy -join '+') }",
+        "v=Wait two:Wait:45:Uefi.")]
+    [InlineData("Invoke-HPEiLORepositoryComponent -Connection $c -TaskName 'Flash rom' -Filename rom_242.fwpkg -Command ApplyUpdate -UpdatableBy @(,@('Uefi')) -UpdateRecoverySet No -Force",
+        "($c | Get-HPEiLOInstallationTaskQueue).InstallationTaskQueueInfo | Select-Object -Last 1 | % { $_.TaskName + ':' + $_.Command + ':' + $_.Filename + ':' + ($_.UpdatableBy -join '+') }",
+        "v=Flash rom:ApplyUpdate:rom_242.fwpkg:Uefi.")]
+    [InlineData("Invoke-HPEiLOInstallSet -Connection $c -Name 'Rom Set' -Confirm:$false",
+        "($c | Get-HPEiLOInstallationTaskQueue).InstallationTaskQueueInfo | Select-Object -Last 1 | % { $_.TaskName + ':' + $_.State }",
+        "v=Invoke-2:Pending.")]
+    public void AddAndInvokePutEntriesTheGetsReturn(string change, string show, string expected)
+    {
+        string output = Issue5Tests.Run($"{change}\n'v=' + (({show}) -join ';') + '.'", "5,2.50");
+        Assert.Contains(expected, output);
+        Assert.DoesNotContain("[error]", output);
+    }
+
+    [Theory]
+    [InlineData("Add-HPEiLOInstallSet -Connection $c -Name 'Only wait' -Command Wait -ComponentName Pause -UpdatableBy @(,@('Bmc')) -Force", "WaitTimeSeconds")]
+    [InlineData("Invoke-HPEiLOInstallSet -Connection $c -Name 'Rom Set' -StartAfter (Get-Date) -Confirm:$false", "Expire")]
+    public void AMissingDependentParameterIsNamed(string script, string missing)
+    {
+        string output = Issue5Tests.Run(script + "\n'left=' + ($c | Get-HPEiLOInstallationTaskQueue).InstallationTaskQueueInfo.Count + ',' + ($c | Get-HPEiLOInstallSet).InstallSetInfo.Count", "5,2.50");
+        Assert.Contains("[error]", output);
+        Assert.Contains(missing, output);
+        Assert.Contains("left=2,2", output);
+    }
 }
