@@ -87,4 +87,11 @@ public class Issue16Tests
         Assert.Contains(missing, output);
         Assert.Contains("left=2,2", output);
     }
+
+    [Fact]
+    public void AScanWhoseTimeDoesNotChangeEndsInProgressAfterItsTimeout()
+    {
+        string output = Issue5Tests.Run("Invoke-HPEiLOFirmwareVerificationScan -Connection $c -ScanTimeout 10 | ForEach-Object { 'v=' + $_.Status + ':' + $_.StatusInfo.Message }", "5,2.50");
+        Assert.Contains("v=WARNING:FirmwareVerificationScanInProgress", output);
+    }
 }

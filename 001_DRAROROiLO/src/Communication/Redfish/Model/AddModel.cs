@@ -69,10 +69,10 @@ namespace DRARORO.iLO.Communication.Redfish.Model
                     m_fileLocation = cmdletRecord.Parameters[CmdletParameter.BackUpSetting.BackupFileLocation.ToString()].ToString();
                 }
 
-                // A location that parses as a URI, relative or absolute, is treated as a remote
+                // A location that parses as a URI, relative or absolute, and is no local file is treated as a remote
                 // file. It is then handed to SetModel as a normal Redfish request, and the local
                 // file, privilege and TPM checks below are skipped.
-                m_isFileLocationHttpsUri = Uri.IsWellFormedUriString(m_fileLocation, UriKind.RelativeOrAbsolute);
+                m_isFileLocationHttpsUri = Uri.IsWellFormedUriString(m_fileLocation, UriKind.RelativeOrAbsolute) && !File.Exists(m_fileLocation);
                 
                 if (validateRecord.Item1 && !m_isFileLocationHttpsUri)
                 {

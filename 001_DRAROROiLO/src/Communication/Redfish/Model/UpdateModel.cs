@@ -65,7 +65,7 @@ namespace DRARORO.iLO.Communication.Redfish.Model
                 // SendCommand and ProcessResponse, so they must stay in step.
                 string location = cmdletRecord.Parameters[CmdletParameter.UpdateiLO.Location.ToString()].ToString();
 
-                bool isValidUri = Uri.IsWellFormedUriString(location, UriKind.RelativeOrAbsolute);
+                bool isValidUri = (Uri.IsWellFormedUriString(location, UriKind.RelativeOrAbsolute) && !System.IO.File.Exists(location));
                 // Privilege and TPM checks apply only to the local file upload; each runs only if
                 // every earlier check passed, so the first failure is the one returned.
                 if (validationResult.Item1 && !isValidUri)
@@ -113,7 +113,7 @@ namespace DRARORO.iLO.Communication.Redfish.Model
                 m_Boundary = "----WebKitFormBoundaryB" + DateTime.Now.Ticks.ToString();
 
                 string location = cmdletRecord.Parameters[CmdletParameter.UpdateiLO.Location.ToString()].ToString();
-                if (Uri.IsWellFormedUriString(location, UriKind.RelativeOrAbsolute))
+                if ((Uri.IsWellFormedUriString(location, UriKind.RelativeOrAbsolute) && !System.IO.File.Exists(location)))
                 {
                     setModel = new SetModel(cmdletRecord);
                     var validateMapper = setModel.SetMapperUrl();
@@ -178,7 +178,7 @@ namespace DRARORO.iLO.Communication.Redfish.Model
             {
                 ErrorHandler.LogMessage(RedfishConnection.ConnectedVia, methodName, "Begin", Logger.Level.INFO, m_CmdletRecord);
                 string location = m_CmdletRecord.Parameters[CmdletParameter.UpdateiLO.Location.ToString()].ToString();
-                if (Uri.IsWellFormedUriString(location, UriKind.RelativeOrAbsolute))
+                if ((Uri.IsWellFormedUriString(location, UriKind.RelativeOrAbsolute) && !System.IO.File.Exists(location)))
                 {
                     ErrorHandler.LogMessage(RedfishConnection.ConnectedVia, methodName, "Sending Redfish request.", Logger.Level.INFO, m_CmdletRecord);
                     if (OutputType != DRARORO.iLO.Common.OutputType.RawRequest)
@@ -244,7 +244,7 @@ namespace DRARORO.iLO.Communication.Redfish.Model
                         // In the RawResponse branch the URI flow formats each response separated
                         // by a dashed line; if the response is not a List<RISResponse> nothing is
                         // returned.
-                        if (Uri.IsWellFormedUriString(location, UriKind.RelativeOrAbsolute))
+                        if ((Uri.IsWellFormedUriString(location, UriKind.RelativeOrAbsolute) && !System.IO.File.Exists(location)))
                         {
                             if (response is List<RISResponse>)
                             {
@@ -262,7 +262,7 @@ namespace DRARORO.iLO.Communication.Redfish.Model
                         break;
                     default:
                         string postResult = string.Empty;
-                        if (Uri.IsWellFormedUriString(location, UriKind.RelativeOrAbsolute))
+                        if ((Uri.IsWellFormedUriString(location, UriKind.RelativeOrAbsolute) && !System.IO.File.Exists(location)))
                         {
                             var decodedResponse = response as List<RISResponse>;
                             // Takes only the first message id of the first response and strips its
