@@ -20,6 +20,7 @@ Endpoints
                             GET/HEAD (+ $select, $expand, $filter), PATCH (deep merge), PUT,
                             POST (collection: new member; .../Actions/...: accepted, see "_Actions"),
                             DELETE.
+  POST /cgi-bin/upload...   a file upload (firmware, repository component): accepted, the path noted.
   GET  /standin/asked       JSON list of the RIBCL write commands and Redfish action paths asked for.
 Wrong credentials: RIBCL answers STATUS 0x005F 'Login failed.'; a Redfish login gets 401 with
 MessageId iLO.2.14.UnauthorizedLoginAttempt, a missing or dead token 401 Base.1.4.NoValidSession.
@@ -572,6 +573,9 @@ class Handler(BaseHTTPRequestHandler):
             self.send(200, reply, "text/xml")
         elif path.rstrip("/") == "/standin/asked" and self.command == "GET":
             self.send(200, json.dumps(server.ribcl.asked), "application/json")
+        elif path.startswith("/cgi-bin/upload") and self.command == "POST":
+            server.ribcl.asked.append(path)
+            self.send(200, "", "text/plain")
         elif path.rstrip("/") == "/redfish" and self.command == "GET":
             self.send(200, json.dumps({"v1": "/redfish/v1/"}), "application/json")
         elif re.match(r"/(redfish|rest)/v1(/|$)", path, re.I):
