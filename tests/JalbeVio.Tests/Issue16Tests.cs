@@ -94,4 +94,16 @@ public class Issue16Tests
         string output = Issue5Tests.Run("Invoke-HPEiLOFirmwareVerificationScan -Connection $c -ScanTimeout 10 | ForEach-Object { 'v=' + $_.Status + ':' + $_.StatusInfo.Message }", "5,2.50");
         Assert.Contains("v=WARNING:FirmwareVerificationScanInProgress", output);
     }
+
+    [Theory]
+    [InlineData("-TPMEnabled", "v=WARNING:ResetInProgress", "asked=[\"/cgi-bin/uploadFile\"]")]
+    [InlineData("", "v=ERROR:FWFlashTPMOverrideFlagRequired", "asked=[]")]
+    public void UpdateUploadsALocalFileUnlessTheTpmWantsTheOverride(string tpm, string expected, string asked)
+    {
+        string output = Issue5Tests.Run($@"$f = New-TemporaryFile; Set-Content $f 'image'
+            Update-HPEiLOFirmware -Connection $c -Location $f.FullName {tpm} -Confirm:$false -Force | ForEach-Object {{ 'v=' + $_.Status + ':' + $_.StatusInfo.Message }}
+            'asked=' + (Invoke-WebRequest -SkipCertificateCheck ('https://' + $c[0].IP + '/standin/asked')).Content", "5,2.50");
+        Assert.Contains(expected, output);
+        Assert.Contains(asked, output);
+    }
 }
