@@ -77,9 +77,9 @@ namespace DRARORO.iLO.Communication.RIBCL.Model
                 // The Location parameter is read without a key check, so it must be present by
                 // this point.
                 string locationUri = cmdletRecord.Parameters[CmdletParameter.UpdateiLO.Location.ToString()].ToString();
-                // Anything that parses as a well-formed relative or absolute URI is refused, so
+                // Anything that parses as a well-formed relative or absolute URI and is no local file is refused, so
                 // the value must be a plain local file path before any upload is tried.
-                if (Uri.IsWellFormedUriString(locationUri, UriKind.RelativeOrAbsolute))
+                if (Uri.IsWellFormedUriString(locationUri, UriKind.RelativeOrAbsolute) && !System.IO.File.Exists(locationUri))
                     throw ErrorHandler.GetException(ResourceStringHandler.GetString("MSG_INVALID_LOCATION"));
 
                 ErrorHandler.LogMessage(RibclConnection.ConnectedVia, methodName, "End", Framework.Logging.Logger.Level.INFO, m_CmdletRecord);
