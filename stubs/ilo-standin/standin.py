@@ -575,7 +575,7 @@ class Handler(BaseHTTPRequestHandler):
             self.send(200, json.dumps(server.ribcl.asked), "application/json")
         elif path.startswith("/cgi-bin/upload") and self.command == "POST":
             server.ribcl.asked.append(path)
-            self.send(200, "", "text/plain")
+            self.send(200, "", "text/plain", [("Set-Cookie", "sessionKey=standin; path=/")])
         elif path.rstrip("/") == "/redfish" and self.command == "GET":
             self.send(200, json.dumps({"v1": "/redfish/v1/"}), "application/json")
         elif re.match(r"/(redfish|rest)/v1(/|$)", path, re.I):

@@ -106,4 +106,14 @@ public class Issue16Tests
         Assert.Contains(expected, output);
         Assert.Contains(asked, output);
     }
+
+    [Fact]
+    public void UpdateOnRibclUploadsTheFileThenAsksForTheFlash()
+    {
+        string output = Issue5Tests.Run(@"$f = New-TemporaryFile; Set-Content $f 'image'
+            Update-HPEiLOFirmware -Connection $c -Location $f.FullName -Confirm:$false -Force
+            'asked=' + (Invoke-WebRequest -SkipCertificateCheck ('https://' + $c[0].IP + '/standin/asked')).Content", "4,2.30");
+        Assert.Contains("asked=[\"/cgi-bin/uploadRibclFiles\", \"TPM_ENABLED\", \"UPDATE_RIB_FIRMWARE\"]", output);
+        Assert.DoesNotContain("[error]", output);
+    }
 }
