@@ -116,4 +116,15 @@ public class Issue16Tests
         Assert.Contains("asked=[\"/cgi-bin/uploadRibclFiles\", \"TPM_ENABLED\", \"UPDATE_RIB_FIRMWARE\"]", output);
         Assert.DoesNotContain("[error]", output);
     }
+
+    [Fact]
+    public void AddRepositoryComponentUploadsALocalFileAndPassesAUriOn()
+    {
+        string output = Issue5Tests.Run(@"$f = New-TemporaryFile; Set-Content $f 'image'
+            Add-HPEiLORepositoryComponent -Connection $c -Location $f.FullName -Confirm:$false
+            Add-HPEiLORepositoryComponent -Connection $c -Location 'https://depot.example/fw/ctrl_260.bin' -Confirm:$false
+            'asked=' + (Invoke-WebRequest -SkipCertificateCheck ('https://' + $c[0].IP + '/standin/asked')).Content", "5,2.50");
+        Assert.Contains("asked=[\"/cgi-bin/uploadFile\", \"/redfish/v1/UpdateService/Actions/UpdateService.SimpleUpdate/\"]", output);
+        Assert.DoesNotContain("[error]", output);
+    }
 }
