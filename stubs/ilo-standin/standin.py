@@ -21,7 +21,7 @@ Endpoints
                             POST (collection: new member; .../Actions/...: accepted, see "_Actions";
                             GenerateCSR, ImportCertificate and SimpleUpdate act on the stored data),
                             DELETE.
-  POST /cgi-bin/uploadRibclFiles, /cgi-bin/uploadFile   file uploads (RIBCL answers a session
+  POST /cgi-bin/uploadRibclFiles, /cgi-bin/uploadFile   file uploads, listed in /standin/asked (RIBCL answers a session
                             cookie; Redfish marks the UpdateService Complete). A file or image named
                             lang_<id>... adds language <id> (RIBCL: the following UPDATE_LANG_PACK).
   GET  /standin/asked       JSON list of the RIBCL write commands and Redfish action paths asked for.
@@ -350,9 +350,6 @@ class Ribcl:
                     set_attrs(found, child.attrib, translate)
                     if (child.text or "").strip():
                         found.text = child.text
-
-        for fixed in (e for e in entry if e.tag not in ("MAP", "TAG")):
-            set_attrs(find(fixed.tag), fixed.attrib, {})
 
         target = find(entry.get("ELEMENT")) if entry.get("ELEMENT") else reply[0]
         if entry.get("KEY"):
@@ -701,11 +698,13 @@ class Handler(BaseHTTPRequestHandler):
                 reply = server.ribcl.answer(body.decode("utf-8", "replace"))
             self.send(200, reply, "text/xml")
         elif path.rstrip("/").lower() == "/cgi-bin/uploadribclfiles" and self.command == "POST":
+            server.ribcl.asked.append(path)
             self.send(200, "", "text/html", [("Set-Cookie", "sessionKey=%s; path=/" % secrets.token_hex(16))])
         elif path.rstrip("/").lower() == "/cgi-bin/uploadfile" and self.command == "POST":
             if not self.authorised():
                 return self.send(401, "", "text/html")
             with server.lock:
+                server.ribcl.asked.append(path)
                 server.tree.uploaded(body)
             self.send(200, "", "text/html")
         elif path.rstrip("/") == "/standin/asked" and self.command == "GET":
@@ -717,9 +716,6 @@ class Handler(BaseHTTPRequestHandler):
                 self.send(200, json.dumps(SUCCESS), "application/json")
             else:
                 self.send(200, server.files.get(path, b"stand-in backup\n"), "application/octet-stream")
-        elif path.startswith("/cgi-bin/upload") and self.command == "POST":
-            server.ribcl.asked.append(path)
-            self.send(200, "", "text/plain", [("Set-Cookie", "sessionKey=standin; path=/")])
         elif path.rstrip("/") == "/redfish" and self.command == "GET":
             self.send(200, json.dumps({"v1": "/redfish/v1/"}), "application/json")
         elif re.match(r"/(redfish|rest)/v1(/|$)", path, re.I):

@@ -85,8 +85,9 @@ public class Issue7Tests
     public void LanguagePacksAreAddedSetAsDefaultAndRemovedOverRedfish()
     {
         var (output, server) = Run(5, LanguagePack + @"
-            Add-HPEiLOLanguagePack $c -Location $lpk | Out-Null
-            Add-HPEiLOLanguagePack $c -Location http://127.0.0.1/packs/lang_ch_250.lpk | Out-Null
+            Add-HPEiLOLanguagePack $c -Location $lpk -TPMEnabled | Out-Null
+            $lpk2 = Join-Path ([IO.Path]::GetTempPath()) ('lang_ch_' + [guid]::NewGuid().ToString('N') + '.lpk'); Set-Content $lpk2 'pack'
+            Add-HPEiLOLanguagePack $c -Location $lpk2 -TPMEnabled | Out-Null
             Set-HPEiLOLanguage $c -DefaultLanguage ja
             Get-HPEiLOLanguage $c | ForEach-Object { 'added=' + $_.DefaultLanguage + ':' + (($_.Languages | ForEach-Object Language) -join ',') }
             Remove-HPEiLOLanguagePack $c -Language ch
