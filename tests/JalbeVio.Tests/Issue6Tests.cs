@@ -36,12 +36,14 @@ public class Issue6Tests
     public void SetIPv4NetworkSettingChangesWhatGetIPv4NetworkSettingShows(int generation)
     {
         string output = Run(generation, @"
-            Set-HPEiLOIPv4NetworkSetting $c -InterfaceType Dedicated -DNSName ilo-a -DNSServerType @(,@('Primary','Tertiary')) -DNSServer @(,@('192.0.2.60','192.0.2.62')) `
+            Set-HPEiLOIPv4NetworkSetting $c -InterfaceType Dedicated -DHCPEnabled No -IPv4Address 192.0.2.42 -IPv4SubnetMask 255.255.255.128 -IPv4Gateway 192.0.2.2 -DNSName ilo-a -DNSServerType @(,@('Primary','Tertiary')) -DNSServer @(,@('192.0.2.60','192.0.2.62')) `
                 -IPv4StaticRouteIndex @(,@(2)) -IPv4StaticRouteDestination @(,@('198.51.100.0')) -IPv4StaticRouteMask @(,@('255.255.255.0')) -IPv4StaticRouteGateway @(,@('192.0.2.1'))
             $n = Get-HPEiLOIPv4NetworkSetting $c -InterfaceType Dedicated
             'name=' + $n.DNSName + ' type=' + $n.InterfaceType + ' dns=' + ($n.DNSServer -join ',')
+            'address=' + $n.IPv4Address + ',' + $n.IPv4SubnetMask + ',' + $n.IPv4Gateway
             'route2=' + $n.IPv4StaticRoute[1].Destination + ' route1=' + $n.IPv4StaticRoute[0].Destination");
         Assert.Contains("name=ilo-a type=Dedicated dns=192.0.2.60,0.0.0.0,192.0.2.62", output);
+        Assert.Contains("address=192.0.2.42,255.255.255.128,192.0.2.2", output);
         Assert.Contains("route2=198.51.100.0 route1=0.0.0.0", output);
         Assert.DoesNotContain("[error]", output);
     }
