@@ -22,7 +22,8 @@ Endpoints
                             GenerateCSR, ImportCertificate and SimpleUpdate act on the stored data),
                             DELETE.
   POST /cgi-bin/uploadRibclFiles, /cgi-bin/uploadFile   file uploads, listed in /standin/asked (RIBCL answers a session
-                            cookie; Redfish marks the UpdateService Complete). A file or image named
+                            cookie; Redfish marks the UpdateService Complete, as SimpleUpdate does, and
+                            with UpdateRepository adds the image to the ComponentRepository). A file or image named
                             lang_<id>... adds language <id> (RIBCL: the following UPDATE_LANG_PACK).
   GET  /standin/asked       JSON list of the RIBCL write commands and Redfish action paths asked for.
   POST /standin/files/<name>  (session) with a multipart "file" part stores the body (listed in
@@ -614,7 +615,7 @@ class Tree:
             owner["Certificate"] = payload.get("Certificate")
             return "iLO.2.14.ImportCertSuccessfuliLOResetinProgress"
         if name == "simpleupdate":
-            self.add_language(language_of(payload.get("ImageURI")))
+            self.updated(payload.get("ImageURI"), payload)
         return "Base.1.0.Success"
 
     def add_language(self, lang):
@@ -624,10 +625,24 @@ class Tree:
                                         "Version": "1.0"}, member_id=lang)
 
     def uploaded(self, body):
-        file = re.search(r'name="file"; filename="([^"]*)"', body.decode("utf-8", "replace"))
-        self.add_language(language_of(file and file.group(1)))
+        text = body.decode("utf-8", "replace")
+        file = re.search(r'name="file"; filename="([^"]*)"', text)
+        flags = re.search(r'name="parameters"\r\n\r\n(.*?)\r\n--', text, re.S)
+        self.updated(file and file.group(1), json.loads(flags.group(1)) if flags else {})
+
+    def updated(self, image, flags):
+        """An image uploaded or passed to SimpleUpdate: a language pack adds its language, the update
+        service reports Complete, and with UpdateRepository the image joins the component repository."""
+        self.add_language(language_of(image))
         service = next((d for d in self.docs.values() if d.get("@odata.type", "").endswith(".UpdateService")), {})
         deep_merge(service, {"Oem": {"Draroro": {"State": "Complete", "Result": {"MessageId": "Base.1.0.Success"}}}})
+        repository = next((k for k, d in self.docs.items() if d.get("@odata.type", "").endswith(".DraroroComponentCollection")), None)
+        if image and repository and str(flags.get("UpdateRepository")).lower() == "true":
+            name = re.split(r"[\\/]", image)[-1]
+            self.add_member(repository, {"Name": name, "Filename": name, "Filepath": "/fwrepo/" + name, "Locked": False,
+                                         "ComponentUri": "/fwrepo/" + name, "Targets": [], "UpdatableBy": ["Bmc"],
+                                         "Created": time.strftime("%Y-%m-%dT%H:%M:%SZ", time.gmtime())})
+            deep_merge(self.docs[repository], {"Oem": {"Draroro": {"ComponentCount": len(self.docs[repository]["Members"])}}})
 
     def delete(self, key):
         for k in [k for k in self.docs if k == key or k.startswith(key + "/")]:

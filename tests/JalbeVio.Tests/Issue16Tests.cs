@@ -123,8 +123,12 @@ public class Issue16Tests
         string output = Issue5Tests.Run(@"$f = New-TemporaryFile; Set-Content $f 'image'
             Add-HPEiLORepositoryComponent -Connection $c -Location $f.FullName -Confirm:$false
             Add-HPEiLORepositoryComponent -Connection $c -Location 'https://depot.example/fw/ctrl_260.bin' -Confirm:$false
+            $r = Get-HPEiLORepositoryComponent $c; 'repo=' + $r.ComponentCount + ' ' + ($r.RepositoryComponentInformation.Filename -join ',')
+            Update-HPEiLOFirmware -Connection $c -Location 'https://depot.example/fw/ilo5_260.bin' -Confirm:$false -Force | ForEach-Object { 'update=' + $_.Status + ':' + $_.StatusInfo.Message }
             'asked=' + (Invoke-WebRequest -SkipCertificateCheck ('https://' + $c[0].IP + '/standin/asked')).Content", "5,2.50");
-        Assert.Contains("asked=[\"/cgi-bin/uploadFile\", \"/redfish/v1/UpdateService/Actions/UpdateService.SimpleUpdate/\"]", output);
+        Assert.Contains("asked=[\"/cgi-bin/uploadFile\", \"/redfish/v1/UpdateService/Actions/UpdateService.SimpleUpdate/\", \"/redfish/v1/UpdateService/Actions/UpdateService.SimpleUpdate/\"]", output);
+        Assert.Matches(@"repo=4 ctrl_250.bin,rom_242.fwpkg,tmp\w+\.tmp,ctrl_260.bin", output);
+        Assert.Contains("update=WARNING:ResetInProgress", output);
         Assert.DoesNotContain("[error]", output);
     }
 }
