@@ -18,8 +18,11 @@ Endpoints
                             X-Auth-Token, Location), GET/DELETE of the session. Every other request
                             needs X-Auth-Token or Basic auth, except GET of the service root.
                             GET/HEAD (+ $select, $expand, $filter), PATCH (deep merge), PUT,
-                            POST (collection: new member; .../Actions/...: accepted, see "_Actions";
-                            GenerateCSR, ImportCertificate and SimpleUpdate act on the stored data),
+                            POST (collection: new member, with the first member's Actions; .../Actions/...:
+                            accepted, see "_Actions"; GenerateCSR, ImportCertificate, SimpleUpdate, an
+                            install set's Invoke (its Sequence joins the task queue), the install sets'
+                            DeleteAll (recovery sets only with IncludeRecoverySet) and
+                            DeleteUnlockedComponents act on the stored data),
                             DELETE.
   POST /cgi-bin/uploadRibclFiles, /cgi-bin/uploadFile   file uploads, listed in /standin/asked (RIBCL answers a session
                             cookie; Redfish marks the UpdateService Complete, as SimpleUpdate does, and
@@ -598,6 +601,9 @@ class Tree:
         first = next((self.docs.get(norm(m.get("@odata.id", ""))) for m in collection["Members"]), None)
         if first and "@odata.type" in first:
             doc.setdefault("@odata.type", first["@odata.type"])
+        for name in ("Actions", "_Actions"):
+            if first and name in first and name not in doc:
+                doc[name] = json.loads(json.dumps(first[name]).replace(first["@odata.id"], doc["@odata.id"]))
         self.docs[norm(doc["@odata.id"])] = doc
         collection["Members"].append({"@odata.id": doc["@odata.id"]})
         collection["Members@odata.count"] = len(collection["Members"])
@@ -606,6 +612,17 @@ class Tree:
     def action(self, key, payload):
         """The side effects of the actions that have them; returns the answer's MessageId."""
         owner, name = self.docs.get(key.split("/actions/")[0]), key.rsplit(".", 1)[-1]
+        kind = (owner or {}).get("@odata.type", "")
+        if name == "invoke" and kind.endswith(".DraroroComponentInstallSet"):
+            queue = next(k for k, d in self.docs.items() if d.get("@odata.type", "").endswith(".DraroroComponentUpdateTaskQueueCollection"))
+            if payload.get("ClearTaskQueue"):
+                self.drop(queue, lambda task: True)
+            for step in owner.get("Sequence", []):
+                self.add_member(queue, {**step, "State": "Pending"})
+        if name == "deleteunlockedcomponents" and owner is not None:
+            self.drop(key.split("/actions/")[0], lambda component: not component.get("Locked"))
+        if name == "deleteall" and kind.endswith(".DraroroComponentInstallSetCollection"):
+            self.drop(key.split("/actions/")[0], lambda set_: payload.get("IncludeRecoverySet") or not set_.get("IsRecovery"))
         owner = owner if owner is not None and owner.get("@odata.type", "").endswith("HttpsCert") else None
         if name == "generatecsr" and owner is not None:
             owner["CertificateSigningRequest"] = make_csr([(k, payload.get(f)) for k, f in (
@@ -643,6 +660,13 @@ class Tree:
                                          "ComponentUri": "/fwrepo/" + name, "Targets": [], "UpdatableBy": ["Bmc"],
                                          "Created": time.strftime("%Y-%m-%dT%H:%M:%SZ", time.gmtime())})
             deep_merge(self.docs[repository], {"Oem": {"Draroro": {"ComponentCount": len(self.docs[repository]["Members"])}}})
+
+    def drop(self, key, which):
+        """Deletes the members of collection key that which() picks."""
+        for member in list(self.docs[key]["Members"]):
+            doc = self.docs.get(norm(member.get("@odata.id", "")))
+            if doc is not None and which(doc):
+                self.delete(norm(member["@odata.id"]))
 
     def delete(self, key):
         for k in [k for k in self.docs if k == key or k.startswith(key + "/")]:

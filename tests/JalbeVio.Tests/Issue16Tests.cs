@@ -49,7 +49,7 @@ public class Issue16Tests
     [InlineData("Remove-HPEiLORepositoryComponent -Connection $c -FileName 'rom_242.fwpkg' -Force", "($c | Get-HPEiLORepositoryComponent).RepositoryComponentInformation.Filename", "v=ctrl_250.bin.")]
     [InlineData("Clear-HPEiLOInstallSet -Connection $c -IncludeRecoverySet -Confirm:$false", "($c | Get-HPEiLOInstallSet).InstallSetInfo.Name", "v=.")]
     [InlineData("Clear-HPEiLOInstallationTaskQueue -Connection $c -Confirm:$false", "($c | Get-HPEiLOInstallationTaskQueue).InstallationTaskQueueInfo.TaskName", "v=.")]
-    [InlineData("Clear-HPEiLOUnlockedRepositoryComponent -Connection $c -Confirm:$false", "($c | Get-HPEiLORepositoryComponent).RepositoryComponentInformation.Filename", "v=.")]
+    [InlineData("Clear-HPEiLOUnlockedRepositoryComponent -Connection $c -Confirm:$false", "($c | Get-HPEiLORepositoryComponent).RepositoryComponentInformation.Filename", "v=ctrl_250.bin.")]
     public void RemoveAndClearChangeTheListsTheGetsReturn(string change, string show, string expected)
     {
         string output = Issue5Tests.Run($"{change}\n'v=' + (({show}) -join ';') + '.'", "5,2.50");
@@ -69,7 +69,7 @@ public class Issue16Tests
         "v=Flash rom:ApplyUpdate:rom_242.fwpkg:Uefi.")]
     [InlineData("Invoke-HPEiLOInstallSet -Connection $c -Name 'Rom Set' -Confirm:$false",
         "($c | Get-HPEiLOInstallationTaskQueue).InstallationTaskQueueInfo | Select-Object -Last 1 | % { $_.TaskName + ':' + $_.State }",
-        "v=Invoke-2:Pending.")]
+        "v=Pause:Pending.")]
     public void AddAndInvokePutEntriesTheGetsReturn(string change, string show, string expected)
     {
         string output = Issue5Tests.Run($"{change}\n'v=' + (({show}) -join ';') + '.'", "5,2.50");
