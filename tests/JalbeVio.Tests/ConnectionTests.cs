@@ -23,6 +23,19 @@ public class ConnectionTests
     internal static string Connect(int port, string password = "pw") =>
         $"Connect-HPEiLO -IP 127.0.0.1:{port} -Username admin -Password {password} -DisableCertificateAuthentication";
 
+    /// <summary>Runs the script with $c4 and $c5 connected to an iLO 4 and an iLO 5 stand-in; $p4 and $p5 are
+    /// their ports and Asked $port gives what a stand-in was asked.</summary>
+    internal static string OnBoth(string script, string firmware, string more4 = "", string more5 = "")
+    {
+        using var ilo4 = StandIn(4, firmware, more4);
+        using var ilo5 = StandIn(5, firmware, more5);
+        return Host.Pwsh($@"$p4 = {ilo4.Port}; $p5 = {ilo5.Port}
+            function Asked($port) {{ (Invoke-WebRequest -SkipCertificateCheck ""https://127.0.0.1:$port/standin/asked"").Content }}
+            $c4 = {Connect(ilo4.Port)}
+            $c5 = {Connect(ilo5.Port)}
+            " + script).Output;
+    }
+
     [Theory]
     [InlineData(4, "RIBCL", "iLO4")]
     [InlineData(5, "Redfish", "iLO5")]

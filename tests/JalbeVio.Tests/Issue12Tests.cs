@@ -6,12 +6,11 @@ namespace JalbeVio.Tests;
 /// </summary>
 public class Issue12Tests
 {
-    static Server StandIn(int generation) =>
-        Host.Start($"stubs/ilo-standin/standin.py --port 0 --generation {generation} --firmware 2.55 --username admin --password pw", "LISTENING ");
+    static Server StandIn(int generation) => ConnectionTests.StandIn(generation, "2.55");
 
     static string Run(Server server, string script)
     {
-        var (output, _) = Host.Pwsh($"$c = Connect-HPEiLO -IP 127.0.0.1:{server.Port} -Username admin -Password pw -DisableCertificateAuthentication\n{script}");
+        var (output, _) = Host.Pwsh($"$c = {ConnectionTests.Connect(server.Port)}\n{script}");
         return output.ReplaceLineEndings("\n");
     }
 

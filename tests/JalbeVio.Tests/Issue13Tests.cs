@@ -5,19 +5,7 @@ namespace JalbeVio.Tests;
 /// </summary>
 public class Issue13Tests
 {
-    static Server StandIn(int generation) =>
-        Host.Start($"stubs/ilo-standin/standin.py --port 0 --generation {generation} --firmware 2.50 --username admin --password pw", "LISTENING ");
-
-    static string Run(string script)
-    {
-        using var ilo4 = StandIn(4);
-        using var ilo5 = StandIn(5);
-        var (output, _) = Host.Pwsh($@"
-            $c4 = Connect-HPEiLO -IP 127.0.0.1:{ilo4.Port} -Username admin -Password pw -DisableCertificateAuthentication
-            $c5 = Connect-HPEiLO -IP 127.0.0.1:{ilo5.Port} -Username admin -Password pw -DisableCertificateAuthentication
-            " + script);
-        return output;
-    }
+    static string Run(string script) => ConnectionTests.OnBoth(script, "2.50");
 
     [Fact]
     public void SetBootModeChangesThePendingBootMode()

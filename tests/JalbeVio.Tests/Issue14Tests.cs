@@ -6,21 +6,7 @@ namespace JalbeVio.Tests;
 /// </summary>
 public class Issue14Tests
 {
-    static Server StandIn(int generation) =>
-        Host.Start($"stubs/ilo-standin/standin.py --port 0 --generation {generation} --firmware 2.50 --username admin --password pw", "LISTENING ");
-
-    static string Run(string script)
-    {
-        using var ilo4 = StandIn(4);
-        using var ilo5 = StandIn(5);
-        var (output, _) = Host.Pwsh($@"
-            $p4 = {ilo4.Port}; $p5 = {ilo5.Port}
-            function Asked($port) {{ (Invoke-WebRequest -SkipCertificateCheck ""https://127.0.0.1:$port/standin/asked"").Content }}
-            $c4 = Connect-HPEiLO -IP 127.0.0.1:$p4 -Username admin -Password pw -DisableCertificateAuthentication
-            $c5 = Connect-HPEiLO -IP 127.0.0.1:$p5 -Username admin -Password pw -DisableCertificateAuthentication
-            " + script);
-        return output;
-    }
+    static string Run(string script) => ConnectionTests.OnBoth(script, "2.50");
 
     const string Status = "ForEach-Object { 'status=' + $_.Status + ': ' + $_.StatusInfo.Message }";
 

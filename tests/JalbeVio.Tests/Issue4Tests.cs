@@ -5,14 +5,9 @@ namespace JalbeVio.Tests;
 /// </summary>
 public class Issue4Tests
 {
-    static string Connect(Server server) =>
-        $"Connect-HPEiLO -IP 127.0.0.1:{server.Port} -Username admin -Password pw -DisableCertificateAuthentication";
-
     static string OnBoth(string script, string model = "")
     {
-        using var ilo4 = ConnectionTests.StandIn(4, "2.55", model == "" ? "" : $"--model \"{model} Gen9\"");
-        using var ilo5 = ConnectionTests.StandIn(5, "2.55", model == "" ? "" : $"--model \"{model} Gen10\"");
-        var (output, _) = Host.Pwsh($"$c4 = {Connect(ilo4)}\n$c5 = {Connect(ilo5)}\n{script}");
+        string output = ConnectionTests.OnBoth(script, "2.55", model == "" ? "" : $"--model \"{model} Gen9\"", model == "" ? "" : $"--model \"{model} Gen10\"");
         Assert.DoesNotContain("[error]", output);
         return output;
     }

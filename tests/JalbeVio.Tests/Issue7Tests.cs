@@ -8,7 +8,7 @@ public class Issue7Tests
     static (string Output, Server Server) Run(int generation, string script)
     {
         var server = ConnectionTests.StandIn(generation, "2.55");
-        var (output, _) = Host.Pwsh($"$c = Connect-HPEiLO -IP 127.0.0.1:{server.Port} -Username admin -Password pw -DisableCertificateAuthentication\n" + script);
+        var (output, _) = Host.Pwsh($"$c = {ConnectionTests.Connect(server.Port)}\n" + script);
         return (output, server);
     }
 
