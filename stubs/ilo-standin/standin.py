@@ -611,7 +611,8 @@ class Tree:
 
     def action(self, key, payload):
         """The side effects of the actions that have them; returns the answer's MessageId."""
-        owner, name = self.docs.get(key.split("/actions/")[0]), key.rsplit(".", 1)[-1]
+        owner_key, name = key.split("/actions/")[0], key.rsplit(".", 1)[-1]
+        owner = self.docs.get(owner_key)
         kind = (owner or {}).get("@odata.type", "")
         if name == "invoke" and kind.endswith(".DraroroComponentInstallSet"):
             queue = next(k for k, d in self.docs.items() if d.get("@odata.type", "").endswith(".DraroroComponentUpdateTaskQueueCollection"))
@@ -619,11 +620,11 @@ class Tree:
                 self.drop(queue, lambda task: True)
             for step in owner.get("Sequence", []):
                 self.add_member(queue, {**step, "State": "Pending"})
-        if name == "deleteunlockedcomponents" and owner is not None:
-            self.drop(key.split("/actions/")[0], lambda component: not component.get("Locked"))
+        if name == "deleteunlockedcomponents" and kind.endswith(".DraroroComponentCollection"):
+            self.drop(owner_key, lambda component: not component.get("Locked"))
         if name == "deleteall" and kind.endswith(".DraroroComponentInstallSetCollection"):
-            self.drop(key.split("/actions/")[0], lambda set_: payload.get("IncludeRecoverySet") or not set_.get("IsRecovery"))
-        owner = owner if owner is not None and owner.get("@odata.type", "").endswith("HttpsCert") else None
+            self.drop(owner_key, lambda set_: payload.get("IncludeRecoverySet") or not set_.get("IsRecovery"))
+        owner = owner if kind.endswith("HttpsCert") else None
         if name == "generatecsr" and owner is not None:
             owner["CertificateSigningRequest"] = make_csr([(k, payload.get(f)) for k, f in (
                 ("C", "Country"), ("ST", "State"), ("L", "City"), ("O", "OrgName"), ("OU", "OrgUnit"), ("CN", "CommonName"))])
