@@ -166,6 +166,8 @@ def render_element(e, lines):
         lines.append("%s>%s</%s>" % (head, escape(text), e.tag) if text else head + "/>")
         return
     lines.append(head + ">")
+    if text:
+        lines.append(escape(text))
     for c in e:
         render_element(c, lines)
     lines.append("</%s>" % e.tag)
@@ -187,6 +189,11 @@ def attr(e, name):
         if k.upper() == name:
             return v
     return None
+
+
+def sent(command, name):
+    """What a command sent as name: its attribute, or the VALUE of its child of that tag."""
+    return attr(command, name) or next((attr(c, "VALUE") for c in command if c.tag.upper() == name), None)
 
 
 def set_attrs(target, attrib, translate):
@@ -241,7 +248,9 @@ class Ribcl:
                           LANG_ID=lang, LANGUAGE=LANGUAGES.get(lang, lang))
         name = block + "/" + name if block + "/" + name in self.replies or block + "/" + name in self.writes else name
         if name in self.items:
-            return self.item(command, self.items[name])
+            answer = self.item(command, self.items[name])
+            if answer:
+                return answer
         entry = self.writes.get(name, self.finds.get(name))
         if entry is not None and entry.get("MATCH"):
             found = self.match(entry, command)
@@ -286,10 +295,11 @@ class Ribcl:
         """One of the ELEMENT entries of reply GET: the one whose child NAMED has the VALUE of the
         command's attribute NAMED. DO="get" answers it wrapped in an element named like the command,
         "add" appends a new one, "change" (the default) sets its children's attributes from the
-        command's children, "delete" removes it. The ITEM's children are the defaults of one added."""
+        command's children, "delete" removes it, "use" only refuses a missing one and leaves the command
+        to its WRITE. The ITEM's children are the defaults of one added."""
         top, key, do = self.replies[entry.get("GET").upper()][0], entry.get("NAMED"), entry.get("DO", "change")
-        name = attr(command, key) or next((attr(c, "VALUE") for c in command if c.tag.upper() == key), None)
-        if do != "get":
+        name = sent(command, key)
+        if do not in ("get", "use"):
             self.asked.append(command.tag.upper())
         found = next((e for e in top.findall(entry.get("ELEMENT"))
                       if any(c.tag == key and attr(c, "VALUE") == name for c in e)), None)
@@ -299,6 +309,8 @@ class Ribcl:
             found.extend(copy.deepcopy(list(entry)))
         elif found is None:
             return ribcl_document(status="0x0001", message=entry.get("MISSING", "Not found."))
+        if do == "use":
+            return None
         if do == "get":
             wrapper = ET.Element(command.tag.upper())
             wrapper.append(found)
@@ -317,7 +329,8 @@ class Ribcl:
         reply = self.replies.get((entry.get("GET") or "").upper())
         if not reply:
             return
-        translate = {m.get("FROM"): m.get("TO") for m in entry.iter("MAP")}
+        maps = lambda tag=None: {m.get("FROM"): m.get("TO") for m in entry.iter("MAP") if m.get("TAG", tag) == tag}
+        translate = maps()
         if entry.get("MATCH") or entry.get("ADD"):
             return self.write_listed(command, entry, reply, translate)
         tags = {t.get("FROM").upper(): t.get("TO") for t in entry.iter("TAG")}
@@ -343,7 +356,7 @@ class Ribcl:
                         target.set(tags[child.tag.upper()][1:], translate.get(v, v))
                     continue
                 found = find(tags.get(child.tag.upper(), child.tag), scope, child.attrib if len(child) else None)
-                if "PASSWORD" in child.tag.upper():
+                if found is None and "PASSWORD" in child.tag.upper():
                     continue
                 if found is None:
                     if target is not None:
@@ -351,10 +364,21 @@ class Ribcl:
                 elif len(child):
                     apply(child, [found], found)
                 else:
-                    set_attrs(found, child.attrib, translate)
+                    set_attrs(found, child.attrib, maps(child.tag))
                     if (child.text or "").strip():
                         found.text = child.text
 
+        puts = [p for p in entry.iter("PUT") if re.fullmatch(p.get("WHEN", ".*"), attr(command, "VALUE") or "")]
+        for put in map(copy.deepcopy, puts):
+            for e in put.iter():
+                e.text = e.text and self.filled(e.text, command)
+                e.attrib = {k: self.filled(v, command) for k, v in e.attrib.items()}
+            if (put.text or "").strip():
+                reply[0].text = put.text.strip()
+            if len(put):
+                reply[0][:] = list(put)
+        if puts:
+            return
         target = find(entry.get("ELEMENT")) if entry.get("ELEMENT") else reply[0]
         if entry.get("KEY"):
             target = next((e for e in reply if attr(e, entry.get("KEY")) == attr(command, entry.get("KEY"))), None)
@@ -367,6 +391,11 @@ class Ribcl:
         apply(command, reply, target)
         for fix in (f for f in entry.iter("FIX") if f.get("TAG")):
             set_attrs(find(fix.get("TAG")), {k: v for k, v in fix.attrib.items() if k != "TAG"}, {})
+
+    def filled(self, text, command):
+        """"$N" in text: what the command sent as N, else the VALUE of the element N a reply stores."""
+        return re.sub(r"\$(\w+)", lambda m: sent(command, m.group(1)) or next(
+            (attr(e, "VALUE") for r in self.replies.values() for top in r for e in top.iter(m.group(1))), ""), text)
 
     def match(self, entry, command):
         key = entry.get("MATCH")

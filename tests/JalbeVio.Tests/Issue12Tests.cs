@@ -66,7 +66,7 @@ public class Issue12Tests
     }
 
     [Theory]
-    [InlineData(4, "-AutoPower Restore", "auto=ON,\nauto=Restore,\n")]
+    [InlineData(4, "-AutoPower On -PowerOnDelay 45Sec", "auto=ON,\nauto=ON,45\n")]
     [InlineData(5, "-AutoPower Off -PowerOnDelay 30Sec", "auto=On,Minimum\nauto=Off,30Sec\n")]
     public void SetServerPowerRestoreSettingChangesWhatGetShows(int generation, string set, string expected)
     {

@@ -76,15 +76,18 @@ public class Issue15Tests
             Invoke-HPEiLOProfileDownload $c -ProfileDescriptionName p1 -ProfileName P1 -ProfileDescription D1 -BLOBNameSpace Permanent -BLOBName b1 -URL http://192.0.2.1/p1.json -Force
             Invoke-HPEiLOProfileDownload $c -ProfileDescriptionName p2 -ProfileName P2 -ProfileDescription D2 -BLOBNameSpace Temporary -BLOBName b2 -URL http://192.0.2.1/p2.json -Force
             & $list
+            $result = { Get-HPEiLOProfileApplyResult $c | ForEach-Object { $_.Result } | ForEach-Object { 'result=' + $_.File + ',' + $_.Return + ',' + $_.Message } }
+            & $result
             Invoke-HPEiLOProfileApply $c -ProfileDescriptionName p1 -Action Stage
-            Get-HPEiLOProfileApplyResult $c | ForEach-Object { $_.Result } | ForEach-Object { 'result=' + $_.File + ',' + $_.Return + ',' + $_.Message }
+            & $result
             Remove-HPEiLOProfile $c -ProfileDescriptionName p1 -Force
             & $list
-            (Remove-HPEiLOProfile $c -ProfileDescriptionName p1 -Force).StatusInfo.Message");
+            (Remove-HPEiLOProfile $c -ProfileDescriptionName p1 -Force).StatusInfo.Message
+            (Invoke-HPEiLOProfileApply $c -ProfileDescriptionName p1 -Action Stage).StatusInfo.Message");
         Assert.Contains("list=base,p1,p2\n", output);
-        Assert.Contains("result=profile.json,0,Success\n", output);
+        Assert.Contains("result=,0,No profile has been applied.\nresult=p1,0,Success\n", output);
         Assert.Contains("list=base,p2\n", output);
-        Assert.Contains("Profile description not found.", output);
+        Assert.Equal(2, output.Split("Profile description not found.").Length - 1);
         Assert.DoesNotContain("[error]", output);
     }
 

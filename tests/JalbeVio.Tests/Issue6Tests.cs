@@ -30,6 +30,16 @@ public class Issue6Tests
         Assert.DoesNotContain("[error]", output);
     }
 
+    [Fact]
+    public void SetAccessSettingOnRIBCLStoresTheMinimumPasswordLengthAndShowsCodesAsTheControllerWritesThem()
+    {
+        string output = Run(4, @"
+            Set-HPEiLOAccessSetting $c -MinimumPasswordLength 11 -SerialCLIStatus Disabled -AuthenticationFailureLoggingThreshold Enabled-Every5thFailure
+            $a = Get-HPEiLOAccessSetting $c; 'after=' + $a.MinimumPasswordLength + ',' + $a.SerialCLIStatus + ',' + $a.AuthenticationFailureLoggingThreshold");
+        Assert.Contains("after=11,Disabled,Enabled-every 5th failure", output);
+        Assert.DoesNotContain("[error]", output);
+    }
+
     [Theory]
     [InlineData(4)]
     [InlineData(5)]

@@ -34,12 +34,21 @@ public class Issue9DirectoryTests
     }
 
     [Fact]
-    public void GetDirectorySettingTestResultNamesEachTest()
+    public void DirectorySettingTestResultsFollowStartAndStop()
     {
         using var ilo4 = ConnectionTests.StandIn(4, "2.55");
-        var (output, _) = Run(ilo4, "(Get-HPEiLODirectorySettingTestResult $c).DirectoryTestResult | % { 'test=' + $_.Test + ',' + $_.Status }");
-        Assert.Contains("test=Ping_Directory_Server,Passed", output);
-        Assert.Contains("test=Connect_to_Directory_Server,Failed", output);
+        var (output, _) = Run(ilo4, @"$show = { 'tests=' + (((Get-HPEiLODirectorySettingTestResult $c).DirectoryTestResult | ? { $_ } | % { $_.Test + ',' + $_.Status + ',' + $_.Description }) -join ';') }
+            & $show
+            Set-HPEiLODirectorySetting $c -DirectoryServerAddress dc7.example.org -DirectoryServerPort 3269
+            $user = New-Object PSCredential('jdoe', (ConvertTo-SecureString 'pw' -AsPlainText -Force))
+            Start-HPEiLODirectorySettingTest $c -ADAdminCredential $user -TestUserCredential $user
+            & $show
+            Stop-HPEiLODirectorySettingTest $c
+            & $show");
+        Assert.Contains("tests=\n", output.ReplaceLineEndings("\n"));
+        Assert.Contains("tests=Connect_to_Directory_Server,Failed,No directory server answered at dc7.example.org:3269.;", output);
+        Assert.Contains("User_Authentication,Not Run,Test user jdoe was not authenticated.", output);
+        Assert.Contains("tests=Directory_Test,Aborted,The test of dc7.example.org was aborted.", output);
         Assert.DoesNotContain("[error]", output);
     }
 
