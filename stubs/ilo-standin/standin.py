@@ -20,8 +20,8 @@ Endpoints
                             GET/HEAD (+ $select, $expand, $filter), PATCH (deep merge), PUT,
                             POST (collection: new member, with the first member's Actions; .../Actions/...:
                             accepted, see "_Actions"; GenerateCSR, ImportCertificate, SimpleUpdate, an
-                            install set's Invoke (its Sequence joins the task queue), the install sets'
-                            DeleteAll (recovery sets only with IncludeRecoverySet) and
+                            install set's Invoke (its Sequence joins the task queue, with the options sent),
+                            the install sets' DeleteAll (recovery sets only with IncludeRecoverySet) and
                             DeleteUnlockedComponents act on the stored data),
                             DELETE.
   POST /cgi-bin/uploadRibclFiles, /cgi-bin/uploadFile   file uploads, listed in /standin/asked (RIBCL answers a session
@@ -29,9 +29,11 @@ Endpoints
                             with UpdateRepository adds the image to the ComponentRepository). A file or image named
                             lang_<id>... adds language <id> (RIBCL: the following UPDATE_LANG_PACK).
   GET  /standin/asked       JSON list of the RIBCL write commands and Redfish action paths asked for.
-  POST /standin/files/<name>  (session) with a multipart "file" part stores the body (listed in
-                            /standin/asked); GET or another POST gives it back (a default text
-                            before any upload): backup download and restore upload.
+  GET/POST /standin/files/<name>  (session) backup download: the stored Redfish resources as a file,
+                            locked with the multipart "password" part if one is sent. A POST with a
+                            "file" part is a restore upload (listed in /standin/asked): that file's
+                            resources replace the stored ones (the sessions stay) if the password sent
+                            is the one it was made with, else 403 Base.1.4.AccessDenied.
 Wrong credentials: RIBCL answers STATUS 0x005F 'Login failed.'; a Redfish login gets 401 with
 MessageId iLO.2.14.UnauthorizedLoginAttempt, a missing or dead token 401 Base.1.4.NoValidSession.
 
@@ -45,7 +47,9 @@ Data files (data/)
   redfish.json   {"<@odata.id>": resource, ...}. A resource with Members is a collection. Top-level
                  keys starting with "_" are not served: "_HttpMethods" gives the methods listed in
                  the resource directory (default GET,HEAD,POST for collections, GET,HEAD,PATCH
-                 else). A resource whose @odata.type ends in ResourceDirectory gets its Instances
+                 else); "_Count" names a property of a collection (Oem.Draroro.ComponentCount) that
+                 holds its number of members, as Members@odata.count does. A resource whose
+                 @odata.type ends in ResourceDirectory gets its Instances
                  built on each GET from all stored resources, in file order (href without the
                  trailing slash, the way REST links are written). "_Actions" maps an
                  action name (after its last dot) to a change of a list: {"In": <@odata.id>,
@@ -53,7 +57,8 @@ Data files (data/)
                  the list of resource In (default: the resource itself), a "$Name" value in it
                  taken from the request; {"List", "Key", "Remove": Name} drops the record whose
                  Key is the request's Name; {"Set": {...}} merges the values into the resource ("$Name"
-                 taken from the request, left out when not sent); else the list is emptied. A Password sent is never
+                 taken from the request at any depth, left out when not sent; "$now" the time
+                 of the action); else the list is emptied. A Password sent is never
                  stored; sent to the login user's account, it becomes the login password.
                  {"Merge": {...}} merges the body and these values into resource In
                  instead; with "By": name, only the values under the body's value of name. A rule
@@ -68,6 +73,7 @@ Data files (data/)
 import argparse
 import base64
 import copy
+import hashlib
 import json
 import re
 import secrets
@@ -535,6 +541,15 @@ def filter_match(member, expression):
     return result
 
 
+def taken(values, payload):
+    """A "Set" rule's values: "$now" is the time now, "$Name" the request's Name (left out when not sent)."""
+    if isinstance(values, dict):
+        return {k: v for k, v in ((k, taken(v, payload)) for k, v in values.items()) if v is not None}
+    if values == "$now":
+        return time.strftime("%Y-%m-%dT%H:%M:%SZ", time.gmtime())
+    return payload.get(values[1:]) if str(values).startswith("$") else values
+
+
 def act(doc, rule, payload):
     """An action's change to doc (an "_Actions" rule): "Merge" values are merged into doc, with the
     body's own values, or with "By" only those under the body's value of that name; "Set" merges its
@@ -544,8 +559,7 @@ def act(doc, rule, payload):
         deep_merge(doc, merge)
         return
     if "Set" in rule:
-        values = {k: payload.get(v[1:]) if str(v).startswith("$") else v for k, v in rule["Set"].items()}
-        return deep_merge(doc, {k: v for k, v in values.items() if v is not None})
+        return deep_merge(doc, taken(rule["Set"], payload))
     records = doc.setdefault(rule["List"], [])
     if "Add" in rule:
         number = max([int(r.get(rule["Key"], 0)) for r in records] + [0]) + 1
@@ -570,6 +584,9 @@ class Tree:
             doc["Instances"] = [self.instance(d) for d in self.docs.values() if d.get("@odata.type")]
         if "Members" in doc:
             doc["Members@odata.count"] = len(doc["Members"])
+            if "_Count" in self.docs[key]:
+                parent, _, name = self.docs[key]["_Count"].rpartition(".")
+                resolve(doc, parent)[name] = len(doc["Members"])
             if "$expand" in query or "$filter" in query:
                 doc["Members"] = [public(self.docs[norm(m["@odata.id"])])
                                   if norm(m.get("@odata.id", "")) in self.docs else m
@@ -619,7 +636,7 @@ class Tree:
             if payload.get("ClearTaskQueue"):
                 self.drop(queue, lambda task: True)
             for step in owner.get("Sequence", []):
-                self.add_member(queue, {**step, "State": "Pending"})
+                self.add_member(queue, {**step, **{k: v for k, v in payload.items() if k != "ClearTaskQueue"}, "State": "Pending"})
         if name == "deleteunlockedcomponents" and kind.endswith(".DraroroComponentCollection"):
             self.drop(owner_key, lambda component: not component.get("Locked"))
         if name == "deleteall" and kind.endswith(".DraroroComponentInstallSetCollection"):
@@ -660,7 +677,18 @@ class Tree:
             self.add_member(repository, {"Name": name, "Filename": name, "Filepath": "/fwrepo/" + name, "Locked": False,
                                          "ComponentUri": "/fwrepo/" + name, "Targets": [], "UpdatableBy": ["Bmc"],
                                          "Created": time.strftime("%Y-%m-%dT%H:%M:%SZ", time.gmtime())})
-            deep_merge(self.docs[repository], {"Oem": {"Draroro": {"ComponentCount": len(self.docs[repository]["Members"])}}})
+
+    def backup(self, password):
+        """A backup file: the stored resources, and the digest of the password it was made with."""
+        return json.dumps({"Password": password and hashlib.sha256(password).hexdigest(), "Resources": self.docs})
+
+    def restore(self, file, password):
+        """Puts back the resources of a backup file made with this password (the sessions stay)."""
+        saved = json.loads(file)
+        if saved["Password"] != (password and hashlib.sha256(password).hexdigest()):
+            return False
+        self.docs = {**saved["Resources"], **{k: d for k, d in self.docs.items() if k.startswith(SESSIONS)}}
+        return True
 
     def drop(self, key, which):
         """Deletes the members of collection key that which() picks."""
@@ -679,6 +707,17 @@ class Tree:
 
 
 # ---------------------------------------------------------------- HTTP
+
+def form(body):
+    """The parts of a multipart/form-data body by name."""
+    parts = {}
+    for part in body.split(body.split(b"\r\n", 1)[0])[1:-1]:
+        head, _, value = part.partition(b"\r\n\r\n")
+        name = re.search(rb'name="([^"]*)"', head)
+        if name:
+            parts[name.group(1).decode()] = value[:-2]
+    return parts
+
 
 class Handler(BaseHTTPRequestHandler):
     protocol_version = "HTTP/1.1"
@@ -750,12 +789,14 @@ class Handler(BaseHTTPRequestHandler):
         elif path.rstrip("/") == "/standin/asked" and self.command == "GET":
             self.send(200, json.dumps(server.ribcl.asked), "application/json")
         elif path.startswith("/standin/files/") and self.authorised():
-            if self.command == "POST" and b'name="file"' in body:
-                server.files[path] = body
+            parts = form(body) if self.command == "POST" else {}
+            with server.lock:
+                if "file" not in parts:
+                    return self.send(200, server.tree.backup(parts.get("password")), "application/octet-stream")
                 server.ribcl.asked.append(path)
-                self.send(200, json.dumps(SUCCESS), "application/json")
-            else:
-                self.send(200, server.files.get(path, b"stand-in backup\n"), "application/octet-stream")
+                if not server.tree.restore(parts["file"], parts.get("password")):
+                    return self.answer_json("", 403, envelope("Base.1.4.AccessDenied"))
+            self.send(200, json.dumps(SUCCESS), "application/json")
         elif path.rstrip("/") == "/redfish" and self.command == "GET":
             self.send(200, json.dumps({"v1": "/redfish/v1/"}), "application/json")
         elif re.match(r"/(redfish|rest)/v1(/|$)", path, re.I):
@@ -916,7 +957,7 @@ def main():
     server.verbose = args.verbose
     server.lock = threading.RLock()
     server.username, server.password = args.username, args.password
-    server.sessions, server.files = {}, {}
+    server.sessions = {}
 
     signal.signal(signal.SIGTERM, lambda *_: sys.exit(0))
     print("LISTENING %d" % server.server_address[1], flush=True)

@@ -110,6 +110,7 @@ public class Issue14Tests
     {
         string output = Run(@"
             Disable-HPEiLOFunctionality $c4, $c5 -Confirm:$false | " + Status + @"
+            Get-HPEiLOAccessSetting $c5 | ForEach-Object { 'functionality=' + $_.iLOFunctionalityEnabled }
             Disable-HPEiLOMCTP $c4, $c5 -Confirm:$false | " + Status + @"
             Enable-HPEiLOMCTP $c4, $c5 -Confirm:$false | " + Status + @"
             Get-HPEiLORestAPIState $c4 | " + Status + @"
@@ -118,6 +119,7 @@ public class Issue14Tests
         Assert.Equal(5, output.Split('\n').Count(line => line.StartsWith("status=ERROR: Support for this feature is not available")));
         Assert.Contains("[]", output);
         Assert.Contains("DraroroiLO.DisableiLOFunctionality/", output);
+        Assert.Contains("functionality=No", output);
         Assert.Contains("DraroroComputerSystemExt.DisableMCTPOnServer/\", \"/redfish/v1/Systems/1/Actions/Oem/Draroro/DraroroComputerSystemExt.EnableMCTPOnServer/", output);
     }
 

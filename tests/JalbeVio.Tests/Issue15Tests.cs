@@ -101,24 +101,23 @@ public class Issue15Tests
     }
 
     [Fact]
-    public void BackupWritesTheFileThatRestoreSendsBack()
+    public void RestoreUndoesASetMadeAfterTheBackupGivenTheBackupPassword()
     {
         using var server = StandIn(5);
         string folder = Directory.CreateTempSubdirectory("issue15").FullName;
         string output = Run(server, $@"
-            Backup-HPEiLOSetting $c -BackupFileLocation {folder}/one.bak
-            Backup-HPEiLOSetting $c -BackupFileLocation {folder}/two.bak -BackupFilePassword secret
-            'files=' + (Get-Content -Raw {folder}/one.bak).Trim() + ',' + (Get-Content -Raw {folder}/two.bak).Trim()
-            Restore-HPEiLOSetting $c -BackupFileLocation {folder}/one.bak -Confirm:$false | ForEach-Object {{ 'restore=' + $_.Status + ',' + $_.StatusInfo.Message }}
-            Backup-HPEiLOSetting $c -BackupFileLocation {folder}/three.bak
-            'three=' + ((Get-Content -Raw {folder}/three.bak) -match 'name=.file.')
-            Backup-HPEiLOSetting $c -BackupFileLocation {folder}/four.txt
-            & $asked");
+            $show = {{ Get-HPEiLOFirmwareVerificationScanSetting $c | ForEach-Object {{ 'days=' + $_.ScanInterval }} }}
+            Set-HPEiLOFirmwareVerificationScanSetting $c -ScanInterval 12
+            Backup-HPEiLOSetting $c -BackupFileLocation {folder}/one.bak -BackupFilePassword tulip42
+            Set-HPEiLOFirmwareVerificationScanSetting $c -ScanInterval 45
+            Restore-HPEiLOSetting $c -BackupFileLocation {folder}/one.bak -BackupFilePassword wrong -Confirm:$false
+            & $show
+            Restore-HPEiLOSetting $c -BackupFileLocation {folder}/one.bak -BackupFilePassword tulip42 -Confirm:$false | ForEach-Object {{ 'restore=' + $_.Status + ',' + $_.StatusInfo.Message }}
+            & $show
+            Backup-HPEiLOSetting $c -BackupFileLocation {folder}/four.txt");
         Directory.Delete(folder, true);
-        Assert.Contains("files=stand-in backup,stand-in backup\n", output);
-        Assert.Contains("restore=WARNING,ResetInProgress\n", output);
+        Assert.Contains("days=45\nrestore=WARNING,ResetInProgress\ndays=12\n", output);
+        Assert.Contains("(403) Forbidden", output);
         Assert.Contains("Invalid file extension.", output);
-        Assert.Contains("three=True\n", output);
-        Assert.Contains("\n/standin/files/backup.bak\n", output);
     }
 }

@@ -46,10 +46,10 @@ public class Issue16Tests
     [Theory]
     [InlineData("Remove-HPEiLOInstallSet -Connection $c -Name 'Rom Set' -Force", "($c | Get-HPEiLOInstallSet).InstallSetInfo.Name", "v=System Recovery Set.")]
     [InlineData("Remove-HPEiLOInstallationTaskQueue -Connection $c -TaskName 'Wait_1' -Force", "($c | Get-HPEiLOInstallationTaskQueue).InstallationTaskQueueInfo.TaskName", "v=Update_ctrl.")]
-    [InlineData("Remove-HPEiLORepositoryComponent -Connection $c -FileName 'rom_242.fwpkg' -Force", "($c | Get-HPEiLORepositoryComponent).RepositoryComponentInformation.Filename", "v=ctrl_250.bin.")]
+    [InlineData("Remove-HPEiLORepositoryComponent -Connection $c -FileName 'rom_242.fwpkg' -Force", "$c | Get-HPEiLORepositoryComponent | % { [string]$_.ComponentCount + ':' + $_.RepositoryComponentInformation.Filename }", "v=1:ctrl_250.bin.")]
     [InlineData("Clear-HPEiLOInstallSet -Connection $c -IncludeRecoverySet -Confirm:$false", "($c | Get-HPEiLOInstallSet).InstallSetInfo.Name", "v=.")]
     [InlineData("Clear-HPEiLOInstallationTaskQueue -Connection $c -Confirm:$false", "($c | Get-HPEiLOInstallationTaskQueue).InstallationTaskQueueInfo.TaskName", "v=.")]
-    [InlineData("Clear-HPEiLOUnlockedRepositoryComponent -Connection $c -Confirm:$false", "($c | Get-HPEiLORepositoryComponent).RepositoryComponentInformation.Filename", "v=ctrl_250.bin.")]
+    [InlineData("Clear-HPEiLOUnlockedRepositoryComponent -Connection $c -Confirm:$false", "$c | Get-HPEiLORepositoryComponent | % { [string]$_.ComponentCount + ':' + $_.RepositoryComponentInformation.Filename }", "v=1:ctrl_250.bin.")]
     public void RemoveAndClearChangeTheListsTheGetsReturn(string change, string show, string expected)
     {
         string output = Issue5Tests.Run($"{change}\n'v=' + (({show}) -join ';') + '.'", "5,2.50");
@@ -67,9 +67,9 @@ public class Issue16Tests
     [InlineData("Invoke-HPEiLORepositoryComponent -Connection $c -TaskName 'Flash rom' -Filename rom_242.fwpkg -Command ApplyUpdate -UpdatableBy @(,@('Uefi')) -UpdateRecoverySet No -Force",
         "($c | Get-HPEiLOInstallationTaskQueue).InstallationTaskQueueInfo | Select-Object -Last 1 | % { $_.TaskName + ':' + $_.Command + ':' + $_.Filename + ':' + ($_.UpdatableBy -join '+') }",
         "v=Flash rom:ApplyUpdate:rom_242.fwpkg:Uefi.")]
-    [InlineData("Invoke-HPEiLOInstallSet -Connection $c -Name 'Rom Set' -Confirm:$false",
-        "($c | Get-HPEiLOInstallationTaskQueue).InstallationTaskQueueInfo | Select-Object -Last 1 | % { $_.TaskName + ':' + $_.State }",
-        "v=Pause:Pending.")]
+    [InlineData("Invoke-HPEiLOInstallSet -Connection $c -Name 'Rom Set' -StartAfter 2027-01-02T03:04:05Z -Expire 2027-02-03T04:05:06Z -TPMOverride -Confirm:$false",
+        "($c | Get-HPEiLOInstallationTaskQueue).InstallationTaskQueueInfo | Select-Object -Last 1 | % { $_.TaskName + ':' + $_.State + ':' + $_.StartAfter.ToUniversalTime().ToString('s') + ',' + $_.Expire.ToUniversalTime().ToString('s') + ',' + $_.TPMOverride }",
+        "v=Pause:Pending:2027-01-02T03:04:05,2027-02-03T04:05:06,true.")]
     public void AddAndInvokePutEntriesTheGetsReturn(string change, string show, string expected)
     {
         string output = Issue5Tests.Run($"{change}\n'v=' + (({show}) -join ';') + '.'", "5,2.50");
@@ -89,10 +89,12 @@ public class Issue16Tests
     }
 
     [Fact]
-    public void AScanWhoseTimeDoesNotChangeEndsInProgressAfterItsTimeout()
+    public void AScanCompletesAndTheLastScanResultShowsItsTime()
     {
-        string output = Issue5Tests.Run("Invoke-HPEiLOFirmwareVerificationScan -Connection $c -ScanTimeout 10 | ForEach-Object { 'v=' + $_.Status + ':' + $_.StatusInfo.Message }", "5,2.50");
-        Assert.Contains("v=WARNING:FirmwareVerificationScanInProgress", output);
+        string output = Issue5Tests.Run(@"Invoke-HPEiLOFirmwareVerificationScan -Connection $c -ScanTimeout 10 | ForEach-Object { 'v=' + $_.Status + ':' + $_.ScanTime.ToString('s') + ',' + $_.ScanResult }
+            Get-HPEiLOFirmwareVerificationLastScanResult -Connection $c | ForEach-Object { 'last=' + $_.LastScanTime.ToString('s') + ',' + $_.LastScanResult }", "5,2.50");
+        Assert.Matches(@"v=OK:(?<time>\S+),OK\s+last=\k<time>,OK", output);
+        Assert.DoesNotContain("2026-12-01T08:00:00", output);
     }
 
     [Theory]

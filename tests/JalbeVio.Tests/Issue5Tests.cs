@@ -97,7 +97,8 @@ public class Issue5RedfishTests
         "v=Network Adapter 1/1.1.4;Array Controller A1/6.60,True")]
     [InlineData("Get-HPEiLOIntelligentProvisioningInfo", "$_.IntelligentProvisioningAlwaysOn + ',' + $_.IntelligentProvisioningIndex + ',' + $_.IntelligentProvisioningVersion", "v=true,3,3.40.201")]
     [InlineData("Get-HPEiLOPCIDeviceInventory", "($_.PCIDevice | % { $_.Name + '/' + $_.BusNumber }) -join ';'", "v=Network Adapter 1/2;Array Controller A1/3")]
-    [InlineData("Get-HPEiLOPCISlot", "($_.PCISlotDetail | % { $_.Name + '/' + $_.LinkLanes }) -join ';'", "v=PCI-E Slot 1/x8;PCI-E Slot 2/x16")]
+    [InlineData("Get-HPEiLOPCISlot", "($_.PCISlotDetail | % { $_.Name + '/' + $_.LinkLanes + '/' + $_.Status.EnabledState + '/' + $_.Status.OperationalStatus.Status }) -join ';'",
+        "v=PCI-E Slot 1/x8/Enabled/OK;PCI-E Slot 2/x16/Disabled/Absent")]
     [InlineData("Get-HPEiLOPhysicalSecurity", "$_.IntrusionSensor + ',' + $_.IntrusionSensorReArm", "v=Normal,Manual")]
     [InlineData("Get-HPEiLOSSLCertificateInfo", "$_.Subject + ',' + $_.ValidNotAfter", "v=CN=standin-ilo5, O=Standin,2036-01-01T00:00:00Z")]
     [InlineData("Get-HPEiLOSelfTestResult", "($_.iLOSelfTestResult | % { $_.SelfTestName + '/' + $_.Status }) -join ';'", "v=NVRAMData/OK;EmbeddedFlash/OK;HostRom/Informational")]
