@@ -108,6 +108,28 @@ public class Issue16Tests
     }
 
     [Fact]
+    public void UpdateFromAUriPassesItsFlagsOnAndTheImageJoinsTheRepository()
+    {
+        string output = Issue5Tests.Run(@"Update-HPEiLOFirmware -Connection $c -Location https://depot.example/fw/nic_140.fwpkg -UpdateRepository -TPMEnabled -Confirm:$false -Force -OutputType RawRequest
+            Update-HPEiLOFirmware -Connection $c -Location https://depot.example/fw/nic_140.fwpkg -UpdateRepository -TPMEnabled -Confirm:$false -Force | Out-Null
+            'repo=' + ((Get-HPEiLORepositoryComponent $c).RepositoryComponentInformation.Filename -join ',')", "5,2.50");
+        Assert.Matches(@"""UpdateRepository"": true,\s+""UpdateTarget"": true,\s+""TPMOverrideFlag"": true", output);
+        Assert.Contains("repo=ctrl_250.bin,rom_242.fwpkg,nic_140.fwpkg", output);
+        Assert.DoesNotContain("[error]", output);
+    }
+
+    [Theory]
+    [InlineData("Add-HPEiLORepositoryComponent -Connection $c -Location /tmp/jalbevio-missing.fwpkg -Confirm:$false")]
+    [InlineData("Update-HPEiLOFirmware -Connection $c -Location /tmp/jalbevio-missing.fwpkg -Confirm:$false -Force")]
+    public void AMissingLocalFileIsRefusedBeforeAnyRequest(string command)
+    {
+        string output = Issue5Tests.Run(command + "\n'asked=' + (Invoke-WebRequest -SkipCertificateCheck ('https://' + $c[0].IP + '/standin/asked')).Content", "5,2.50");
+        Assert.Contains("The specified file is not available at specified location.", output);
+        Assert.Contains("asked=[]", output);
+        Assert.DoesNotContain("Could not find file", output);
+    }
+
+    [Fact]
     public void UpdateOnRibclUploadsTheFileThenAsksForTheFlash()
     {
         string output = Issue5Tests.Run(@"$f = New-TemporaryFile; Set-Content $f 'image'

@@ -117,11 +117,12 @@ public class Issue4Tests
     public void GetServerInfoGathersEverySection()
     {
         string output = OnBoth(@"$c4, $c5 | % { $s = Get-HPEiLOServerInfo $_
-            's=' + $s.ServerName + ';' + $s.FanInfo.Count + ';' + $s.TemperatureInfo.Count + ';' + $s.ProcessorInfo.Count + ';' + $s.PowerSupplyInfo.PowerSupplies.Count + ';' + $s.NICInfo.NetworkAdapter.Count + ';' + ($s.FirmwareInfo.FirmwareName -join ',') + ';' + $s.HealthSummaryInfo.FanRedundancy }
-            'os=' + (Get-HPEiLOServerInfo $c4).HostOS.OSName");
+            's=' + $s.ServerName + ';' + $s.FanInfo.Count + ';' + $s.TemperatureInfo.Count + ';' + $s.ProcessorInfo.Count + ';' + $s.PowerSupplyInfo.PowerSupplies.Count + ';' + $s.NICInfo.NetworkAdapter.Count + ';' + ($s.FirmwareInfo.FirmwareName -join ',') + ';' + $s.HealthSummaryInfo.FanRedundancy
+            'os-' + $_.iLOGeneration + '=' + $s.HostOS.OSName + ' ' + $s.HostOS.OSVersion }");
         Assert.Contains("s=standin-ilo4;3;3;2;2;2;iLO,System ROM,Intelligent Provisioning;Redundant", output);
         Assert.Contains("s=standin-server;3;3;2;2;2;iLO 5,System ROM,Array Controller A1;Redundant", output);
-        Assert.Contains("os=Linux", output);
+        Assert.Contains("os-iLO4=Linux 5.14", output);
+        Assert.Contains("os-iLO5=Linux 5.14", output);
     }
 
     [Fact]

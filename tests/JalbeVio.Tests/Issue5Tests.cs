@@ -50,6 +50,16 @@ public class Issue5Tests
     }
 
     [Fact]
+    public void OutputTypeObjectIsTakenByEveryCmdletThatOffersIt()
+    {
+        string output = Run(@"Get-HPEiLODeviceInventory $c -OutputType Object; Get-HPEiLOSessionInfo $c -OutputType Object
+            Set-HPEiLOProcessorJitterControl $c -Mode Manual -FrequencyLimitMHz 1200 -OutputType Object; Get-HPEiLOProcessorJitterControl $c -OutputType Object | % { 'jitter=' + $_.Mode }", "5,2.50");
+        Assert.Contains("jitter=Manual", output);
+        Assert.DoesNotContain("[error]", output);
+        Assert.DoesNotContain("PSObject", output);
+    }
+
+    [Fact]
     public void FirmwareInventoryAsksTheEmbeddedHealthForItsFirmwareSectionOnly()
     {
         string output = Run("Get-HPEiLOFirmwareInventory -Connection $c -OutputType RawRequest; Get-HPEiLOFirmwareInventory -Connection $c -OutputType RawResponse", "4,2.30");

@@ -30,6 +30,17 @@ public class Issue6Tests
         Assert.DoesNotContain("[error]", output);
     }
 
+    [Fact]
+    public void SetAccessSettingTurnsFederationOffAndOnOnRedfish()
+    {
+        string output = Run(5, @"
+            Set-HPEiLOAccessSetting $c -FederationEnabled No; $a = Get-HPEiLOAccessSetting $c; 'off=' + $a.FederationEnabled + ',' + $a.FederationSupported
+            Set-HPEiLOAccessSetting $c -FederationEnabled Yes; 'on=' + (Get-HPEiLOAccessSetting $c).FederationEnabled");
+        Assert.Contains("off=No,Yes\n", output);
+        Assert.Contains("on=Yes\n", output);
+        Assert.DoesNotContain("[error]", output);
+    }
+
     [Theory]
     [InlineData(4)]
     [InlineData(5)]

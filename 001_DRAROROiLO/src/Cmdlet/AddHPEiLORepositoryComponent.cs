@@ -329,7 +329,7 @@ namespace DRARORO.iLO.Cmdlet
             //validate file locations and existance            
             var fileLocation = cmdletRecord.Parameters[CmdletParameter.AddRepositoryComponent.Location.ToString()].ToString();
             var connection = cmdletRecord.Parameters[CmdletParameter.TargetSetIdentifier.Connection.ToString()] as Connection;
-            var isAbsoluteUri = Uri.IsWellFormedUriString(fileLocation, UriKind.RelativeOrAbsolute);
+            var isAbsoluteUri = Uri.IsWellFormedUriString(fileLocation, UriKind.Absolute);
             string fileName = string.Empty;
             if (isAbsoluteUri)
             {
@@ -394,7 +394,7 @@ namespace DRARORO.iLO.Cmdlet
                 // all local paths. Local signature files must also exist on disk.
                 foreach (string signatureFileLoc in compsigLoc)
                 {
-                    var absoluteUri = Uri.IsWellFormedUriString(signatureFileLoc, UriKind.RelativeOrAbsolute);
+                    var absoluteUri = Uri.IsWellFormedUriString(signatureFileLoc, UriKind.Absolute);
                     if ((isAbsoluteUri && !absoluteUri) || (absoluteUri && !isAbsoluteUri))
                     {
                         throw ErrorHandler.GetException(ResourceStringHandler.GetString("MSG_UPLOAD_VALUE_MISMATCH_ERROR"));

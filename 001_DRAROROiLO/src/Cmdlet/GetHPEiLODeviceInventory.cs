@@ -40,10 +40,10 @@ namespace DRARORO.iLO.Cmdlet {
 
     
 
-        // The accepted values are "PSObject", "RawRequest" and "RawResponse", matched without
+        // The accepted values are "Object", "RawRequest" and "RawResponse", matched without
         // regard to case. The field's initial value is "Object".
         [Parameter(Mandatory = false, ValueFromPipeline = false, ValueFromPipelineByPropertyName = false, ValueFromRemainingArguments = false)]
-        [ValidateSet("PSObject", "RawRequest", "RawResponse", IgnoreCase = true)]
+        [ValidateSet("Object", "RawRequest", "RawResponse", IgnoreCase = true)]
         [ValidateNotNullOrEmpty]
         [ParameterCustom(OverrideForce = false, ParameterArrayHandler = ParameterArrayHandler.CmdletGlobal)]
         [ValueExtensibilityType(ExtensibilityType.None)]

@@ -50,7 +50,7 @@ namespace DRARORO.iLO.Cmdlet
         // Applies to the whole cmdlet run, not to each connection separately.
         private string m_OutputType = "Object";
         [Parameter(Mandatory = false, ValueFromRemainingArguments = false, ValueFromPipeline = false, ValueFromPipelineByPropertyName = false)]
-        [ValidateSet("PSObject", "RawRequest", "RawResponse", IgnoreCase = true)]
+        [ValidateSet("Object", "RawRequest", "RawResponse", IgnoreCase = true)]
         [ValidateNotNullOrEmpty()]
         [DRARORO.Framework.Core.ParameterCustom(OverrideForce = false, ParameterArrayHandler = ParameterArrayHandler.CmdletGlobal)]
         [ValueExtensibilityType(ExtensibilityType.None)]

@@ -362,12 +362,12 @@ namespace DRARORO.iLO.Cmdlet
 							serverInfo.PowerSupplyInfo.GetType().GetProperty(info.Name).SetValue(serverInfo.PowerSupplyInfo, info.GetValue(powersupply));
 						}
 					}
-					// assigning power supply health details to server info
+					// assigning power supply health details and the host OS to server info
 					if (key.Contains(Health, StringComparison.InvariantCultureIgnoreCase))
 					{
 						foreach (PropertyInfo info in output1.GetType().GetProperties())
 						{
-							if (info.GetValue(output1) != null && info.Name.Contains(Health, StringComparison.InvariantCultureIgnoreCase))
+							if (info.GetValue(output1) != null && (info.Name.Contains(Health, StringComparison.InvariantCultureIgnoreCase) || info.Name == nameof(serverInfo.HostOS)))
 							{
 								serverInfo.GetType().GetProperty(info.Name).SetValue(serverInfo, info.GetValue(output1));
 							}

@@ -57,7 +57,7 @@ namespace DRARORO.iLO.Cmdlet
         [Parameter(Mandatory = false)]
         [ValidateNotNullOrEmpty]
         [ValueExtensibilityType(ExtensibilityType.None)]
-        [ValidateSet("PSObject", "RawRequest", "RawResponse", IgnoreCase = true)]
+        [ValidateSet("Object", "RawRequest", "RawResponse", IgnoreCase = true)]
         [ParameterCustom(ParameterArrayHandler = ParameterArrayHandler.CmdletGlobal)]
         public string OutputType { get; set; } = "Object";
         // The manager is shared between BeginCommand and EndCommand so that the protocol set at

@@ -55,7 +55,7 @@ namespace DRARORO.iLO.Cmdlet
         }
 
         [Parameter(Mandatory = false, ValueFromPipeline = false, ValueFromPipelineByPropertyName = false, ValueFromRemainingArguments = false)]
-        [ValidateSet("PSObject", "RawRequest", "RawResponse", IgnoreCase = true)]
+        [ValidateSet("Object", "RawRequest", "RawResponse", IgnoreCase = true)]
         [ValueExtensibilityType(ExtensibilityType.None)]
         [ValidateNotNullOrEmpty]
         [ParameterCustom(OverrideForce = false, ParameterArrayHandler = ParameterArrayHandler.CmdletGlobal)]

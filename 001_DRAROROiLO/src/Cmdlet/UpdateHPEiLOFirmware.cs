@@ -110,9 +110,9 @@ private string[] m_Location;
                 DRARORO.iLO.Common.ErrorHandler.LogMessage(connection.ConnectedVia, strFunctionName, "Begin", DRARORO.Framework.Logging.Logger.Level.INFO, cmdletRecord, false, "");
                 DRARORO.iLO.Common.ErrorHandler.LogMessage(connection.ConnectedVia, strFunctionName, "Validating file location value.", DRARORO.Framework.Logging.Logger.Level.INFO, cmdletRecord, false, "");
 
-                // A value that is not a well-formed URI must name an existing local file; anything
-                // that parses as a URI, relative or absolute, is passed on without a file check.
-                if (!Uri.IsWellFormedUriString(strLocation, UriKind.RelativeOrAbsolute))
+                // A value that is not a well-formed absolute URI must name an existing local file;
+                // an absolute URI is passed on without a file check.
+                if (!Uri.IsWellFormedUriString(strLocation, UriKind.Absolute))
                 {
                     if (!File.Exists(strLocation))
                     {
