@@ -72,6 +72,21 @@ public static class Host
         lock (errors) return (output, errors.ToString());
     }
 
+    /// <summary>Runs the script with $c holding one connection per stand-in started with the given generation,firmware pairs.</summary>
+    internal static string Run(string script, params string[] controllers)
+    {
+        var servers = controllers.Select(c => c.Split(',')).Select(c => ConnectionTests.StandIn(int.Parse(c[0]), c[1])).ToList();
+        try
+        {
+            string connect = string.Join(", ", servers.Select(s => "(" + ConnectionTests.Connect(s.Port) + ")"));
+            return Host.Pwsh($"$c = @({connect})\n{script}").Output;
+        }
+        finally
+        {
+            servers.ForEach(s => s.Dispose());
+        }
+    }
+
     /// <summary>Starts a program of stubs/ that prints a line naming its port when ready.</summary>
     public static Server Start(string arguments, string readyPrefix, string workingDirectory = null)
     {

@@ -4,7 +4,7 @@ namespace JalbeVio.Tests;
 /// Local users, SSH keys, user certificate mapping and single sign-on against stand-in controllers:
 /// RIBCL on an iLO 4, Redfish on an iLO 5.
 /// </summary>
-public class Issue8Tests
+public class UserAndSingleSignOnTests
 {
     static (string Output, string Errors) Run(int generation, string script, string username = "admin")
     {

@@ -4,7 +4,7 @@ namespace JalbeVio.Tests;
 /// SNMP settings, alert destinations, SNMPv3 users, power alert and test trap against stand-in controllers:
 /// generation 4 speaks RIBCL, generation 5 Redfish.
 /// </summary>
-public class Issue10Tests
+public class SnmpTests
 {
     static Server StandIn(int generation) => ConnectionTests.StandIn(generation, "2.55");
 

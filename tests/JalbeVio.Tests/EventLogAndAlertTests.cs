@@ -3,7 +3,7 @@ namespace JalbeVio.Tests;
 /// <summary>
 /// Event logs, alert mail, remote syslog and message info against a RIBCL ($c4) and a Redfish ($c5) stand-in.
 /// </summary>
-public class Issue11Tests
+public class EventLogAndAlertTests
 {
     static string Run(string script) => ConnectionTests.OnBoth(script, "2.50");
 

@@ -3,7 +3,7 @@ namespace JalbeVio.Tests;
 /// <summary>
 /// Boot mode, boot order, POST, secure boot and virtual media against a RIBCL ($c4) and a Redfish ($c5) stand-in.
 /// </summary>
-public class Issue13Tests
+public class BootAndVirtualMediaTests
 {
     static string Run(string script) => ConnectionTests.OnBoth(script, "2.50");
 

@@ -4,7 +4,7 @@ namespace JalbeVio.Tests;
 /// Licence, reset, factory defaults, MCTP, REST API state, AHS and key manager against a RIBCL ($c4) and a Redfish
 /// ($c5) stand-in; $asked4 / $asked5 read what each stand-in was asked to write.
 /// </summary>
-public class Issue14Tests
+public class LicenceResetAndKeyManagerTests
 {
     static string Run(string script) => ConnectionTests.OnBoth(script, "2.50");
 

@@ -3,7 +3,7 @@ namespace JalbeVio.Tests;
 /// <summary>
 /// Directory and Kerberos cmdlets against a RIBCL stand-in (iLO 4); the iLO 5 stand-in lacks them.
 /// </summary>
-public class Issue9DirectoryTests
+public class DirectoryTests
 {
     static (string Output, string Errors) Run(Server server, string script) =>
         Host.Pwsh($"$c = {ConnectionTests.Connect(server.Port)}\n{script}");
@@ -155,7 +155,7 @@ public class Issue9DirectoryTests
 /// <summary>
 /// Federation groups and multicast, over RIBCL (iLO 4) and Redfish (iLO 5).
 /// </summary>
-public class Issue9FederationTests
+public class FederationTests
 {
     static (string Output, string Errors) Run(int generation, string script)
     {

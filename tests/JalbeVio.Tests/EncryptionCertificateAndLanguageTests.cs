@@ -3,7 +3,7 @@ namespace JalbeVio.Tests;
 /// <summary>
 /// Encryption, certificates, banner, hot keys, language and asset tag against stand-in controllers: RIBCL on an iLO 4, Redfish on an iLO 5.
 /// </summary>
-public class Issue7Tests
+public class EncryptionCertificateAndLanguageTests
 {
     static (string Output, Server Server) Run(int generation, string script)
     {

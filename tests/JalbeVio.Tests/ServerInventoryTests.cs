@@ -3,7 +3,7 @@ namespace JalbeVio.Tests;
 /// <summary>
 /// The server, health and power inventory cmdlets against stand-in controllers: RIBCL on an iLO 4 ($c4), Redfish on an iLO 5 ($c5).
 /// </summary>
-public class Issue4Tests
+public class ServerInventoryTests
 {
     static string OnBoth(string script, string model = "")
     {

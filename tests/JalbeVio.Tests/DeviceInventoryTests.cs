@@ -3,23 +3,8 @@ namespace JalbeVio.Tests;
 /// <summary>
 /// The device, storage and software inventory cmdlets against stand-in controllers: each on the protocols it supports.
 /// </summary>
-public class Issue5Tests
+public class DeviceInventoryTests
 {
-    /// <summary>Runs the script with $c holding one connection per stand-in started with the given generation,firmware pairs.</summary>
-    internal static string Run(string script, params string[] controllers)
-    {
-        var servers = controllers.Select(c => c.Split(',')).Select(c => ConnectionTests.StandIn(int.Parse(c[0]), c[1])).ToList();
-        try
-        {
-            string connect = string.Join(", ", servers.Select(s => "(" + ConnectionTests.Connect(s.Port) + ")"));
-            return Host.Pwsh($"$c = @({connect})\n{script}").Output;
-        }
-        finally
-        {
-            servers.ForEach(s => s.Dispose());
-        }
-    }
-
     [Theory]
     [InlineData("Get-HPEiLOEmbeddedMedia", "$_.SDCard.State", "v=PRESENT", "v=Enabled")]
     [InlineData("Get-HPEiLOFirmwareInventory", "($_.FirmwareInformation | % { [string]$_.Index + ':' + $_.FirmwareName + ' ' + $_.FirmwareVersion }) -join ';'",
@@ -30,7 +15,7 @@ public class Issue5Tests
     [InlineData("Get-HPEiLOTPMStatus", "$_.TPMEnabled + ',' + $_.TrustedModuleType + ',' + $_.TrustedModuleVersion", "v=Yes,TPM 2.0,1.3", "v=Yes,TPM2.0,73.64")]
     public void ACmdletOfBothProtocolsReadsTheStoredData(string cmdlet, string show, string ribcl, string redfish)
     {
-        string output = Run($"{cmdlet} -Connection $c | ForEach-Object {{ 'v=' + ({show}) }}", "4,2.30", "5,2.30");
+        string output = Host.Run($"{cmdlet} -Connection $c | ForEach-Object {{ 'v=' + ({show}) }}", "4,2.30", "5,2.30");
         Assert.Contains(ribcl, output);
         Assert.Contains(redfish, output);
         Assert.DoesNotContain("[error]", output);
@@ -39,7 +24,7 @@ public class Issue5Tests
     [Fact]
     public void SmartArrayStorageControllerTakesRibclRestOrRedfishByGenerationAndFirmware()
     {
-        string output = Run(@"Get-HPEiLOSmartArrayStorageController -Connection $c | ForEach-Object {
+        string output = Host.Run(@"Get-HPEiLOSmartArrayStorageController -Connection $c | ForEach-Object {
             $k = $_.Controllers[0]
             'v=' + $_.SmartArrayDiscoveryStatus + ',' + $k.Model + ',' + $k.GetType().Namespace + ',' + (($k.LogicalDrives | % { $_.Raid + '/' + $_.CapacityMiB + '/' + (($_.DataDrives | % { $_.SerialNumber + ':' + $_.DiskDriveUse }) -join '+') }) -join ';') }",
             "4,2.30", "4,2.55", "5,2.50");
@@ -52,7 +37,7 @@ public class Issue5Tests
     [Fact]
     public void OutputTypeObjectIsTakenByEveryCmdletThatOffersIt()
     {
-        string output = Run(@"Get-HPEiLODeviceInventory $c -OutputType Object; Get-HPEiLOSessionInfo $c -OutputType Object
+        string output = Host.Run(@"Get-HPEiLODeviceInventory $c -OutputType Object; Get-HPEiLOSessionInfo $c -OutputType Object
             Set-HPEiLOProcessorJitterControl $c -Mode Manual -FrequencyLimitMHz 1200 -OutputType Object; Get-HPEiLOProcessorJitterControl $c -OutputType Object | % { 'jitter=' + $_.Mode }", "5,2.50");
         Assert.Contains("jitter=Manual", output);
         Assert.DoesNotContain("[error]", output);
@@ -62,7 +47,7 @@ public class Issue5Tests
     [Fact]
     public void FirmwareInventoryAsksTheEmbeddedHealthForItsFirmwareSectionOnly()
     {
-        string output = Run("Get-HPEiLOFirmwareInventory -Connection $c -OutputType RawRequest; Get-HPEiLOFirmwareInventory -Connection $c -OutputType RawResponse", "4,2.30");
+        string output = Host.Run("Get-HPEiLOFirmwareInventory -Connection $c -OutputType RawRequest; Get-HPEiLOFirmwareInventory -Connection $c -OutputType RawResponse", "4,2.30");
         Assert.Contains("<GET_ALL_FIRMWARE_VERSIONS />", output);
         Assert.Contains("<FIRMWARE_INFORMATION>", output);
         Assert.DoesNotContain("<STORAGE>", output);
@@ -74,7 +59,7 @@ public class Issue5Tests
     {
         string[] cmdlets = { "CACSmartCardAuthentication", "DeviceDiscoveryStatus", "DeviceInventory", "IntelligentProvisioningInfo", "PCIDeviceInventory", "PCISlot",
             "PhysicalSecurity", "SSLCertificateInfo", "SelfTestResult", "ServerSoftwareInventory", "SessionInfo", "SystemMaintenanceSwitch", "USBDevice" };
-        string output = Run($"'{string.Join(",", cmdlets)}'.Split(',') | ForEach-Object {{ $r = & ('Get-HPEiLO' + $_) -Connection $c; $_ + '=' + $r.Status + ',' + $r.StatusInfo.Category }}", "4,2.55");
+        string output = Host.Run($"'{string.Join(",", cmdlets)}'.Split(',') | ForEach-Object {{ $r = & ('Get-HPEiLO' + $_) -Connection $c; $_ + '=' + $r.Status + ',' + $r.StatusInfo.Category }}", "4,2.55");
         Assert.All(cmdlets, name => Assert.Contains(name + "=ERROR,FeatureSupportability", output));
         Assert.DoesNotContain("[error]", output);
     }
@@ -82,7 +67,7 @@ public class Issue5Tests
     [Fact]
     public void ServerSoftwareInventoryNeedsTheAgentlessManagementService()
     {
-        string output = Run(@"
+        string output = Host.Run(@"
             $credential = New-Object PSCredential('admin', (ConvertTo-SecureString 'pw' -AsPlainText -Force))
             $body = @{ Oem = @{ Draroro = @{ AggregateHealthStatus = @{ AgentlessManagementService = 'Unavailable' } } } } | ConvertTo-Json -Depth 5
             'before=' + ((Get-HPEiLOServerSoftwareInventory -Connection $c).ServerSoftwareInfo.Name -join ';')
@@ -98,7 +83,7 @@ public class Issue5Tests
 /// <summary>
 /// The inventory cmdlets that only Redfish controllers answer.
 /// </summary>
-public class Issue5RedfishTests
+public class RedfishDeviceInventoryTests
 {
     [Theory]
     [InlineData("Get-HPEiLOCACSmartCardAuthentication", "$_.CRLIssuer + ',' + $_.CertificateLoginEnabled + ',' + $_.StrictCACModeEnabled", "v=CN=Standin CA,Yes,No")]
@@ -118,7 +103,7 @@ public class Issue5RedfishTests
     [InlineData("Get-HPEiLOUSBDevice", "($_.USBDeviceDetail | % { $_.Name + '/' + $_.DeviceCapacityMB }) -join ';'", "v=USB Keyboard/;USB Storage/30436")]
     public void ARedfishCmdletReadsTheStoredData(string cmdlet, string show, string expected)
     {
-        string output = Issue5Tests.Run($"{cmdlet} -Connection $c | ForEach-Object {{ 'v=' + ({show}) }}", "5,2.50");
+        string output = Host.Run($"{cmdlet} -Connection $c | ForEach-Object {{ 'v=' + ({show}) }}", "5,2.50");
         Assert.Contains(expected, output);
         Assert.DoesNotContain("[error]", output);
     }

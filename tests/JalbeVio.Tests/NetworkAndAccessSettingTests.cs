@@ -3,7 +3,7 @@ namespace JalbeVio.Tests;
 /// <summary>
 /// Network, time and access settings against stand-in controllers: RIBCL on an iLO 4, Redfish on an iLO 5.
 /// </summary>
-public class Issue6Tests
+public class NetworkAndAccessSettingTests
 {
     /// <summary>Runs the script with $c connected to a fresh stand-in of the generation.</summary>
     static string Run(int generation, string script)

@@ -4,7 +4,7 @@ namespace JalbeVio.Tests;
 /// Server power, power cap and regulator, restore, brownout, jitter, battery backup, computer lock, critical temperature
 /// action and UID against stand-in controllers: generation 4 speaks RIBCL, generation 5 Redfish.
 /// </summary>
-public class Issue12Tests
+public class PowerTests
 {
     static Server StandIn(int generation) => ConnectionTests.StandIn(generation, "2.55");
 

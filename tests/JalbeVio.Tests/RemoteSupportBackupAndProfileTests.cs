@@ -4,7 +4,7 @@ namespace JalbeVio.Tests;
 /// Remote support settings, backup and restore, and deployment profiles against stand-in controllers:
 /// generation 4 speaks RIBCL, generation 5 Redfish.
 /// </summary>
-public class Issue15Tests
+public class RemoteSupportBackupAndProfileTests
 {
     static Server StandIn(int generation) => ConnectionTests.StandIn(generation, "2.55");
 

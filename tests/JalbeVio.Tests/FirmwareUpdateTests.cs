@@ -3,7 +3,7 @@ namespace JalbeVio.Tests;
 /// <summary>
 /// The firmware verification, repository, install-set and task-queue cmdlets against stand-in controllers (Redfish only).
 /// </summary>
-public class Issue16Tests
+public class FirmwareUpdateTests
 {
     [Theory]
     [InlineData("Get-HPEiLOFirmwareVerificationScanSetting", "$_.BackgroundScanEnabled + ',' + $_.IntegrityFailureAction + ',' + $_.ScanInterval", "v=Yes,LogOnly,7")]
@@ -13,7 +13,7 @@ public class Issue16Tests
     [InlineData("Get-HPEiLORepositoryComponent", "[string]$_.ComponentCount + ',' + (($_.RepositoryComponentInformation | % { $_.Filename + ':' + $_.Locked }) -join ';')", "v=2,ctrl_250.bin:True;rom_242.fwpkg:False")]
     public void AGetReadsTheStoredData(string cmdlet, string show, string expected)
     {
-        string output = Issue5Tests.Run($"{cmdlet} -Connection $c | ForEach-Object {{ 'v=' + ({show}) }}", "5,2.50");
+        string output = Host.Run($"{cmdlet} -Connection $c | ForEach-Object {{ 'v=' + ({show}) }}", "5,2.50");
         Assert.Contains(expected, output);
         Assert.DoesNotContain("[error]", output);
     }
@@ -21,7 +21,7 @@ public class Issue16Tests
     [Fact]
     public void AnILO4IsToldTheFeatureIsNotSupported()
     {
-        string output = Issue5Tests.Run("Get-HPEiLOInstallSet -Connection $c | ForEach-Object { 'v=' + $_.Status + ':' + $_.StatusInfo.Message }", "4,2.30");
+        string output = Host.Run("Get-HPEiLOInstallSet -Connection $c | ForEach-Object { 'v=' + $_.Status + ':' + $_.StatusInfo.Message }", "4,2.30");
         Assert.Contains("v=ERROR:", output);
         Assert.Contains("Support for this feature is not available", output);
     }
@@ -29,7 +29,7 @@ public class Issue16Tests
     [Fact]
     public void SetScanSettingChangesWhatTheGetReturns()
     {
-        string output = Issue5Tests.Run(@"Set-HPEiLOFirmwareVerificationScanSetting -Connection $c -BackgroundScanEnabled No -IntegrityFailureAction LogAndRepairAutomatically -ScanInterval 30
+        string output = Host.Run(@"Set-HPEiLOFirmwareVerificationScanSetting -Connection $c -BackgroundScanEnabled No -IntegrityFailureAction LogAndRepairAutomatically -ScanInterval 30
             Get-HPEiLOFirmwareVerificationScanSetting -Connection $c | ForEach-Object { 'v=' + $_.BackgroundScanEnabled + ',' + $_.IntegrityFailureAction + ',' + $_.ScanInterval }", "5,2.50");
         Assert.Contains("v=No,LogAndRepairAutomatically,30", output);
         Assert.DoesNotContain("[error]", output);
@@ -38,7 +38,7 @@ public class Issue16Tests
     [Fact]
     public void ScanIntervalOutsideItsRangeIsRefused()
     {
-        string output = Issue5Tests.Run("Set-HPEiLOFirmwareVerificationScanSetting -Connection $c -ScanInterval 400", "5,2.50");
+        string output = Host.Run("Set-HPEiLOFirmwareVerificationScanSetting -Connection $c -ScanInterval 400", "5,2.50");
         Assert.Contains("400", output);
         Assert.Contains("[error]", output);
     }
@@ -52,7 +52,7 @@ public class Issue16Tests
     [InlineData("Clear-HPEiLOUnlockedRepositoryComponent -Connection $c -Confirm:$false", "$c | Get-HPEiLORepositoryComponent | % { [string]$_.ComponentCount + ':' + $_.RepositoryComponentInformation.Filename }", "v=1:ctrl_250.bin.")]
     public void RemoveAndClearChangeTheListsTheGetsReturn(string change, string show, string expected)
     {
-        string output = Issue5Tests.Run($"{change}\n'v=' + (({show}) -join ';') + '.'", "5,2.50");
+        string output = Host.Run($"{change}\n'v=' + (({show}) -join ';') + '.'", "5,2.50");
         Assert.Contains(expected, output);
         Assert.DoesNotContain("[error]", output);
     }
@@ -72,7 +72,7 @@ public class Issue16Tests
         "v=Pause:Pending:2027-01-02T03:04:05,2027-02-03T04:05:06,true.")]
     public void AddAndInvokePutEntriesTheGetsReturn(string change, string show, string expected)
     {
-        string output = Issue5Tests.Run($"{change}\n'v=' + (({show}) -join ';') + '.'", "5,2.50");
+        string output = Host.Run($"{change}\n'v=' + (({show}) -join ';') + '.'", "5,2.50");
         Assert.Contains(expected, output);
         Assert.DoesNotContain("[error]", output);
     }
@@ -82,7 +82,7 @@ public class Issue16Tests
     [InlineData("Invoke-HPEiLOInstallSet -Connection $c -Name 'Rom Set' -StartAfter (Get-Date) -Confirm:$false", "Expire")]
     public void AMissingDependentParameterIsNamed(string script, string missing)
     {
-        string output = Issue5Tests.Run(script + "\n'left=' + ($c | Get-HPEiLOInstallationTaskQueue).InstallationTaskQueueInfo.Count + ',' + ($c | Get-HPEiLOInstallSet).InstallSetInfo.Count", "5,2.50");
+        string output = Host.Run(script + "\n'left=' + ($c | Get-HPEiLOInstallationTaskQueue).InstallationTaskQueueInfo.Count + ',' + ($c | Get-HPEiLOInstallSet).InstallSetInfo.Count", "5,2.50");
         Assert.Contains("[error]", output);
         Assert.Contains(missing, output);
         Assert.Contains("left=2,2", output);
@@ -91,7 +91,7 @@ public class Issue16Tests
     [Fact]
     public void AScanCompletesAndTheLastScanResultShowsItsTime()
     {
-        string output = Issue5Tests.Run(@"Invoke-HPEiLOFirmwareVerificationScan -Connection $c -ScanTimeout 10 | ForEach-Object { 'v=' + $_.Status + ':' + $_.ScanTime.ToString('s') + ',' + $_.ScanResult }
+        string output = Host.Run(@"Invoke-HPEiLOFirmwareVerificationScan -Connection $c -ScanTimeout 10 | ForEach-Object { 'v=' + $_.Status + ':' + $_.ScanTime.ToString('s') + ',' + $_.ScanResult }
             Get-HPEiLOFirmwareVerificationLastScanResult -Connection $c | ForEach-Object { 'last=' + $_.LastScanTime.ToString('s') + ',' + $_.LastScanResult }", "5,2.50");
         Assert.Matches(@"v=OK:(?<time>\S+),OK\s+last=\k<time>,OK", output);
         Assert.DoesNotContain("2026-12-01T08:00:00", output);
@@ -102,7 +102,7 @@ public class Issue16Tests
     [InlineData("", "v=ERROR:FWFlashTPMOverrideFlagRequired", "asked=[]")]
     public void UpdateUploadsALocalFileUnlessTheTpmWantsTheOverride(string tpm, string expected, string asked)
     {
-        string output = Issue5Tests.Run($@"$f = New-TemporaryFile; Set-Content $f 'image'
+        string output = Host.Run($@"$f = New-TemporaryFile; Set-Content $f 'image'
             Update-HPEiLOFirmware -Connection $c -Location $f.FullName {tpm} -Confirm:$false -Force | ForEach-Object {{ 'v=' + $_.Status + ':' + $_.StatusInfo.Message }}
             'asked=' + (Invoke-WebRequest -SkipCertificateCheck ('https://' + $c[0].IP + '/standin/asked')).Content", "5,2.50");
         Assert.Contains(expected, output);
@@ -112,7 +112,7 @@ public class Issue16Tests
     [Fact]
     public void UpdateFromAUriPassesItsFlagsOnAndTheImageJoinsTheRepository()
     {
-        string output = Issue5Tests.Run(@"Update-HPEiLOFirmware -Connection $c -Location https://depot.example/fw/nic_140.fwpkg -UpdateRepository -TPMEnabled -Confirm:$false -Force -OutputType RawRequest
+        string output = Host.Run(@"Update-HPEiLOFirmware -Connection $c -Location https://depot.example/fw/nic_140.fwpkg -UpdateRepository -TPMEnabled -Confirm:$false -Force -OutputType RawRequest
             Update-HPEiLOFirmware -Connection $c -Location https://depot.example/fw/nic_140.fwpkg -UpdateRepository -TPMEnabled -Confirm:$false -Force | Out-Null
             'repo=' + ((Get-HPEiLORepositoryComponent $c).RepositoryComponentInformation.Filename -join ',')", "5,2.50");
         Assert.Matches(@"""UpdateRepository"": true,\s+""UpdateTarget"": true,\s+""TPMOverrideFlag"": true", output);
@@ -125,7 +125,7 @@ public class Issue16Tests
     [InlineData("Update-HPEiLOFirmware -Connection $c -Location /tmp/jalbevio-missing.fwpkg -Confirm:$false -Force")]
     public void AMissingLocalFileIsRefusedBeforeAnyRequest(string command)
     {
-        string output = Issue5Tests.Run(command + "\n'asked=' + (Invoke-WebRequest -SkipCertificateCheck ('https://' + $c[0].IP + '/standin/asked')).Content", "5,2.50");
+        string output = Host.Run(command + "\n'asked=' + (Invoke-WebRequest -SkipCertificateCheck ('https://' + $c[0].IP + '/standin/asked')).Content", "5,2.50");
         Assert.Contains("The specified file is not available at specified location.", output);
         Assert.Contains("asked=[]", output);
         Assert.DoesNotContain("Could not find file", output);
@@ -134,7 +134,7 @@ public class Issue16Tests
     [Fact]
     public void UpdateOnRibclUploadsTheFileThenAsksForTheFlash()
     {
-        string output = Issue5Tests.Run(@"$f = New-TemporaryFile; Set-Content $f 'image'
+        string output = Host.Run(@"$f = New-TemporaryFile; Set-Content $f 'image'
             Update-HPEiLOFirmware -Connection $c -Location $f.FullName -Confirm:$false -Force
             'asked=' + (Invoke-WebRequest -SkipCertificateCheck ('https://' + $c[0].IP + '/standin/asked')).Content", "4,2.30");
         Assert.Contains("asked=[\"/cgi-bin/uploadRibclFiles\", \"TPM_ENABLED\", \"UPDATE_RIB_FIRMWARE\"]", output);
@@ -144,7 +144,7 @@ public class Issue16Tests
     [Fact]
     public void AddRepositoryComponentUploadsALocalFileAndPassesAUriOn()
     {
-        string output = Issue5Tests.Run(@"$f = New-TemporaryFile; Set-Content $f 'image'
+        string output = Host.Run(@"$f = New-TemporaryFile; Set-Content $f 'image'
             Add-HPEiLORepositoryComponent -Connection $c -Location $f.FullName -Confirm:$false
             Add-HPEiLORepositoryComponent -Connection $c -Location 'https://depot.example/fw/ctrl_260.bin' -Confirm:$false
             $r = Get-HPEiLORepositoryComponent $c; 'repo=' + $r.ComponentCount + ' ' + ($r.RepositoryComponentInformation.Filename -join ',')
