@@ -320,10 +320,10 @@ namespace DRARORO.iLO.Cmdlet
         private int GetMinimumPasswordLength(RISResponse response)
         {
             JToken jsonInfo = JToken.Parse(response.ResponseData);
-            // The select filter returns the property under its dotted name, so the path is quoted
-            // as a single key rather than walked as Oem -> Draroro. If the token is missing,
+            // The property is read from the nested Oem -> Draroro object, or under its dotted name
+            // as a single key when the reply is flat. If the token is missing,
             // Convert.ToInt32 of null gives 0, so any key length passes the check.
-            int minLength = Convert.ToInt32(jsonInfo.SelectToken("['Oem.Draroro.MinPasswordLength']"));
+            int minLength = Convert.ToInt32(jsonInfo.SelectToken("Oem.Draroro.MinPasswordLength") ?? jsonInfo.SelectToken("['Oem.Draroro.MinPasswordLength']"));
             return minLength;
         }
 
@@ -346,8 +346,8 @@ namespace DRARORO.iLO.Cmdlet
                 throw ErrorHandler.GetException(ResourceStringHandler.GetString("MSG_ERROR_URL_NOT_AVAILABLE"));
             }
 
-            // This narrows the GET to the one OEM property. GetMinimumPasswordLength expects that
-            // property as a top-level key.
+            // This narrows the GET to the one OEM property. GetMinimumPasswordLength reads that
+            // property nested or as a top-level key.
             odataserver_url = odataserver_url + QueryFilter;
             RISRequest risRequest = new RISRequest(con.Session, odataserver_url, HttpMethodType.GET, TargetURLType.Target);
             ErrorHandler.LogMessage(con.ConnectedVia, METHOD_NAME, "Sending Redfish request.", Logger.Level.INFO, cmdletRecord, false);
