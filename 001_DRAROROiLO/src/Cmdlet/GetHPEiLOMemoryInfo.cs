@@ -109,7 +109,7 @@ namespace DRARORO.iLO.Cmdlet
                                     {
                                         MemoryLocation = new RIBCLResponse.MemoryLocation
                                         {
-                                            Socket = memData.SOCKET.VALUE.ToNullableInt32()
+                                            Socket = memDetails.Key
                                         },
                                         Slot = memData.SOCKET.VALUE.ToNullableInt32(),
                                         Socket = memDetails.Key,
@@ -208,7 +208,7 @@ namespace DRARORO.iLO.Cmdlet
                                 RelatedPhysicalDIMMs = memData.Oem.Draroro.RelatedPhysicalDIMMs,
                                 RelatedBackupStores = memData.Oem.Draroro.RelatedBackupStores,
                                 RelatedPowerBackupUnitBays = memData.Oem.Draroro.RelatedPowerBackupUnitBays,
-                                MinimumVoltageVolts = memData.Oem.Draroro.MinimumVoltageVoltsX10,
+                                MinimumVoltageVolts = memData.Oem.Draroro.MinimumVoltageVoltsX10 / 10m,
                                 RankCount = memData.RankCount,
                                 BaseModuleType = memData.BaseModuleType,
                                 VendorID = memData.VendorID,
