@@ -41,7 +41,7 @@ namespace DRARORO.iLO.Cmdlet
                     // mapping, so three sensors get 1, 2 and 3. This runs after all members are
                     // mapped because it needs the finished TemperatureInfo array.
                     int sensorNumber = 1;
-                    foreach (RESP.RIBCL.Temperature temperature in dest.TemperatureInfo)
+                    foreach (RESP.RIBCL.Temperature temperature in dest.TemperatureInfo ?? Enumerable.Empty<RESP.RIBCL.Temperature>())
                     {
                         temperature.SensorNumber = new int?(sensorNumber++);
                     }
