@@ -98,7 +98,7 @@ namespace DRARORO.iLO.Cmdlet
                 CPUNumber = memDetails.Key,
                 MemoryData = memDetails.Select(memData => new DRARORO.iLO.Response.RIBCL.MemoryData()
                 {
-                    MemoryLocation = new DRARORO.iLO.Response.RIBCL.MemoryLocation() { Socket = memData.SOCKET.VALUE.ToNullableInt32() },
+                    MemoryLocation = new DRARORO.iLO.Response.RIBCL.MemoryLocation() { Socket = memDetails.Key },
                     Slot = memData.SOCKET.VALUE.ToNullableInt32(),
                     Socket = memDetails.Key,
                     DIMMStatus = memData.STATUS.VALUE,
