@@ -71,7 +71,7 @@ namespace DRARORO.iLO.Cmdlet
                 .ForMember(opt => opt.OsVersion, x => x.MapFrom(model => model.OsVersion))
                 .ForMember(opt => opt.OsType, x => x.MapFrom(model => model.OsType))
                 .ForMember(opt => opt.OsSystemDescription, x => x.MapFrom(model => model.OsSysDescription))
-                .ForMember(opt => opt.OsVersion, x => x.MapFrom(model => model.OsName));
+                .ForMember(opt => opt.OsName, x => x.MapFrom(model => model.OsName));
             // Most values come from the vendor OEM block. AutoMapper MapFrom expressions guard
             // member chains, so a supply without that block gets null or default values instead of
             // an exception.
