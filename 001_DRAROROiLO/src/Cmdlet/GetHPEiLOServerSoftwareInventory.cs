@@ -270,7 +270,7 @@ namespace DRARORO.iLO.Cmdlet
                 JToken Oem = JObject.Parse(responseContent).SelectToken("['Oem'].['Draroro'].['AggregateHealthStatus'].['AgentlessManagementService']");
 
                 //'Health' : 'Unavailable'
-                if (Oem.ToString().Equals("Unavailable", StringComparison.InvariantCultureIgnoreCase))
+                if (Oem != null && Oem.ToString().Equals("Unavailable", StringComparison.InvariantCultureIgnoreCase))
                 {
                     //Generate the Error
                     StatusInfo statusinfo = new StatusInfo(StatusCategory.General,
