@@ -248,9 +248,9 @@ namespace DRARORO.iLO.Cmdlet
             // ScanTimeout is read from the record as a single value, so each record carries one
             // element of the replicated array.
             uint timeout = Convert.ToUInt32(cmdletRecord.Parameters["ScanTimeout"].ToString());
-            // A missing or null LastScanTime converts to DateTime.MinValue rather than null. Any
-            // real scan time will then count as new on the first successful poll.
-            DateTime? lastScanTime = Convert.ToDateTime(cmdletRecord.CustomData["LastScanTime"]);
+            // A null LastScanTime stays null, so polling continues until the controller reports
+            // any real scan time.
+            DateTime? lastScanTime = cmdletRecord.CustomData["LastScanTime"] == null ? (DateTime?)null : Convert.ToDateTime(cmdletRecord.CustomData["LastScanTime"]);
             Response.Connection connection = cmdletRecord.Parameters[CmdletParameter.TargetSetIdentifier.Connection.ToString()] as Response.Connection;
             DateTime startTime = DateTime.Now;
             while (loop && DateTime.Now.Subtract(startTime).TotalSeconds < timeout)
