@@ -190,9 +190,10 @@ namespace DRARORO.iLO.Cmdlet
                 //To convert StartAfter parameter value from local to UTC time
                 if (cmdletRecord.Parameters.ContainsKey(CmdletParameter.InvokeRepository.StartAfter.ToString()))
                 {
-                    // The value is converted to a string and parsed back so that it can be
-                    // normalised whatever type the record stored it as.
-                    DateTime startAfter = Convert.ToDateTime(cmdletRecord.Parameters[CmdletParameter.InvokeRepository.StartAfter.ToString()].ToString());
+                    // A DateTime value is used as it is, keeping its Kind; any other value is
+                    // converted to a string and parsed back.
+                    object startAfterValue = cmdletRecord.Parameters[CmdletParameter.InvokeRepository.StartAfter.ToString()];
+                    DateTime startAfter = startAfterValue is DateTime ? (DateTime)startAfterValue : Convert.ToDateTime(startAfterValue.ToString());
                     // A local DateTime becomes a UTC string. For example, 10:00 local at UTC+2
                     // becomes "...T08:00:00Z". An unspecified Kind is treated as local time.
                     string convertStartAfter = startAfter.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ");
@@ -205,7 +206,8 @@ namespace DRARORO.iLO.Cmdlet
                 if (cmdletRecord.Parameters.ContainsKey(CmdletParameter.InvokeRepository.Expire.ToString()))
                 {
                     // Follows the same local-to-UTC string conversion as StartAfter.
-                    DateTime expire = Convert.ToDateTime(cmdletRecord.Parameters[CmdletParameter.InvokeRepository.Expire.ToString()].ToString());
+                    object expireValue = cmdletRecord.Parameters[CmdletParameter.InvokeRepository.Expire.ToString()];
+                    DateTime expire = expireValue is DateTime ? (DateTime)expireValue : Convert.ToDateTime(expireValue.ToString());
                     string convertExpire = expire.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ");
                     cmdletRecord.Parameters[CmdletParameter.InvokeRepository.Expire.ToString()] = convertExpire;
                 }
