@@ -268,12 +268,11 @@ namespace DRARORO.iLO.Cmdlet
                 string ifaceType = cmdletRecord.Parameters[iLO.Common.CmdletParameter.RemoteSupportSetting.InterfaceType.ToString()].ToString();
                 Common.ErrorHandler.LogMessage(connection.ConnectedVia, strMethodName, "Getting username and password if credential object is passed.", Logger.Level.INFO, cmdletRecord);
 
-                // Matching is case sensitive, while ValidateSet accepts any case. An InterfaceType
-                // such as "directconnect" therefore falls through both cases and skips all pairing
-                // checks.
-                switch (ifaceType)
+                // Matching ignores case, as ValidateSet does, so an InterfaceType such as
+                // "directconnect" reaches the same pairing checks.
+                switch (ifaceType.ToLowerInvariant())
                 {
-                    case "DirectConnect":
+                    case "directconnect":
                         // A PSCredential is split into plain user name and password entries so
                         // that the later checks and the request building see the same keys
                         // whichever parameter set was used. The indexer overwrites any existing
@@ -329,7 +328,7 @@ namespace DRARORO.iLO.Cmdlet
 
                         break;
 
-                    case "CentralConnect":
+                    case "centralconnect":
                         // DestinationURL and DestinationPort must be given together, or both left
                         // out; giving only one throws with both names listed.
                         if (cmdletRecord.Parameters.ContainsKey(iLO.Common.CmdletParameter.RemoteSupportSetting.DestinationURL.ToString())
