@@ -521,14 +521,14 @@ namespace DRARORO.iLO.Cmdlet
                     // "Disabled" is given. When the mode is absent or "Disabled", no
                     // GroupAccountEnabled key is added.
                     if (cmdletrecord.Parameters.ContainsKey(CmdletParameter.DirectorySetting.LDAPDirectoryAuthentication.ToString())
-                        && !cmdletrecord.Parameters[CmdletParameter.DirectorySetting.LDAPDirectoryAuthentication.ToString()].ToString().Equals("Disabled"))
+                        && !cmdletrecord.Parameters[CmdletParameter.DirectorySetting.LDAPDirectoryAuthentication.ToString()].ToString().Equals("Disabled", StringComparison.OrdinalIgnoreCase))
                     {
                         ErrorHandler.LogMessage(connection.ConnectedVia, methodname, "Checking whether group account has to be Enabled or Disabled.", DRARORO.Framework.Logging.Logger.Level.INFO, cmdletrecord, false, "");
                         string ldapDirctoryAuthValue = cmdletrecord.Parameters[CmdletParameter.DirectorySetting.LDAPDirectoryAuthentication.ToString()].ToString();
-                        // Only the exact string "DirectoryDefaultSchema" turns group accounts on.
-                        // "ExtendedSchema", and any other spelling that reaches this point, turns
+                        // Only "DirectoryDefaultSchema", in any letter case, turns group accounts on.
+                        // "ExtendedSchema", and any other value that reaches this point, turns
                         // them off.
-                        string groupAccountValue = ldapDirctoryAuthValue.Equals("DirectoryDefaultSchema") ? "Yes" : "No";
+                        string groupAccountValue = ldapDirctoryAuthValue.Equals("DirectoryDefaultSchema", StringComparison.OrdinalIgnoreCase) ? "Yes" : "No";
                         // This is a key the user never supplies. It is derived from the schema
                         // choice so the request carries a matching group account setting.
                         cmdletrecord.Parameters.Add(CmdletParameter.DirectorySetting.GroupAccountEnabled.ToString(), groupAccountValue);
