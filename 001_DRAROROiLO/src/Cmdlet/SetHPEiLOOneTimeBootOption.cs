@@ -245,7 +245,7 @@ namespace DRARORO.iLO.Cmdlet
 
                 // BootCustom in RIBCL means "boot the named entry". The custom name has to replace
                 // the target value itself, because no separate name field is sent.
-                if (cmdletrecord.Parameters.ContainsKey(CmdletParameter.OneTimeBootOption.BootSourceOverrideTarget.ToString()) && cmdletrecord.Parameters[CmdletParameter.OneTimeBootOption.BootSourceOverrideTarget.ToString()].ToString().Equals("BootCustom"))
+                if (cmdletrecord.Parameters.ContainsKey(CmdletParameter.OneTimeBootOption.BootSourceOverrideTarget.ToString()) && cmdletrecord.Parameters[CmdletParameter.OneTimeBootOption.BootSourceOverrideTarget.ToString()].ToString().Equals("BootCustom", StringComparison.OrdinalIgnoreCase))
                 {
                     // A BootCustom target without a name cannot be expressed, so the record fails
                     // with a Dependency error instead of sending an incomplete request.
