@@ -276,8 +276,8 @@ namespace DRARORO.iLO.Cmdlet
                 }
                 requestList.Add(new RISRequest(redfishConnection.Session, odataid, DRARORO.Data.iLOConnector.HTTP.HttpMethodType.GET, DRARORO.Data.iLOConnector.HTTP.TargetURLType.RedfishURL));
                 var responseList = redfishConnector.SendRequest(requestList, DRARORO.Data.iLOConnector.ExecutionContext.PowerShell);
-                // If the GET does not return OK, the unfilled slots stay null and ReadCommunity is
-                // still set with those nulls.
+                // If the GET does not return OK, the command stops so the unfilled slots are never
+                // sent as nulls.
                 if (responseList[0].HttpStatusCode == HttpStatusCode.OK)
                 {
                     ErrorHandler.LogMessage(connection.ConnectedVia, methodName, "Retrieved existing SNMP setting.", DRARORO.Framework.Logging.Logger.Level.INFO, cmdletRecord, false, string.Empty);
@@ -292,6 +292,10 @@ namespace DRARORO.iLO.Cmdlet
                             readComm[i] = sSSPDetails.ReadCommunities[i];
                         }
                     }
+                }
+                else
+                {
+                    throw ErrorHandler.GetException("Unable to retrieve the existing SNMP setting.");
                 }
                 
                 // Set inside this branch only; if no ReadCommunity parameter is given,
