@@ -223,9 +223,11 @@ namespace DRARORO.iLO.Cmdlet.Util
                 /* .NET 4.0 and higher have a "Release" DWORD in the registry which we'll check to determine the version */
                 int release = Convert.ToInt32(ndpKey.GetValue("Release"));
 
-                // Release values not listed here, including newer releases, leave v null and fall
-                // through to the older-version lookup.
-                if (release == 461308 || release == 461310) { Version.TryParse("4.7.1", out v); }            
+                // Release values not matched here leave v null and fall through to the
+                // older-version lookup.
+                if (release >= 528040) { Version.TryParse("4.8", out v); }
+                else if (release >= 461808) { Version.TryParse("4.7.2", out v); }
+                else if (release == 461308 || release == 461310) { Version.TryParse("4.7.1", out v); }            
                 else if (release == 460798 || release == 460805) { Version.TryParse("4.7", out v); } 
                 else if (release == 394802 || release == 394806) { Version.TryParse("4.6.2", out v); } 
                 else if (release == 394254 || release == 394271) { Version.TryParse("4.6.1", out v); } 
@@ -242,12 +244,11 @@ namespace DRARORO.iLO.Cmdlet.Util
                 String[] ndpVersionsList = v1to3.GetSubKeyNames();
 
                 // The last subkey name after its first character is dropped; for example, "v4"
-                // gives 4.0. This value is not used further.
+                // gives 4.0.
                 double version = Convert.ToDouble(ndpVersionsList[ndpVersionsList.Length - 1].Remove(0, 1), CultureInfo.InvariantCulture);
                 int servicePackNumber = Convert.ToInt32(v1to3.OpenSubKey(ndpVersionsList[ndpVersionsList.Length - 1]).GetValue("SP", 0));
-                // v is parsed from the service-pack number alone. A single number such as "0" does
-                // not parse as a Version, so v stays null.
-                Version.TryParse(servicePackNumber.ToString(), out v);
+                // v is parsed from the framework version, written with at least two components.
+                Version.TryParse(version.ToString("0.0#", CultureInfo.InvariantCulture), out v);
             }
             return v;
         }
