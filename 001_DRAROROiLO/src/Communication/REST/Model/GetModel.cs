@@ -422,9 +422,10 @@ namespace DRARORO.iLO.Communication.REST.Model
             // This must run before the comparison and loop below. When only some requests fail,
             // GetErrorObject removes the failed entries from jsonResponse, so the loop maps only
             // successful replies. It also sets m_StatusType, which is stored just below.
+            int totalResponseCount = jsonResponse.Count;
             var returnStatusObject = GetErrorObject(jsonResponse);
 
-            if(modifiedResponse.Count != jsonResponse.Count())
+            if(modifiedResponse.Count != totalResponseCount)
             {
                 m_CmdletRecord.CustomData[CustomData.Status.ToString()] = m_StatusType;
                 ErrorHandler.LogMessage(BasicConnection.ConnectedVia, methodName,
@@ -538,7 +539,7 @@ namespace DRARORO.iLO.Communication.REST.Model
                 {
                     // Only the first MessageExtendedInfo entry of each failed reply is used.
                     // Duplicate ids are merged into one.
-                    string[] errorMsgIds = errorResponses.Select(x => x.ResponseObject).
+                    string[] errorMsgIds = errorResponses.Where(x => x.ResponseObject != null).Select(x => x.ResponseObject).
                         Select(x => x.ReturnStatus.MessageExtendedInfo[0].MessageId).Distinct().ToArray();
                     // Each MessageId loses its leading registry and version segment, for example
                     // "iLO.0.10.PropertyNotWritable" becomes "PropertyNotWritable". The dots in
