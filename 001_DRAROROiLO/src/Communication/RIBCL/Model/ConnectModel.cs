@@ -176,7 +176,7 @@ namespace DRARORO.iLO.Communication.RIBCL.Model
                             {
                                 throw ErrorHandler.GetException(ResourceStringHandler.GetString("MSG_INVALID_USERNAME_PASSWORD"));
                             }
-                            else if (get.Contains("SERVER_NAME") && (!(get.ToLower().Contains("MESSAGE"))))
+                            else if (get.Contains("SERVER_NAME") && (!(get.ToLower().Contains("message="))))
                             {
                                 // updating the status in RIBCLConnection object. 
                                 // If we are getting server name tag, then the connection to server is success
