@@ -138,8 +138,6 @@ namespace DRARORO.iLO.Communication.RIBCL
 			string ribcl = ribclDocument.ToString();
 			ribcl = ReplaceAppendedInput(ribcl);
 
-			ribcl = HttpUtility.HtmlDecode(ribcl);
-
 			ErrorHandler.LogMessage(RibclConnection.ConnectedVia, methodName, "End", Logger.Level.INFO, m_CmdletRecord, false);
 			return ribcl;
 		}
