@@ -46,7 +46,7 @@ namespace DRARORO.iLO.Communication.Redfish.Common
             // entry or this throws.
             string[] responses =
                 risResponselst.Select(x => x.ResponseObject)
-                .Where(x => x.ReturnStatus.MessageExtendedInfo[0].MessageId != "Base.1.0.Success")
+                .Where(x => !Regex.IsMatch(x.ReturnStatus.MessageExtendedInfo[0].MessageId ?? string.Empty, @"^Base\.\d+\.\d+\.Success$"))
                 .Select(x => x.ReturnStatus.MessageExtendedInfo[0].MessageId)
                 .Distinct().ToArray();
 
