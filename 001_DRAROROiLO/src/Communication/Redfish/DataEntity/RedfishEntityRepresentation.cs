@@ -686,7 +686,7 @@ namespace DRARORO.iLO.Communication.Redfish.DataEntity
         /// <summary>
         ///Gets or sets the WaitTimeSeconds.
         /// </summary>
-        public Boolean WaitTimeSeconds { get; set; }
+        public int? WaitTimeSeconds { get; set; }
     }
 
     /// <summary>
