@@ -277,8 +277,8 @@ namespace DRARORO.iLO.Communication.Redfish.Model
             {
                 throw ErrorHandler.GetException(ResourceStringHandler.GetString("MSG_ERROR_URL_NOT_AVAILABLE"));
             }
-            // Only the result of the last mapper's lookup is returned.
-            return result;
+            // At least one URL resolved here, so processing continues.
+            return new Tuple<bool, object>(true, null);
         }
 
         Tuple<bool, object> GetJsonURL(CmdletMapper config)
@@ -324,10 +324,11 @@ namespace DRARORO.iLO.Communication.Redfish.Model
             // This must run before the branch below. It sets m_StatusType, which is stored at the
             // next step, and it removes responses with ResponseObject or Error set from
             // jsonResponse, so the merge below only sees what is left.
+            int responseCount = jsonResponse.Count;
             var errorFormedObject = GetErrorObject(jsonResponse);
             // Output is built whenever at least one response succeeded. Only when every response
             // failed is the status object returned instead.
-            if (filteredResponse.Count!=jsonResponse.Count())
+            if (filteredResponse.Count!=responseCount)
             {
                 m_CmdletRecord.CustomData[CustomData.Status.ToString()] = m_StatusType;
                 ErrorHandler.LogMessage(RedfishConnection.ConnectedVia, methodName, string.Format("Response Type is {0}", GetSelectedCmdlet.ResponseType), Logger.Level.INFO, m_CmdletRecord, false, "");
@@ -371,6 +372,7 @@ namespace DRARORO.iLO.Communication.Redfish.Model
                                             firstResponse.Merge(secondResponse, new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Union });
                                             finalResult = firstResponse.ToString();
                                         }
+                                        finalResult = firstResponse.ToString();
                                     }
                                 }
                             }
@@ -491,7 +493,7 @@ namespace DRARORO.iLO.Communication.Redfish.Model
                 {
                     // Only the first MessageExtendedInfo entry of each failed response is used,
                     // with duplicate message ids removed.
-                    var messageExtendedInfoArray = filteredResponse.Select(x => x.ResponseObject).Select(x => x.ReturnStatus.MessageExtendedInfo[0].MessageId).Distinct().ToArray();                    
+                    var messageExtendedInfoArray = filteredResponse.Select(x => x.ResponseObject).Where(x => x != null).Select(x => x.ReturnStatus.MessageExtendedInfo[0].MessageId).Distinct().ToArray();                    
                     // The invalid-value text is used only when exactly one distinct message id
                     // names the query parameter format error.
                     if (messageExtendedInfoArray.Where(x => (x.Contains(DRARORO.iLO.Common.RedfishErrorCategory.QueryParameterValueFormatError.ToString()))).ToArray().Length==1)
