@@ -294,9 +294,9 @@ namespace DRARORO.Framework.Core
                 // ParameterCustomAttribute, or if more than one matches.
                 object defaultValue = ((PropertyInfo[])dynamicObject.GetType().GetProperties()).Single(property => property.Name.Equals(parameterMetadata.Name) && Attribute.IsDefined(property, typeof(ParameterCustomAttribute))).GetValue(dynamicObject);
 
-                // Parameters whose initial value is null get no default entry, so they are treated
-                // as having no default.
-                if (defaultValue != null)
+                // Parameters whose initial value is null or an empty array get no default entry,
+                // so they are treated as having no default.
+                if (defaultValue != null && !(defaultValue is Array && ((Array)defaultValue).Length == 0))
                 {
                     // Switch defaults are stored as bool. RetrieveParameterDefaultValue returns
                     // them unconverted for that reason.
@@ -530,12 +530,11 @@ namespace DRARORO.Framework.Core
             {
                 CmdletRecord cmdletRecord = recordIndex.Value;
 
-                // As soon as any record already holds this parameter, the whole method stops
-                // rather than just that record. This happens for the target identifier chosen to
-                // create the records.
+                // A record that already holds this parameter is skipped. This happens for the
+                // target identifier chosen to create the records.
                 if (cmdletRecord.Parameters.ContainsKey(parameterMetadata.Name))
                 {
-                    return;
+                    continue;
                 }
 
                 // Any further target identifier filled here is added to the record's identifiers,
@@ -583,8 +582,8 @@ namespace DRARORO.Framework.Core
 
                 // parameterValue holds the scalar value of this parameter per input object, and
                 // tempList holds its array values per input object. Both are indexed by j only
-                // when their length allows it. Input objects that lack the parameter add nothing
-                // to either list.
+                // when their length allows it. Input objects that lack the parameter add a null
+                // scalar and an empty list.
                 if (parameterValue.Count != 0 || queryNextParameterValue.Count != 0)
                 {
                     if (parameterValue.Count > j)
@@ -1144,11 +1143,16 @@ namespace DRARORO.Framework.Core
         {
             if (parameterMetadata.ValidateRange != null)
             {
-                // The reply and both bounds are converted to the element type of the parameter's
-                // type, then compared through dynamic operators.
-                var tempRangeMin = (dynamic)Convert.ChangeType(promptReply, parameterMetadata.Datatype.GetElementType());
-                var paramMin = (dynamic)Convert.ChangeType(parameterMetadata.ValidateRange.Item1, parameterMetadata.Datatype.GetElementType());
-                var paramMax = (dynamic)Convert.ChangeType(parameterMetadata.ValidateRange.Item2, parameterMetadata.Datatype.GetElementType());
+                // The reply and both bounds are converted to the parameter's type, or to its
+                // element type for arrays, then compared through dynamic operators.
+                Type type = parameterMetadata.Datatype;
+                if (type.IsArray)
+                {
+                    type = type.GetElementType();
+                }
+                var tempRangeMin = (dynamic)Convert.ChangeType(promptReply, type);
+                var paramMin = (dynamic)Convert.ChangeType(parameterMetadata.ValidateRange.Item1, type);
+                var paramMax = (dynamic)Convert.ChangeType(parameterMetadata.ValidateRange.Item2, type);
 
                 if (tempRangeMin < paramMin)
                 {
@@ -1206,7 +1210,8 @@ namespace DRARORO.Framework.Core
         }
 
         /// <summary>
-        /// Adds one scalar and one list for each input object that has the parameter. A one-element
+        /// Adds one scalar and one list for each input object. An object without the parameter
+        /// adds a null scalar and an empty list. A one-element
         /// array counts as a scalar with an empty list. A longer array gives a null scalar plus its
         /// elements. For example, [5] becomes scalar 5, and [5,6] becomes null with list [5,6].
         /// </summary>
@@ -1214,6 +1219,8 @@ namespace DRARORO.Framework.Core
         {
             if (!((IEnumerable<string>)singleInputObject.Keys).Contains(parameterMetadata.Name))
             {
+                parameterValue.Add(null);
+                tempList.Add(new List<dynamic>());
                 return;
             }
             dynamic value = singleInputObject[parameterMetadata.Name];
@@ -1410,7 +1417,7 @@ namespace DRARORO.Framework.Core
                     Type[] types = new Type[] { typeof(Enum), typeof(String), typeof(Decimal), typeof(DateTime), typeof(DateTimeOffset), typeof(TimeSpan), typeof(Guid) };
                     // Any type whose TypeCode is not Object also counts, which includes every
                     // enum.
-                    if (types.Contains(datatype) || (Convert.GetTypeCode(datatype) != TypeCode.Object))
+                    if (types.Contains(datatype) || (Type.GetTypeCode(datatype) != TypeCode.Object))
                     { return true; }
                     else
                     {
@@ -1676,13 +1683,13 @@ namespace DRARORO.Framework.Core
                     ProgressRecord progressRecord = new ProgressRecord(1, activity, statusDescription);
                     WriteProgress(progressRecord);
 
-                    Task.Run(() =>
+                    Task producerTask = Task.Run(() =>
                     {
                         NonBlockingProducer(CmdletRecordList);
                     });                   
 
-                    // Polls without blocking until the producer calls CompleteAdding. An exception
-                    // from ProcessCommand is caught inside it, so each record adds its signal.
+                    // Polls without blocking until the producer calls CompleteAdding. Each record
+                    // adds its signal even if ProcessCommand throws.
                     while (!(numberCollection.IsCompleted))
                     {
                         int temp = 0;
@@ -1695,6 +1702,7 @@ namespace DRARORO.Framework.Core
                         }
                         Thread.SpinWait(1000);
                     }
+                    producerTask.Wait();
                     if (progressRecord.PercentComplete < 100)
                     {
                         progressRecord.PercentComplete = 100;
@@ -1742,14 +1750,26 @@ namespace DRARORO.Framework.Core
                 var i = index;
                 tasks.Add(Task.Factory.StartNew(() =>
                 {
-                    ProcessCommand(CmdletRecordList[i]);
-                    numberCollection.Add(1);
+                    try
+                    {
+                        ProcessCommand(CmdletRecordList[i]);
+                    }
+                    finally
+                    {
+                        numberCollection.Add(1);
+                    }
                 })
                 );
             }
 
-            Task.WaitAll(tasks.ToArray());
-            numberCollection.CompleteAdding();
+            try
+            {
+                Task.WaitAll(tasks.ToArray());
+            }
+            finally
+            {
+                numberCollection.CompleteAdding();
+            }
 
             tasks.ForEach(task =>
             {
