@@ -56,7 +56,7 @@ namespace DRARORO.Framework.Core
             string port = ":([0-9]{1,4}|[1-5][0-9]{4}|6[0-4][0-9]{3}|65[0-4][0-9]{2}|655[0-2][0-9]|6553[0-5])";
 
             // IPv6
-            string ipv6_1 = "^\\s*(" + ipv4 + "|" + ipv6Section + "|((" + ipv6Section + ":){1,7}(" + ipv6Section
+            string ipv6_1 = "^\\s*(" + ipv4 + "|((" + ipv6Section + ":){1,7}(" + ipv6Section
                 + "|:))|((" + ipv6Section + ":){1,6}(:" + ipv6Section + "|" + ipv4 + "|:))|((" + ipv6Section + ":){1,5}((("
                 + ":" + ipv6Section + "){1,2})|:" + ipv4 + "|:))|((" + ipv6Section + ":){1,4}((" + "(:" + ipv6Section
                 + "){1,3})|((:" + ipv6Section + ")?:" + ipv4 + @")|:))|((" + ipv6Section + ":){1,3}((" + "(:" + ipv6Section
@@ -170,8 +170,8 @@ namespace DRARORO.Framework.Core
                     {
                         var ipport = strValue.Split(']');
                         // Text after the closing bracket is the ":port" part; only a port of 0 is
-                        // refused, and a missing port leaves a single split element.
-                        if (ipport.Count() > 1 && Convert.ToInt32(ipport[1].Replace(":", "")) == 0)
+                        // refused, and a missing port leaves an empty second element.
+                        if (ipport.Count() > 1 && ipport[1].Trim() != "" && Convert.ToInt32(ipport[1].Replace(":", "")) == 0)
                         {
                             throw new ArgumentException(string.Format(
                                 FrameworkResourceStringHandler.GetString("MSG_INVALID_IP_VALUE"), strValue, parameterName));
@@ -973,7 +973,7 @@ namespace DRARORO.Framework.Core
                 {
                     foreach (string q in ip_v4)
                     {
-                        ip_v6_output.Add(headSquare + p + q + zone + tailSquare);
+                        ip_v6_output.Add(headSquare + p + (p.EndsWith(":") ? "" : ":") + q + zone + tailSquare);
                     }
                 }
                 else
