@@ -20,9 +20,9 @@ namespace DRARORO.iLO.Response.Redfish
             get { return this.m_SupportedBootMode; }
             internal set
             {
-                // Requires an array with at least two elements. A null array or one with fewer
-                // elements throws here. Only indexes 0 and 1 are rewritten, and the change is made
-                // in the array that was passed in.
+                // Requires an array with at least one element. A null or empty array throws here.
+                // Only indexes 0 and 1 are rewritten, and the change is made in the array that was
+                // passed in.
                 switch (value[0])
                 {
                     // "Legacy" becomes "LegacyBios" so it matches CurrentBootMode and
@@ -31,10 +31,13 @@ namespace DRARORO.iLO.Response.Redfish
                     case "Legacy": { value[0] = "LegacyBios"; break; }
                     case "UEFI": { value[0] = "UEFI"; break; }
                 }
-                switch (value[1])
+                if (value.Length > 1)
                 {
-                    case "Legacy": { value[1] = "LegacyBios"; break; }
-                    case "UEFI": { value[1] = "UEFI"; break; }
+                    switch (value[1])
+                    {
+                        case "Legacy": { value[1] = "LegacyBios"; break; }
+                        case "UEFI": { value[1] = "UEFI"; break; }
+                    }
                 }
                 this.m_SupportedBootMode = value;
             }
