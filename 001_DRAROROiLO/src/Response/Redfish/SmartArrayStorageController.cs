@@ -512,6 +512,7 @@ namespace DRARORO.iLO.Response.Redfish
     /// <summary>
     /// Wrapper that exists only to carry the controller board Status.
     /// </summary>
+    [Serializable]
     public class ControllerBoard
     {
         /// <summary>
