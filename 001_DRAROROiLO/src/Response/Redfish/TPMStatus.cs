@@ -19,7 +19,6 @@ namespace DRARORO.iLO.Response.Redfish
             }
             set
             {
-                value = "Yes";
                 m_Value = value;
             }
         }
