@@ -146,7 +146,7 @@ namespace DRARORO.iLO.Cmdlet
                 if (cmdletRecord.Parameters.ContainsKey(CmdletParameter.InvokeRepository.StartAfter.ToString()))
                 {
                     
-                    DateTime startAfter = Convert.ToDateTime(cmdletRecord.Parameters[CmdletParameter.InvokeRepository.StartAfter.ToString()].ToString());
+                    DateTime startAfter = cmdletRecord.Parameters[CmdletParameter.InvokeRepository.StartAfter.ToString()] is DateTime ? (DateTime)cmdletRecord.Parameters[CmdletParameter.InvokeRepository.StartAfter.ToString()] : Convert.ToDateTime(cmdletRecord.Parameters[CmdletParameter.InvokeRepository.StartAfter.ToString()].ToString());
                     // ToUniversalTime treats a Local or Unspecified DateTime as local time. For
                     // example, 10:00 local at UTC+2 becomes "…T08:00:00Z".
                     var Start = (startAfter.ToUniversalTime()).ToString("yyyy-MM-ddTHH:mm:ssZ");
@@ -158,9 +158,10 @@ namespace DRARORO.iLO.Cmdlet
                 if (cmdletRecord.Parameters.ContainsKey(CmdletParameter.InvokeRepository.Expire.ToString()))
                 {
                     
-                    // Converting through ToString and back relies on the current culture. A round
-                    // trip in the same culture restores the date to the second.
-                    DateTime endTime = Convert.ToDateTime(cmdletRecord.Parameters[CmdletParameter.InvokeRepository.Expire.ToString()].ToString());
+                    // A DateTime value is used as it is. Any other value is converted through
+                    // ToString and back, which relies on the current culture; a round trip in the
+                    // same culture restores the date to the second.
+                    DateTime endTime = cmdletRecord.Parameters[CmdletParameter.InvokeRepository.Expire.ToString()] is DateTime ? (DateTime)cmdletRecord.Parameters[CmdletParameter.InvokeRepository.Expire.ToString()] : Convert.ToDateTime(cmdletRecord.Parameters[CmdletParameter.InvokeRepository.Expire.ToString()].ToString());
                     var End= (endTime.ToUniversalTime()).ToString("yyyy-MM-ddTHH:mm:ssZ");
                     cmdletRecord.Parameters[CmdletParameter.InvokeRepository.Expire.ToString()] = End;
                 }
