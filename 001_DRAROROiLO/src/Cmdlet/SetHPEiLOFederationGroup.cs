@@ -405,16 +405,16 @@ namespace DRARORO.iLO.Cmdlet
 
         private string ODataType = "AccountService";
         // Requests only the one OEM property so the reply stays small. GetMinimumPasswordLength
-        // reads the same flattened path.
+        // reads that property nested or under the same flattened path.
         private string QueryFilter = "?$select=Oem.Draroro.MinPasswordLength";
 
         private int GetMinimumPasswordLength(RISResponse response)
         {
-            // The token path is bracket-quoted, so the whole dotted name is read as one key rather
-            // than as nested objects. When that key is missing, SelectToken returns null,
+            // The property is read from the nested Oem -> Draroro object, or, bracket-quoted, as one
+            // dotted key when the reply is flat. When both are missing, SelectToken returns null,
             // Convert.ToInt32 gives 0, and any key length passes.
             JToken jsonObj = JToken.Parse(response.ResponseData);
-            int minPasswordLength = Convert.ToInt32(jsonObj.SelectToken("['Oem.Draroro.MinPasswordLength']"));
+            int minPasswordLength = Convert.ToInt32(jsonObj.SelectToken("Oem.Draroro.MinPasswordLength") ?? jsonObj.SelectToken("['Oem.Draroro.MinPasswordLength']"));
 
             return minPasswordLength;
         }
