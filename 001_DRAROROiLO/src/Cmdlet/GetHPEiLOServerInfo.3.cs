@@ -143,7 +143,7 @@ namespace DRARORO.iLO.Cmdlet
                                                  // whole destination array itself.
                                                  MemoryLocation = new RESP.RIBCL.MemoryLocation
                                                  {
-                                                     Socket = memData.SOCKET.VALUE.ToNullableInt32()
+                                                     Socket = new int?(memDetails.Key)
                                                  },
                                                  Slot = memData.SOCKET.VALUE.ToNullableInt32(),
                                                  Socket = new int?(memDetails.Key),
