@@ -138,7 +138,7 @@ namespace DRARORO.iLO.Cmdlet
                                                                           RelatedPhysicalDIMMs = memData.Oem.Draroro.RelatedPhysicalDIMMs,
                                                                           RelatedBackupStores = memData.Oem.Draroro.RelatedBackupStores,
                                                                           RelatedPowerBackupUnitBays = memData.Oem.Draroro.RelatedPowerBackupUnitBays,
-                                                                          MinimumVoltageVolts = memData.Oem.Draroro.MinimumVoltageVoltsX10,
+                                                                          MinimumVoltageVolts = memData.Oem.Draroro.MinimumVoltageVoltsX10 / 10m,
                                                                           RankCount = memData.RankCount,
                                                                           BaseModuleType = memData.BaseModuleType,
                                                                           VendorID = memData.VendorID,
