@@ -150,7 +150,7 @@ namespace DRARORO.iLO.Cmdlet
                         // lists the sensors, starting at 1. For three TEMP entries the numbers
                         // come out as 1, 2 and 3, so reordering or filtering the list afterwards
                         // changes which sensor gets which number.
-                        foreach (Response.RIBCL.Temperature temp in dest.Temperature)
+                        foreach (Response.RIBCL.Temperature temp in dest.Temperature ?? Enumerable.Empty<Response.RIBCL.Temperature>())
                         {
                             temp.SensorNumber = sensorNumber++;
                         }
@@ -165,8 +165,8 @@ namespace DRARORO.iLO.Cmdlet
                 .ForMember(dest => dest.UpperThresholdFatal, opt => opt.MapFrom(src => src.CRITICAL.VALUE.Contains("N/A".ToString()) ? null : Extensions.ToNullableInt32(src.CRITICAL.VALUE)));
 
                 // Lets a missing collection in the source map to null instead of an empty
-                // collection. The AfterMap loop above iterates dest.Temperature, so it relies on
-                // that list being present.
+                // collection. The AfterMap loop above iterates dest.Temperature, so it treats a
+                // missing list as empty.
                 cfg.AllowNullCollections = true;
             });
 
