@@ -78,6 +78,19 @@ public class FirmwareUpdateTests
     }
 
     [Theory]
+    [InlineData("Add-HPEiLOInstallationQueueWaitTask -Connection $c -TaskName 'Wait utc' -WaitTimeSeconds 45 -UpdatableBy @(,@('Uefi')) -Force")]
+    [InlineData("Invoke-HPEiLORepositoryComponent -Connection $c -TaskName 'Flash utc' -Filename rom_242.fwpkg -Command ApplyUpdate -UpdatableBy @(,@('Uefi')) -UpdateRecoverySet No -Force")]
+    [InlineData("Invoke-HPEiLOInstallSet -Connection $c -Name 'Rom Set' -TPMOverride -Confirm:$false")]
+    public void AUtcStartAfterAndExpireKeepTheirTimeAwayFromUtc(string change)
+    {
+        string output = Host.Run($@"$env:TZ = 'Asia/Tokyo'; [TimeZoneInfo]::ClearCachedData()
+            {change} -StartAfter ([DateTime]::new(2027, 1, 2, 3, 4, 5, [DateTimeKind]::Utc)) -Expire ([DateTime]::new(2027, 2, 3, 4, 5, 6, [DateTimeKind]::Utc))
+            ($c | Get-HPEiLOInstallationTaskQueue).InstallationTaskQueueInfo | Select-Object -Last 1 | % {{ 'v=' + $_.StartAfter.ToUniversalTime().ToString('s') + ',' + $_.Expire.ToUniversalTime().ToString('s') }}", "5,2.50");
+        Assert.Contains("v=2027-01-02T03:04:05,2027-02-03T04:05:06", output);
+        Assert.DoesNotContain("[error]", output);
+    }
+
+    [Theory]
     [InlineData("Add-HPEiLOInstallSet -Connection $c -Name 'Only wait' -Command Wait -ComponentName Pause -UpdatableBy @(,@('Bmc')) -Force", "WaitTimeSeconds")]
     [InlineData("Invoke-HPEiLOInstallSet -Connection $c -Name 'Rom Set' -StartAfter (Get-Date) -Confirm:$false", "Expire")]
     public void AMissingDependentParameterIsNamed(string script, string missing)

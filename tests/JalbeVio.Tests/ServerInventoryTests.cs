@@ -53,6 +53,15 @@ public class ServerInventoryTests
     }
 
     [Fact]
+    public void MemoryModulesSitOnTheirProcessorWithTheMinimumVoltageInVolts()
+    {
+        string output = OnBoth(@"$c4, $c5 | % { $m = @((Get-HPEiLOMemoryInfo $_).MemoryDetails) + @((Get-HPEiLOServerInfo $_).MemoryInfo.MemoryDetails)
+            'l=' + (($m.MemoryData | % { '' + $_.MemoryLocation.Socket + '/' + $_.MinimumVoltageVolts }) -join ',') }");
+        Assert.Contains("l=1/1.20,1/1.20,2/1.20,1/1.20,1/1.20,2/1.20", output);
+        Assert.Contains("l=1/1.2,1/1.2,2/1.2,1/1.2,1/1.2,2/1.2", output);
+    }
+
+    [Fact]
     public void GetNICInfoSeparatesTheManagerInterfacesFromTheAdapters()
     {
         string output = OnBoth("$c4, $c5 | % { $n = Get-HPEiLONICInfo $_; 'n=' + $n.EthernetInterface.Count + ';' + (($n.NetworkAdapter | % { $_.Name + ':' + $_.Ports.Count }) -join ',') }");
