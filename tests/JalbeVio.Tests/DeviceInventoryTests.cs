@@ -73,9 +73,14 @@ public class DeviceInventoryTests
             'before=' + ((Get-HPEiLOServerSoftwareInventory -Connection $c).ServerSoftwareInfo.Name -join ';')
             Invoke-RestMethod -Method Patch -Uri ('https://' + $c[0].IP + '/redfish/v1/Systems/1/') -SkipCertificateCheck -Authentication Basic -Credential $credential -ContentType application/json -Body $body | Out-Null
             $r = Get-HPEiLOServerSoftwareInventory -Connection $c
-            'after=' + $r.Status + ',' + $r.StatusInfo.Message", "5,2.50");
+            'after=' + $r.Status + ',' + $r.StatusInfo.Message
+            $system = Invoke-RestMethod -Uri ('https://' + $c[0].IP + '/redfish/v1/Systems/1/') -SkipCertificateCheck -Authentication Basic -Credential $credential
+            $system.Oem.Draroro.PSObject.Properties.Remove('AggregateHealthStatus')
+            Invoke-RestMethod -Method Put -Uri ('https://' + $c[0].IP + '/redfish/v1/Systems/1/') -SkipCertificateCheck -Authentication Basic -Credential $credential -ContentType application/json -Body ($system | ConvertTo-Json -Depth 20) | Out-Null
+            'without=' + ((Get-HPEiLOServerSoftwareInventory -Connection $c).ServerSoftwareInfo.Name -join ';')", "5,2.50");
         Assert.Contains("before=Management Service;Network Driver", output);
         Assert.Contains("after=ERROR,The AMS service is not available on this system", output);
+        Assert.Contains("without=Management Service;Network Driver", output);
         Assert.DoesNotContain("[error]", output);
     }
 }
