@@ -51,6 +51,18 @@ public class RemoteSupportBackupAndProfileTests
     }
 
     [Fact]
+    public void RegisterTakesTheInterfaceTypeInAnyLetterCase()
+    {
+        using var server = StandIn(5);
+        string output = Run(server, @"
+            $passport = New-Object PSCredential('u@example.net', (ConvertTo-SecureString 'x' -AsPlainText -Force))
+            Register-HPEiLORemoteSupportSetting $c -InterfaceType directconnect -DRAROROPassportCredential $passport -WebProxyServer proxy.example.net -WebProxyPort 3128
+            Get-HPEiLORemoteSupportSetting $c | ForEach-Object { 'ers=' + $_.RemoteSupportEnabled + ',' + $_.DRAROROPassportUserID }");
+        Assert.Contains("ers=Yes,u@example.net", output);
+        Assert.DoesNotContain("[error]", output);
+    }
+
+    [Fact]
     public void RegisterRefusesAnIncompleteParameterGroup()
     {
         using var server = StandIn(4);
