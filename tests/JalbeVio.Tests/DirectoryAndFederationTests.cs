@@ -73,10 +73,13 @@ public class DirectoryTests
             'setting=' + $s.DirectoryServerAddress + ',' + $s.LDAPDirectoryAuthentication + ',' + $s.LocalUserAccountEnabled
             'contexts=' + ($s.UserContextInfo.UserContext -join ';')
             Set-HPEiLODirectorySetting $c -LDAPDirectoryAuthentication Disabled
-            'disabled=' + (Get-HPEiLODirectorySetting $c).LDAPDirectoryAuthentication");
+            'disabled=' + (Get-HPEiLODirectorySetting $c).LDAPDirectoryAuthentication
+            Set-HPEiLODirectorySetting $c -LDAPDirectoryAuthentication directorydefaultschema
+            'default=' + (Get-HPEiLODirectorySetting $c).LDAPDirectoryAuthentication");
         Assert.Contains("setting=dir.example.net,ExtendedSchema,N", output);
         Assert.Contains("contexts=CN=Users,DC=example,DC=net;OU=Ops;OU=Lab", output);
         Assert.Contains("disabled=Disabled", output);
+        Assert.Contains("default=DirectoryDefaultSchema", output);
         Assert.DoesNotContain("[error]", output);
     }
 
