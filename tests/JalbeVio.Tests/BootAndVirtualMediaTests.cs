@@ -36,10 +36,13 @@ public class BootAndVirtualMediaTests
         string output = Run(@"
             Set-HPEiLOOneTimeBootOption $c4 -BootSourceOverrideTarget BootCustom -BootCustomName Boot0001
             Get-HPEiLOOneTimeBootOption $c4 | ForEach-Object { 'target=' + $_.BootSourceOverrideTarget }
+            Set-HPEiLOOneTimeBootOption $c4 -BootSourceOverrideTarget bootcustom -BootCustomName Boot0003
+            Get-HPEiLOOneTimeBootOption $c4 | ForEach-Object { 'lower=' + $_.BootSourceOverrideTarget }
             Set-HPEiLOOneTimeBootOption $c4 -BootCustomName Boot0002 | ForEach-Object { 'custom=' + $_.StatusInfo.Category }
             Set-HPEiLOOneTimeBootOption $c4 -BootSourceOverrideEnable Once | ForEach-Object { 'enable=' + $_.StatusInfo.Message }
             Set-HPEiLOOneTimeBootOption $c5 -BootSourceOverrideTarget Emb-Menu | ForEach-Object { 'menu=' + $_.StatusInfo.Message }");
         Assert.Contains("target=Boot0001", output);
+        Assert.Contains("lower=Boot0003", output);
         Assert.Contains("custom=Dependency", output);
         Assert.Contains("enable=Parameter is not supported in current version.", output);
         Assert.Contains("menu=Value is not supported for parameter.", output);
