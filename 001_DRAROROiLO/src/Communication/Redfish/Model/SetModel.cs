@@ -610,10 +610,9 @@ namespace DRARORO.iLO.Communication.Redfish.Model
         {
             string methodName = MethodBase.GetCurrentMethod().Name;
             ErrorHandler.LogMessage(RedfishConnection.ConnectedVia, methodName, "Begin", Logger.Level.INFO, m_CmdletRecord, false, string.Empty);
-            // Success entries are dropped by matching the literal "Base.1.0.Success" only, so a
-            // success id carrying any other registry version stays in the list and later counts as
-            // an error. Distinct makes a message shared by several replies appear only once.
-            string[] resultStatus = risResponse.Select(x => x.ResponseObject).Where(x => x.ReturnStatus.MessageExtendedInfo[0].MessageId != "Base.1.0.Success").Select(x => x.ReturnStatus.MessageExtendedInfo[0].MessageId).Distinct().ToArray();
+            // Success entries of any Base registry version are dropped. Distinct makes a message
+            // shared by several replies appear only once.
+            string[] resultStatus = risResponse.Select(x => x.ResponseObject).Where(x => !Regex.IsMatch(x.ReturnStatus.MessageExtendedInfo[0].MessageId ?? string.Empty, @"^Base\.\d+\.\d+\.Success$")).Select(x => x.ReturnStatus.MessageExtendedInfo[0].MessageId).Distinct().ToArray();
             // The prefix is stripped after joining, so each comma-separated piece loses its own
             // prefix; for example "Base.1.0.ResetRequired,iLO.2.1.ResetInProgress" becomes
             // "ResetRequired,ResetInProgress".
