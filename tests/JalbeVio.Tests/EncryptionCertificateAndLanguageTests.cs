@@ -29,6 +29,16 @@ public class EncryptionCertificateAndLanguageTests
         }
     }
 
+    [Fact]
+    public void SetAssetTagOnRibclSendsAnAmpersandEscaped()
+    {
+        var (output, server) = Run(4, "Set-HPEiLOAssetTag $c -AssetTag 'Tom & Jerry' -OutputType RawRequest");
+        using (server)
+        {
+            Assert.Contains("<SET_ASSET_TAG VALUE=\"Tom &amp; Jerry\" />", output);
+        }
+    }
+
     [Theory]
     [InlineData(4, "FIPS", "Disabled", "Enabled")]
     [InlineData(5, "HighSecurity", "Production", "HighSecurity")]
