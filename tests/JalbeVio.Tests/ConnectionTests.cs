@@ -63,6 +63,16 @@ public class ConnectionTests
         Assert.DoesNotContain("[error]", output);
     }
 
+    [Fact]
+    public void ConnectReachesARibclControllerWhoseNameHoldsTheWordMessage()
+    {
+        using var server = StandIn(4, "2.55");
+        var (output, _) = Host.Pwsh($@"Set-HPEiLOAccessSetting ({Connect(server.Port)}) -ServerName 'Message relay'
+            'connected=' + ({Connect(server.Port)}).IsConnected");
+        Assert.Contains("connected=True", output);
+        Assert.DoesNotContain("[error]", output);
+    }
+
     [Theory]
     [InlineData(4)]
     [InlineData(5)]
