@@ -73,6 +73,16 @@ public class ConnectionTests
         Assert.DoesNotContain("[error]", output);
     }
 
+    [Fact]
+    public void ConnectByPipelineKeepsEachObjectsOwnTimeout()
+    {
+        using var server = StandIn(5, "2.50");
+        var (output, _) = Host.Pwsh($@"
+            @([pscustomobject]@{{ IP = '127.0.0.1:{server.Port}' }}, [pscustomobject]@{{ IP = '127.0.0.1:{server.Port}'; Timeout = 100 }}) | Connect-HPEiLO -Username admin -Password pw -DisableCertificateAuthentication | ForEach-Object {{ 'timeout=' + $_.Timeout }}");
+        Assert.Contains("timeout=30\ntimeout=100\n", output.ReplaceLineEndings("\n"));
+        Assert.DoesNotContain("[error]", output);
+    }
+
     [Theory]
     [InlineData(4)]
     [InlineData(5)]
