@@ -140,6 +140,17 @@ public class ConnectionTests
     }
 
     [Fact]
+    public void FindTakesBracketedIPv6AddressesWithOrWithoutAPort()
+    {
+        using var ilo5 = StandIn(5, "2.50");
+        var (output, _) = Host.Pwsh($@"
+            Find-HPEiLO -Range '[0:0:0:0:0:ffff:127.0.0.1]:{ilo5.Port}' | ForEach-Object {{ 'found=' + $_.IP }}
+            Find-HPEiLO -Range '[::1]' | ForEach-Object {{ 'found=' + $_.IP }}");
+        Assert.Contains($"found=[0:0:0:0:0:ffff:127.0.0.1]:{ilo5.Port}", output);
+        Assert.DoesNotContain("[error]", output);
+    }
+
+    [Fact]
     public void GetFirmwareVersionReadsTheControllersData()
     {
         using var ilo4 = StandIn(4, "2.55");
