@@ -4,6 +4,7 @@ namespace DRARORO.iLO.Response.Redfish
     /// Health and state as reported by the server. The public setters allow mapping code outside
     /// this assembly to fill it in.
     /// </summary>
+    [System.Serializable]
     public class Status
     {
         public string Health { get; set; }
