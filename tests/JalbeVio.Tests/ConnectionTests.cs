@@ -63,6 +63,26 @@ public class ConnectionTests
         Assert.DoesNotContain("[error]", output);
     }
 
+    [Fact]
+    public void ConnectReachesARibclControllerWhoseNameHoldsTheWordMessage()
+    {
+        using var server = StandIn(4, "2.55");
+        var (output, _) = Host.Pwsh($@"Set-HPEiLOAccessSetting ({Connect(server.Port)}) -ServerName 'Message relay'
+            'connected=' + ({Connect(server.Port)}).IsConnected");
+        Assert.Contains("connected=True", output);
+        Assert.DoesNotContain("[error]", output);
+    }
+
+    [Fact]
+    public void ConnectByPipelineKeepsEachObjectsOwnTimeout()
+    {
+        using var server = StandIn(5, "2.50");
+        var (output, _) = Host.Pwsh($@"
+            @([pscustomobject]@{{ IP = '127.0.0.1:{server.Port}' }}, [pscustomobject]@{{ IP = '127.0.0.1:{server.Port}'; Timeout = 100 }}) | Connect-HPEiLO -Username admin -Password pw -DisableCertificateAuthentication | ForEach-Object {{ 'timeout=' + $_.Timeout }}");
+        Assert.Contains("timeout=30\ntimeout=100\n", output.ReplaceLineEndings("\n"));
+        Assert.DoesNotContain("[error]", output);
+    }
+
     [Theory]
     [InlineData(4)]
     [InlineData(5)]
@@ -116,6 +136,17 @@ public class ConnectionTests
         Assert.Contains($"found=127.0.0.1:{ilo5.Port},Integrated Lights-Out 5 (iLO 5),2.5", output);
         Assert.Equal(2, output.Split("found=").Length - 1);
         Assert.Contains("full=ProLiant DL380 Gen9,2.55", output);
+        Assert.DoesNotContain("[error]", output);
+    }
+
+    [Fact]
+    public void FindTakesBracketedIPv6AddressesWithOrWithoutAPort()
+    {
+        using var ilo5 = StandIn(5, "2.50");
+        var (output, _) = Host.Pwsh($@"
+            Find-HPEiLO -Range '[0:0:0:0:0:ffff:127.0.0.1]:{ilo5.Port}' | ForEach-Object {{ 'found=' + $_.IP }}
+            Find-HPEiLO -Range '[::1]' | ForEach-Object {{ 'found=' + $_.IP }}");
+        Assert.Contains($"found=[0:0:0:0:0:ffff:127.0.0.1]:{ilo5.Port}", output);
         Assert.DoesNotContain("[error]", output);
     }
 
