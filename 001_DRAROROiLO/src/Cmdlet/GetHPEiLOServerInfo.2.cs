@@ -60,17 +60,17 @@ namespace DRARORO.iLO.Cmdlet
 		{
 			// The configuration delegates are created once and cached in static fields. Each
 			// cmdlet instance still builds its own MapperConfiguration from them.
-			if (bka == null)
+			if (ribclMappingDelegate == null)
 			{
-				bka = new Action<IMapperConfigurationExpression>(btc);
+				ribclMappingDelegate = new Action<IMapperConfigurationExpression>(SetRIBCLMapping);
 			}
-			this.mapperConfigRIBCL = new MapperConfiguration(bka);
+			this.mapperConfigRIBCL = new MapperConfiguration(ribclMappingDelegate);
 
-			if (bkb == null)
+			if (redfishMappingDelegate == null)
 			{
-				bkb = new Action<IMapperConfigurationExpression>(SetMapping);
+				redfishMappingDelegate = new Action<IMapperConfigurationExpression>(SetMapping);
 			}
-			this.mapperConfigRedfish = new MapperConfiguration(bkb);
+			this.mapperConfigRedfish = new MapperConfiguration(redfishMappingDelegate);
 		}
 
 		protected override void BeginCommand(List<CmdletRecord> lstCmdletRecord)

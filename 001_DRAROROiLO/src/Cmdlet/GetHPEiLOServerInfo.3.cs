@@ -21,7 +21,7 @@ namespace DRARORO.iLO.Cmdlet
         /// result types. Each child type used by a parent map must be registered here, or
         /// AutoMapper cannot map that member.
         /// </summary>
-        private static void btc(IMapperConfigurationExpression cfg)
+        private static void SetRIBCLMapping(IMapperConfigurationExpression cfg)
         {
             cfg.CreateMap<DATA.GET_EMBEDDED_HEALTH_DATA, RESP.RIBCL.iLO4.ServerInfo>()
                 .ForMember<RESP.RIBCL.Fan[]>(dest => dest.FanInfo, opt => opt.MapFrom(src => src.FANS))

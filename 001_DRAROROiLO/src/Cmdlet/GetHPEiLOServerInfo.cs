@@ -62,7 +62,7 @@ namespace DRARORO.iLO.Cmdlet
         readonly MapperConfiguration mapperConfigRedfish;
 
         // The configuration delegates the constructor builds once for all instances.
-        static System.Action<IMapperConfigurationExpression> bka, bkb;
+        static System.Action<IMapperConfigurationExpression> ribclMappingDelegate, redfishMappingDelegate;
 
         private SecurityProtocolManager securityProtocolMgr;
     }
