@@ -21,7 +21,7 @@ public static class Host
     }
 
     /// <summary>The built module folder, in the configuration the tests were built in.</summary>
-    public static string BuiltModule => Path.Combine(Root, "001_DRAROROiLO", "bin", new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)).Parent.Name, "net10.0");
+    public static string BuiltModule => Path.Combine(Root, "DRARORO.iLO", "bin", new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)).Parent.Name, "net10.0");
 
     /// <summary>A private copy of the module folder, so that log files and module data of one test do not meet another's.</summary>
     public static string CopyModule()
