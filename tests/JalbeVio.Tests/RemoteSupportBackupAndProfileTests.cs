@@ -106,7 +106,7 @@ public class RemoteSupportBackupAndProfileTests
     [Theory]
     [InlineData(5, "Get-HPEiLOProfile $c")]
     [InlineData(5, "Remove-HPEiLOProfile $c -ProfileDescriptionName p1 -Force")]
-    [InlineData(4, "Backup-HPEiLOSetting $c -BackupFileLocation /tmp/issue15-unused.bak")]
+    [InlineData(4, "Backup-HPEiLOSetting $c -BackupFileLocation /tmp/jalbevio-unused.bak")]
     public void AGenerationWithoutTheFeatureSaysSo(int generation, string command)
     {
         using var server = StandIn(generation);
@@ -119,7 +119,7 @@ public class RemoteSupportBackupAndProfileTests
     public void RestoreUndoesASetMadeAfterTheBackupGivenTheBackupPassword()
     {
         using var server = StandIn(5);
-        string folder = Directory.CreateTempSubdirectory("issue15").FullName;
+        string folder = Directory.CreateTempSubdirectory("jalbevio-backup").FullName;
         string output = Run(server, $@"
             $show = {{ Get-HPEiLOFirmwareVerificationScanSetting $c | ForEach-Object {{ 'days=' + $_.ScanInterval }} }}
             Set-HPEiLOFirmwareVerificationScanSetting $c -ScanInterval 12
