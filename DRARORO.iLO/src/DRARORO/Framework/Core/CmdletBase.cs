@@ -321,13 +321,13 @@ namespace DRARORO.Framework.Core
             foreach (var inputValueSet in processRecordObjects.Select((Value, Index) => new { Value, Index }))
             {
                 Dictionary<string, object> inputParameter = new Dictionary<string, object>();
-                foreach (KeyValuePair<string, object> bypv in inputValueSet.Value)
+                foreach (KeyValuePair<string, object> boundParameter in inputValueSet.Value)
                 {
-                    dynamic paramValue = bypv.Value;
+                    dynamic paramValue = boundParameter.Value;
                     ParameterMetadata paramMetadata = null;
                     foreach (ParameterMetadata paramMetadataTemp in cmdletMetadata.ParameterInfo)
                     {
-                        if (paramMetadataTemp.Name == bypv.Key)
+                        if (paramMetadataTemp.Name == boundParameter.Key)
                         {
                             paramMetadata = paramMetadataTemp;
                             break;
@@ -338,17 +338,17 @@ namespace DRARORO.Framework.Core
                     {
                         if (paramMetadata.Datatype == typeof(SwitchParameter))
                         {
-                            SwitchParameter temp = (SwitchParameter)commandLineParameters[bypv.Key];
+                            SwitchParameter temp = (SwitchParameter)commandLineParameters[boundParameter.Key];
                             paramValue = temp.IsPresent;
                             // A -Force switch that is present sets IsForceUsed. InteractiveProcess
                             // then refuses to prompt unless the attribute has OverrideForce set.
-                            if (bypv.Key.Equals("Force", StringComparison.OrdinalIgnoreCase))//for -Force,-Force:$false,-Force:$true,[-Force] Override Force
+                            if (boundParameter.Key.Equals("Force", StringComparison.OrdinalIgnoreCase))//for -Force,-Force:$false,-Force:$true,[-Force] Override Force
                             {
                                 foreach (ParameterMetadata parameterMetadata in cmdletMetadata.ParameterInfo)
                                 {
                                     if (parameterMetadata.Name.Equals("Force", StringComparison.OrdinalIgnoreCase) && parameterMetadata.Datatype == typeof(SwitchParameter))
                                     {
-                                        bool isForce = ((SwitchParameter)bypv.Value).IsPresent;
+                                        bool isForce = ((SwitchParameter)boundParameter.Value).IsPresent;
                                         if (isForce)
                                         {
                                             IsForceUsed = true;
@@ -358,7 +358,7 @@ namespace DRARORO.Framework.Core
                             }
                         }
 
-                        inputParameter.Add(bypv.Key, paramValue);
+                        inputParameter.Add(boundParameter.Key, paramValue);
                     }
                 }
                 inputParameters.Add(inputParameter);
