@@ -161,7 +161,8 @@ namespace DRARORO.iLO.Cmdlet
                             // A DateTime value is used as it is; any other value is converted by going
                             // through its string form, which uses the current culture. ToUniversalTime
                             // treats an Unspecified kind as local time, so a local 10:00 at UTC+2 becomes 08:00Z.
-                            DateTime sTime = cmdletRecord.Parameters[CmdletParameter.InvokeRepository.StartAfter.ToString()] is DateTime ? (DateTime)cmdletRecord.Parameters[CmdletParameter.InvokeRepository.StartAfter.ToString()] : Convert.ToDateTime(cmdletRecord.Parameters[CmdletParameter.InvokeRepository.StartAfter.ToString()].ToString());
+                            object startAfterValue = cmdletRecord.Parameters[CmdletParameter.InvokeRepository.StartAfter.ToString()];
+                            DateTime sTime = startAfterValue is DateTime ? (DateTime)startAfterValue : Convert.ToDateTime(startAfterValue.ToString());
                             // The Z suffix is valid here only because the value was converted to
                             // UTC first. Changing the conversion without the format would mislabel
                             // the time.
@@ -171,7 +172,8 @@ namespace DRARORO.iLO.Cmdlet
 
                         if (cmdletRecord.Parameters.ContainsKey(CmdletParameter.InvokeRepository.Expire.ToString()))
                         {
-                            DateTime eTime = cmdletRecord.Parameters[CmdletParameter.InvokeRepository.Expire.ToString()] is DateTime ? (DateTime)cmdletRecord.Parameters[CmdletParameter.InvokeRepository.Expire.ToString()] : Convert.ToDateTime(cmdletRecord.Parameters[CmdletParameter.InvokeRepository.Expire.ToString()].ToString());
+                            object expireValue = cmdletRecord.Parameters[CmdletParameter.InvokeRepository.Expire.ToString()];
+                            DateTime eTime = expireValue is DateTime ? (DateTime)expireValue : Convert.ToDateTime(expireValue.ToString());
                             string ExpiryTimeString = eTime.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ");
                             cmdletRecord.Parameters[CmdletParameter.InvokeRepository.Expire.ToString()] = ExpiryTimeString;
                         }

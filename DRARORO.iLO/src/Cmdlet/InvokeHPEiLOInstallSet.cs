@@ -146,7 +146,8 @@ namespace DRARORO.iLO.Cmdlet
                 if (cmdletRecord.Parameters.ContainsKey(CmdletParameter.InvokeRepository.StartAfter.ToString()))
                 {
                     
-                    DateTime startAfter = cmdletRecord.Parameters[CmdletParameter.InvokeRepository.StartAfter.ToString()] is DateTime ? (DateTime)cmdletRecord.Parameters[CmdletParameter.InvokeRepository.StartAfter.ToString()] : Convert.ToDateTime(cmdletRecord.Parameters[CmdletParameter.InvokeRepository.StartAfter.ToString()].ToString());
+                    object startAfterValue = cmdletRecord.Parameters[CmdletParameter.InvokeRepository.StartAfter.ToString()];
+                    DateTime startAfter = startAfterValue is DateTime ? (DateTime)startAfterValue : Convert.ToDateTime(startAfterValue.ToString());
                     // ToUniversalTime treats a Local or Unspecified DateTime as local time. For
                     // example, 10:00 local at UTC+2 becomes "…T08:00:00Z".
                     var Start = (startAfter.ToUniversalTime()).ToString("yyyy-MM-ddTHH:mm:ssZ");
@@ -161,7 +162,8 @@ namespace DRARORO.iLO.Cmdlet
                     // A DateTime value is used as it is. Any other value is converted through
                     // ToString and back, which relies on the current culture; a round trip in the
                     // same culture restores the date to the second.
-                    DateTime endTime = cmdletRecord.Parameters[CmdletParameter.InvokeRepository.Expire.ToString()] is DateTime ? (DateTime)cmdletRecord.Parameters[CmdletParameter.InvokeRepository.Expire.ToString()] : Convert.ToDateTime(cmdletRecord.Parameters[CmdletParameter.InvokeRepository.Expire.ToString()].ToString());
+                    object expireValue = cmdletRecord.Parameters[CmdletParameter.InvokeRepository.Expire.ToString()];
+                    DateTime endTime = expireValue is DateTime ? (DateTime)expireValue : Convert.ToDateTime(expireValue.ToString());
                     var End= (endTime.ToUniversalTime()).ToString("yyyy-MM-ddTHH:mm:ssZ");
                     cmdletRecord.Parameters[CmdletParameter.InvokeRepository.Expire.ToString()] = End;
                 }
