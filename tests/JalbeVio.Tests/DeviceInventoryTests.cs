@@ -26,11 +26,11 @@ public class DeviceInventoryTests
     {
         string output = Host.Run(@"Get-HPEiLOSmartArrayStorageController -Connection $c | ForEach-Object {
             $k = $_.Controllers[0]
-            'v=' + $_.SmartArrayDiscoveryStatus + ',' + $k.Model + ',' + $k.GetType().Namespace + ',' + (($k.LogicalDrives | % { $_.Raid + '/' + $_.CapacityMiB + '/' + (($_.DataDrives | % { $_.SerialNumber + ':' + $_.DiskDriveUse }) -join '+') }) -join ';') }",
+            'v=' + $_.SmartArrayDiscoveryStatus + ',' + $k.Model + ',' + $k.GetType().Namespace + ',' + (($k.LogicalDrives | % { $_.Raid + '/' + $_.CapacityMiB + '/' + (($_.DataDrives | % { $_.SerialNumber + ':' + $_.DiskDriveUse }) -join '+') }) -join ';') + '|' + ($k.PhysicalDrives.CapacityLogicalBlocks -join '+') }",
             "4,2.30", "4,2.55", "5,2.50");
-        Assert.Contains("v=Complete,Array Controller A1,DRARORO.iLO.Response.RIBCL,1/1+0/266075/DRV0000001:Data+DRV0000002:Data;0/532150/DRV0000003:Data+DRV0000004:Data", output);
-        Assert.Contains("v=Complete,Array Controller A1,DRARORO.iLO.Response.REST,1/286070/DRV0000001:+DRV0000002:;0/286102/DRV0000003:", output);
-        Assert.Contains("v=Complete,Array Controller A1,DRARORO.iLO.Response.Redfish,1/286070/DRV0000001:Data+DRV0000002:Data;0/286102/DRV0000003:Data", output);
+        Assert.Contains("v=Complete,Array Controller A1,DRARORO.iLO.Response.RIBCL,1/1+0/266075/DRV0000001:Data+DRV0000002:Data;0/532150/DRV0000003:Data+DRV0000004:Raw|", output);
+        Assert.Contains("v=Complete,Array Controller A1,DRARORO.iLO.Response.REST,1/286070/DRV0000001:+DRV0000002:;0/286102/DRV0000003:|+++7814037168", output);
+        Assert.Contains("v=Complete,Array Controller A1,DRARORO.iLO.Response.Redfish,1/286070/DRV0000001:Data+DRV0000002:Data;0/286102/DRV0000003:Data|+++7814037168", output);
         Assert.DoesNotContain("[error]", output);
     }
 

@@ -304,7 +304,8 @@ namespace DRARORO.iLO.Cmdlet
             if (string.IsNullOrWhiteSpace(value))
                 return null;
 
-            value = value.ToUpper().Replace(replaceStr, string.Empty);
+            if (replaceStr.Length > 0)
+                value = value.ToUpper().Replace(replaceStr, string.Empty);
 
             return (uint?)(value.ToNullableInt32() * multiFactor);
 
@@ -413,7 +414,7 @@ namespace DRARORO.iLO.Cmdlet
                 return DiskDriveUse.Unknown.ToString();
 
             // Substring match in enum declaration order, and the first keyword found wins.
-            // Reordering the members can change which value a reply maps to.
+            // Raw must stay ahead of Data, because "UnConfigured" contains "Configured".
             foreach (DiskDriveUse val in Enum.GetValues(typeof(DiskDriveUse)))
             {
                 string iLOAttribute = val.GetAttribute<ValueMapperAttribute>().RIBCLKeyword;
@@ -440,15 +441,15 @@ namespace DRARORO.iLO.Cmdlet
             [ValueMapper(RIBCLKeyword = "Spare")]
             Spare,
             /// <summary>
-            /// Configured
-            /// </summary>
-            [ValueMapper(RIBCLKeyword = "Configured")]
-            Data,
-            /// <summary>
             /// UnConfigured
             /// </summary>
             [ValueMapper(RIBCLKeyword = "UnConfigured")]
             Raw,
+            /// <summary>
+            /// Configured
+            /// </summary>
+            [ValueMapper(RIBCLKeyword = "Configured")]
+            Data,
             /// <summary>
             /// UnConfigured
             /// </summary>

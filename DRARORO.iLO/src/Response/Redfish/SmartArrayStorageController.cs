@@ -417,7 +417,7 @@ namespace DRARORO.iLO.Response.Redfish
         /// </summary>
         public uint? CapacityGB { get; internal set; }
 
-        public uint? CapacityLogicalBlocks { get; set; }
+        public ulong? CapacityLogicalBlocks { get; set; }
 
         public uint? CapacityMiB { get; set; }
 

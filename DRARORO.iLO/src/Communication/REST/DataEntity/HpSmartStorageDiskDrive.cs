@@ -22,9 +22,9 @@ namespace DRARORO.iLO.Communication.REST.DataEntity
         public uint BlockSizeBytes { get; set; }
         public uint? CapacityGB { get; set; }
         /// <summary>
-        /// uint holds at most 4294967295; a block count above that fails deserialization.
+        /// ulong, because a drive above 2 TB with 512-byte blocks has more than 4294967295 blocks.
         /// </summary>
-        public uint? CapacityLogicalBlocks { get; set; }
+        public ulong? CapacityLogicalBlocks { get; set; }
         public uint? CapacityMiB { get; set; }
         public string CarrierApplicationVersion { get; set; }
         public string CarrierAuthenticationStatus { get; set; }

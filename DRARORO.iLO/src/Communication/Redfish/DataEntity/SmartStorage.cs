@@ -234,7 +234,7 @@ namespace DRARORO.iLO.Communication.Redfish.DataEntity
         /// </summary>
         public uint BlockSizeBytes { get; set; }
         public uint? CapacityGB { get; set; }
-        public uint? CapacityLogicalBlocks { get; set; }
+        public ulong? CapacityLogicalBlocks { get; set; }
         public uint? CapacityMiB { get; set; }
         public string CarrierApplicationVersion { get; set; }
         public string CarrierAuthenticationStatus { get; set; }
