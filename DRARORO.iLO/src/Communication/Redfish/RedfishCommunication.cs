@@ -55,6 +55,9 @@ namespace DRARORO.iLO.Communication.Redfish
         internal CmdletData GetSelectedCmdlet { get; set; }
         internal CmdletsCmdletMapper[] SetSelectedParameterMapper { get; private set; }
         internal CmdletConfig m_CmdletConfig = new CmdletConfig();
+        // Idle polls of the update service, 2 seconds apart, after which the update is taken
+        // as never started.
+        private const int MaxIdlePolls = 30;
 
         internal RedfishCommunication(CmdletRecord cmdletRecord)
             : base(cmdletRecord)
@@ -165,10 +168,13 @@ namespace DRARORO.iLO.Communication.Redfish
                 if (risResponse.HttpStatusCode == HttpStatusCode.OK)
                 {
                     DRARORO.iLO.Response.Redfish.UpdateService updateServiceResponse = DeserialzeJSONResponse(risResponse);
-                    // Polls every 2 seconds for as long as State is set and is neither Complete
-                    // nor Error. A null State ends the loop at once and is then handled as a
-                    // failure by the check below.
-                    while (updateServiceResponse.State != null && !(updateServiceResponse.State == CmdletParameter.UpdateServiceStatus.Complete.ToString() || updateServiceResponse.State == CmdletParameter.UpdateServiceStatus.Error.ToString()))
+                    // Polls every 2 seconds for as long as each poll succeeds and State is set and
+                    // is neither Complete nor Error, and ends after MaxIdlePolls polls that found
+                    // the service Idle, where it stays when the update never starts. Anything
+                    // else than Complete is then handled as a failure by the checks below.
+                    int idlePolls = 0;
+                    while (risResponse.HttpStatusCode == HttpStatusCode.OK && updateServiceResponse.State != null && !(updateServiceResponse.State == CmdletParameter.UpdateServiceStatus.Complete.ToString() || updateServiceResponse.State == CmdletParameter.UpdateServiceStatus.Error.ToString())
+                        && !(updateServiceResponse.State == CmdletParameter.UpdateServiceStatus.Idle.ToString() && ++idlePolls > MaxIdlePolls))
                     {
                         Thread.Sleep(2000);
                         risResponse = GetRISResponse(url, redfishConnection, HttpMethodType.GET);
@@ -176,19 +182,28 @@ namespace DRARORO.iLO.Communication.Redfish
                     }
 
                     //Response MessageDetails for failure scenario
-                    if (updateServiceResponse.State != CmdletParameter.UpdateServiceStatus.Complete.ToString())
+                    if (risResponse.HttpStatusCode != HttpStatusCode.OK)
+                    {
+                        isUpdateServiceSuccess = false;
+                        result = RedfishUtil.GetReturnStatus(risResponse, cmdletRecord);
+                    }
+                    else if (updateServiceResponse.State != CmdletParameter.UpdateServiceStatus.Complete.ToString())
                     {
                         isUpdateServiceSuccess = false;
                         m_StatusType = DRARORO.iLO.Common.StatusType.ERROR;
                         // Removes a dotted registry prefix from the message id. The dots in the
                         // pattern match any character, so "Base.1.0.Success" becomes "Success".
-                        statusMessage = Regex.Replace(updateServiceResponse.Result, "\\w*.\\d+.\\d+.", string.Empty);
+                        // An update that never left Idle is told by its state, as the result
+                        // then belongs to an earlier update.
+                        string messageId = updateServiceResponse.State == CmdletParameter.UpdateServiceStatus.Idle.ToString() ? updateServiceResponse.State : updateServiceResponse.Result ?? updateServiceResponse.State ?? string.Empty;
+                        statusMessage = Regex.Replace(messageId, "\\w*.\\d+.\\d+.", string.Empty);
                         StatusInfo statusInfo = new StatusInfo(m_StatusCategory, statusMessage);
                         result = new ReturnStatus(redfishConnection.IP, redfishConnection.Hostname, statusInfo, m_StatusType);
                     }
                 }
                 else
                 {
+                    isUpdateServiceSuccess = false;
                     result = RedfishUtil.GetReturnStatus(risResponse, cmdletRecord);
                 }
             }
