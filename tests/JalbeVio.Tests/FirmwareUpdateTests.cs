@@ -168,4 +168,17 @@ public class FirmwareUpdateTests
         Assert.Contains("update=WARNING:ResetInProgress", output);
         Assert.DoesNotContain("[error]", output);
     }
+
+    [Fact]
+    public void AComponentInTwoPartsTakesSignatureFilesNamedInTheCurrentFolder()
+    {
+        string output = Host.Run(@"$d = (New-Item -ItemType Directory (Join-Path ([IO.Path]::GetTempPath()) ([IO.Path]::GetRandomFileName()))).FullName
+            Set-Location $d; [Environment]::CurrentDirectory = $d
+            $s = [IO.File]::Create(""$d/big_1.exe""); $s.SetLength(40MB); $s.Close(); 'sig' | Set-Content big_1_part1.compsig, big_1_part2.compsig
+            Add-HPEiLORepositoryComponent -Connection $c -Location ""$d/big_1.exe"" -CompSigLocation @(,@('big_1_part1.compsig', 'big_1_part2.compsig')) -Confirm:$false | Out-Null
+            'repo=' + ((Get-HPEiLORepositoryComponent $c).RepositoryComponentInformation.Filename -join ',')
+            Set-Location /; Remove-Item -Recurse $d", "5,2.50");
+        Assert.Contains("repo=ctrl_250.bin,rom_242.fwpkg,big_1.exe", output);
+        Assert.DoesNotContain("[error]", output);
+    }
 }

@@ -129,10 +129,12 @@ public class RemoteSupportBackupAndProfileTests
             & $show
             Restore-HPEiLOSetting $c -BackupFileLocation {folder}/one.bak -BackupFilePassword tulip42 -Confirm:$false | ForEach-Object {{ 'restore=' + $_.Status + ',' + $_.StatusInfo.Message }}
             & $show
-            Backup-HPEiLOSetting $c -BackupFileLocation {folder}/four.txt");
+            Backup-HPEiLOSetting $c -BackupFileLocation {folder}/four.txt
+            Backup-HPEiLOSetting $c -BackupFileLocation {folder}/none/five.bak");
         Directory.Delete(folder, true);
         Assert.Contains("days=45\nrestore=WARNING,ResetInProgress\ndays=12\n", output);
         Assert.Contains("(403) Forbidden", output);
         Assert.Contains("Invalid file extension.", output);
+        Assert.Contains("The specified file is not available at specified location.", output);
     }
 }

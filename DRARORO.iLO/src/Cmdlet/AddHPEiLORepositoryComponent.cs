@@ -449,7 +449,7 @@ namespace DRARORO.iLO.Cmdlet
 
             for (int index = 0; index < compSigLocation.Length; index++)
             {
-                bool isAbsoluteUri = Uri.IsWellFormedUriString(compSigLocation[index], UriKind.RelativeOrAbsolute);
+                bool isAbsoluteUri = Uri.IsWellFormedUriString(compSigLocation[index], UriKind.Absolute);
                 string fileName = string.Empty;
                 if (isAbsoluteUri)
                 {

@@ -135,8 +135,8 @@ namespace DRARORO.iLO.Cmdlet
                 FileInfo fileNameWithPath = new FileInfo(fileLocation);
 
                 // Folder existence and write access are checked only for values that are not
-                // well-formed URIs. A well-formed value skips straight to the extension check.
-                if (!Uri.IsWellFormedUriString(fileLocation, UriKind.RelativeOrAbsolute))
+                // well-formed absolute URIs. Such a URI skips straight to the extension check.
+                if (!Uri.IsWellFormedUriString(fileLocation, UriKind.Absolute))
                 {
                     // Tests the parent folder, not the file, because the backup file may not exist
                     // yet.
