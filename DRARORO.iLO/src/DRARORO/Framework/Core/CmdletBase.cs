@@ -338,7 +338,7 @@ namespace DRARORO.Framework.Core
                     {
                         if (paramMetadata.Datatype == typeof(SwitchParameter))
                         {
-                            SwitchParameter temp = (SwitchParameter)commandLineParameters[boundParameter.Key];
+                            SwitchParameter temp = (SwitchParameter)boundParameter.Value;
                             paramValue = temp.IsPresent;
                             // A -Force switch that is present sets IsForceUsed. InteractiveProcess
                             // then refuses to prompt unless the attribute has OverrideForce set.
